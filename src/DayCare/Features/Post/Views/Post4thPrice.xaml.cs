@@ -1,0 +1,89 @@
+using System;
+using NRIApp.Features.LocationForMap.Views;
+using NRIApp.Shared.Extensions;
+using Plugin.Geolocator;
+using Plugin.Geolocator.Abstractions;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using Xamarin.Forms.Maps;
+using NRIApp.Features.LocationForMap.ViewModels;
+using NRIApp.DayCare.Features.Post.ViewModels;
+using NRIApp.Shared.Models;
+using NRIApp.Main.Views;
+using NRIApp.DayCare.Features.Share.Views;
+using NRIApp.Main.Models;
+using NRIApp.DayCare.Features.Share.ViewModels;
+using NRIApp.Main.ViewModels;
+
+namespace NRIApp.DayCare.Features.Post.Views
+{
+    public partial class Post4thPrice : Xamarin.Forms.ContentPage
+    {
+        MapOutputModel mapOutput = new MapOutputModel();
+        public Post4thPrice()
+        {
+            InitializeComponent();
+            this.Title = LocalizeResources.Localize("DAYCARE");
+            // Seeds the map from the saved location and also overwrites the last-known values with
+            // it, so the location picker and this page start from the same point.
+            mapOutput.latitude = AppSettings.LastKnownLatitude = AppSettings.Latitude;
+            mapOutput.longitude = AppSettings.LastKnownLongitude = AppSettings.Longitude;
+            mapOutput.placename = currentlocation.Text = AppSettings.LastKnownCity;
+            Title = LocalizeResources.Localize("DAYCARE");
+            children.Text = LocalizeResources.Localize("children");
+            toddlers.Text = LocalizeResources.Localize("toddlers");
+            Infants.Text = LocalizeResources.Localize("Infants");
+            ChinSucdollared.Text = LocalizeResources.Localize("ChinSucdollared");
+            Maltreat.Text = LocalizeResources.Localize("Maltreat");
+            yourlocation.Text = LocalizeResources.Localize("yourlocation");
+            selecthere.Text = LocalizeResources.Localize("selecthere");
+            Homevisit.Text = LocalizeResources.Localize("Homevisit");
+            Nextbutton.Text = LocalizeResources.Localize("Nextbutton");
+
+            this.BindingContext = value = new Post4thPricevm(this);
+        }
+        protected override void OnAppearing()
+        {
+            // A zero coordinate is treated as unset and replaced by the last-known one; a real
+            // position on the equator or prime meridian would be replaced too.
+            if (mapOutput.latitude == 0)
+                mapOutput.latitude = AppSettings.LastKnownLatitude;
+            if (mapOutput.longitude == 0)
+                mapOutput.longitude = AppSettings.LastKnownLongitude;
+            // Runs on every appearance, so the map recentres after returning from the location
+            // picker.
+            mapcurrent.Position = new Xamarin.Forms.Maps.Position(mapOutput.latitude, mapOutput.longitude);
+            base.OnAppearing();
+        }
+
+        private async void Handle_Clicked(object sender, System.EventArgs e)
+        {
+            value.NextClicked = true;
+            this.BindingContext = value;
+        }
+
+        public void Handle_Nexthandle_Clicked(object sender, System.EventArgs e)
+        {
+            // Activator passes the view model to the Post5th constructor that takes a
+            // Post4thPricevm; a constructor with a different parameter type would fail at run time
+            // rather than at compile time.
+            Post5th page = Activator.CreateInstance(typeof(Post5th), value) as Post5th;
+            Navigation.PushAsync(page);
+        }
+
+        private async void Handle_Clickedmove(object sender, System.EventArgs e)
+        {
+            // Tells the location picker which page opened it.
+            AppSettings.Navigationmodel = "Post4thPrice";
+            await Navigation.PushAsync(new LocationForMapPage());
+        }
+
+        public void MaptypePicker_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            // Marks a map-type change so that Post5th's OnAppearing skips one reset of its
+            // location.
+            value.mappp = "true";
+            value.Maptype(typecount.SelectedIndex);
+        }
+    }
+}

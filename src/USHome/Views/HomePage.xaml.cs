@@ -1,0 +1,70 @@
+using System.ComponentModel;
+using Xamarin.Forms;
+
+namespace NRIApp.USHome.Views
+{
+    public partial class HomePage : MasterDetailPage, INotifyPropertyChanged
+    {
+        private DataTemplate CreateServiceItemTemplate()
+        {
+            return new DataTemplate(() =>
+            {
+                var tap = new TapGestureRecognizer();
+                // The command is read from the list's BindingContext rather than the item's,
+                // because each tile's BindingContext is the data item itself; lslist must already
+                // exist when the template runs.
+                tap.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext.lscommand", source: lslist));
+                // "." passes the tapped item itself, so the command receives the whole category
+                // object.
+                tap.SetBinding(TapGestureRecognizer.CommandParameterProperty, new Binding("."));
+
+                var icon = new Image
+                {
+                    Source = "TechnicalSupportServices.png",
+                    HorizontalOptions = LayoutOptions.FillAndExpand,
+                    VerticalOptions = LayoutOptions.Start,
+                    HeightRequest = 36
+                };
+
+                var caption = new Label
+                {
+                    Style = FindStyle("FontRegular"),
+                    LineBreakMode = LineBreakMode.MiddleTruncation,
+                    HorizontalOptions = LayoutOptions.Center,
+                    VerticalOptions = LayoutOptions.Start,
+                    VerticalTextAlignment = TextAlignment.Center,
+                    HorizontalTextAlignment = TextAlignment.Center,
+                    TextColor = Color.FromRgb(50, 50, 52),
+                    FontSize = 11
+                };
+                caption.SetBinding(Label.TextProperty, "primarytag");
+
+                var item = new StackLayout
+                {
+                    VerticalOptions = LayoutOptions.Start,
+                    HorizontalOptions = LayoutOptions.FillAndExpand,
+                    WidthRequest = 150,
+                    Margin = new Thickness(10, 0, 10, 0)
+                };
+                item.GestureRecognizers.Add(tap);
+                item.Children.Add(icon);
+                item.Children.Add(caption);
+
+                // Wrapped in a ContentView so the template returns a View root for the tile.
+                return new ContentView { Content = item };
+            });
+        }
+
+        private Style FindStyle(string key)
+        {
+            // Page resources are checked before application resources, so a page-level style with
+            // the same key wins; a value under the key that is not a Style yields null.
+            if (Resources != null && Resources.TryGetValue(key, out object pageStyle))
+                return pageStyle as Style;
+            if (Application.Current != null && Application.Current.Resources.TryGetValue(key, out object appStyle))
+                return appStyle as Style;
+            // A null style leaves the label with default styling instead of throwing.
+            return null;
+        }
+    }
+}
