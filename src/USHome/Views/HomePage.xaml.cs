@@ -1,10 +1,57 @@
+using System;
 using System.ComponentModel;
+using NRIApp.Helpers;
+using NRIApp.USHome.ViewModels;
 using Xamarin.Forms;
 
 namespace NRIApp.USHome.Views
 {
     public partial class HomePage : MasterDetailPage, INotifyPropertyChanged
     {
+        /// <summary>1 when a job seeker has just signed in; LocalJobs' Responsetq then opens the profile.</summary>
+        public static int seekerlogincode = 0;
+
+        private HVScrollGridView lslist;
+        private StackLayout menu;
+
+        public HomePage()
+        {
+            Title = "NRI";
+            BindingContext = new HomeViewModel();
+
+            lslist = new HVScrollGridView { ListOrientation = StackOrientation.Vertical };
+            lslist.SetBinding(HVScrollGridView.ItemsSourceProperty, "Categories");
+            lslist.ItemTemplate = CreateServiceItemTemplate();
+            Detail = new ContentPage { Title = "Local Services", Content = lslist };
+
+            menu = new StackLayout();
+            AddMenuEntry("Local Services", null);
+            AddMenuEntry("Local Jobs", null);
+            AddMenuEntry("Rentals", null);
+            AddMenuEntry("Roommates", null);
+            AddMenuEntry("Events", null);
+            AddMenuEntry("DayCare", null);
+            AddMenuEntry("My Needs", null);
+            AddMenuEntry("Favorites", null);
+            Master = new ContentPage { Title = "Menu", Content = menu };
+        }
+
+        /// <summary>
+        /// One menu entry per area; the entry opens the area's first page, or only closes the
+        /// menu where the area has none yet.
+        /// </summary>
+        private void AddMenuEntry(string area, Func<Page> firstPage)
+        {
+            var entry = new Button { Text = area };
+            entry.Clicked += async (sender, e) =>
+            {
+                IsPresented = false;
+                if (firstPage != null)
+                    await Navigation.PushAsync(firstPage());
+            };
+            menu.Children.Add(entry);
+        }
+
         private DataTemplate CreateServiceItemTemplate()
         {
             return new DataTemplate(() =>

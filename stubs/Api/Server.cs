@@ -1,0 +1,45 @@
+// Stand-in for the app's backend server (not in this repository): an ASP.NET Core minimal API
+// that keeps its data in memory, loaded at start from seed.json. One file per area maps that
+// area's endpoints.
+using System.Text.Json;
+
+namespace Api
+{
+    public static class Server
+    {
+        /// <summary>Starts the server on the given address (port 0 takes a free one) and returns it running.</summary>
+        public static WebApplication Start(string url)
+        {
+            var builder = WebApplication.CreateBuilder();
+            builder.WebHost.UseUrls(url);
+            builder.Logging.SetMinimumLevel(LogLevel.Warning);
+            builder.Logging.AddFilter("Api", LogLevel.Information);
+            var app = builder.Build();
+            var seed = JsonSerializer.Deserialize<Seed>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed.json")));
+            app.MapLocalService(seed);
+            app.Start();
+            return app;
+        }
+
+        public static void Main(string[] args)
+        {
+            Start(args.Length > 0 ? args[0] : "http://127.0.0.1:5000").WaitForShutdown();
+        }
+    }
+
+    /// <summary>Everything the server holds, as seed.json gives it.</summary>
+    public class Seed
+    {
+        public List<City> cities { get; set; }
+        public List<LsCategory> lscategories { get; set; }
+    }
+
+    public class City
+    {
+        public string cityurl { get; set; }
+        public string city { get; set; }
+        public string statecode { get; set; }
+        public double lat { get; set; }
+        public double lng { get; set; }
+    }
+}
