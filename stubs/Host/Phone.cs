@@ -65,6 +65,8 @@ namespace Host
         private List<Page> _shown = new List<Page>();
         private object _dialog;
         private readonly HttpRequests _requests = new HttpRequests();
+        /// <summary>Pool threads at work before the app started (the test runner's own, say).</summary>
+        private readonly int _idleWorkers = BusyWorkers();
         /// <summary>Answers whose code has run on the UI thread.</summary>
         private int _answered;
 
@@ -173,11 +175,19 @@ namespace Host
                     continue;
                 }
                 bool answerPending = _requests.Answered > _answered && clock.ElapsedMilliseconds - lastWork < 5000;
-                if (_dialog == null && (_ui.Operations > 0 || _requests.InFlight > 0 || answerPending))
+                if (_dialog == null && (_ui.Operations > 0 || _requests.InFlight > 0 || answerPending || BusyWorkers() > _idleWorkers))
                     quietSince = clock.ElapsedMilliseconds;
                 else if (clock.ElapsedMilliseconds - quietSince >= 60)
                     return;
             }
+        }
+
+        /// <summary>Pool threads at work now (the app's code between its awaits, say).</summary>
+        private static int BusyWorkers()
+        {
+            ThreadPool.GetMaxThreads(out int max, out _);
+            ThreadPool.GetAvailableThreads(out int available, out _);
+            return max - available + (int)ThreadPool.PendingWorkItemCount;
         }
 
         private List<Page> ShownChain()
