@@ -65,8 +65,8 @@ namespace Host
         private List<Page> _shown = new List<Page>();
         private object _dialog;
         private readonly HttpRequests _requests = new HttpRequests();
-        /// <summary>Pool threads at work before the app started (the test runner's own, say).</summary>
-        private readonly int _idleWorkers = BusyWorkers();
+        /// <summary>Pool threads at work while the app is idle (the test runner's own, say): the fewest seen.</summary>
+        private int _idleWorkers = BusyWorkers();
         /// <summary>Answers whose code has run on the UI thread.</summary>
         private int _answered;
 
@@ -174,8 +174,10 @@ namespace Host
                     lastWork = quietSince = clock.ElapsedMilliseconds;
                     continue;
                 }
+                int busy = BusyWorkers();
+                _idleWorkers = Math.Min(_idleWorkers, busy);
                 bool answerPending = _requests.Answered > _answered && clock.ElapsedMilliseconds - lastWork < 5000;
-                if (_dialog == null && (_ui.Operations > 0 || _requests.InFlight > 0 || answerPending || BusyWorkers() > _idleWorkers))
+                if (_dialog == null && (_ui.Operations > 0 || _requests.InFlight > 0 || answerPending || busy > _idleWorkers))
                     quietSince = clock.ElapsedMilliseconds;
                 else if (clock.ElapsedMilliseconds - quietSince >= 60)
                     return;
