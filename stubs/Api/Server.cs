@@ -32,6 +32,8 @@ namespace Api
     {
         public List<City> cities { get; set; }
         public List<LsCategory> lscategories { get; set; }
+        public List<LsServiceType> lsservicetypes { get; set; }
+        public List<LsBusiness> lsbusinesses { get; set; }
     }
 
     public class City

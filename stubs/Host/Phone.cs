@@ -10,7 +10,9 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Threading;
+using Acr.UserDialogs;
 using Microsoft.AspNetCore.Builder;
+using Plugin.Connectivity;
 using NRIApp;
 using NRIApp.Helpers;
 using Xamarin.Forms;
@@ -84,6 +86,7 @@ namespace Host
             MessagingCenter.Subscribe<Page, ActionSheetArguments>(phone, Page.ActionSheetSignalName, (page, args) => phone.OnDialog(args, "choose: " + args.Title));
             MessagingCenter.Subscribe<Page, PromptArguments>(phone, Page.PromptSignalName, (page, args) => phone.OnDialog(args, "prompt: " + args.Title + " - " + args.Message));
 
+            phone.Network(true);
             phone.Server = Api.Server.Start("http://127.0.0.1:0");
             Commonsettings.ApiBaseUrl = phone.Server.Urls.First();
             phone.App = new App();
@@ -147,7 +150,8 @@ namespace Host
                     case "pick": Pick(words[1], int.Parse(words[2])); break;
                     case "scroll": Scroll(words[1]); break;
                     case "back": Back(); break;
-                    default: Note("commands: show, type NAME TEXT, tap NAME-or-TEXT [N], select LIST N, pick NAME N, scroll LIST, back, quit"); break;
+                    case "network": Network(words[1] == "on"); break;
+                    default: Note("commands: show, type NAME TEXT, tap NAME-or-TEXT [N], select LIST N, pick NAME N, scroll LIST, back, network on|off, quit"); break;
                 }
             }
             catch (Exception ex) when (ex is InvalidOperationException || ex is IndexOutOfRangeException || ex is FormatException)
@@ -296,7 +300,20 @@ namespace Host
             return false;
         }
 
-        private static string Describe(Element e, Dictionary<object, string> names)
+        private static readonly MethodInfo GetIsBound = typeof(BindableObject).GetMethod("GetIsBound", BindingFlags.Instance | BindingFlags.NonPublic);
+
+        /// <summary>Whether a binding sets the property: it shows the app's state.</summary>
+        private static bool IsBound(BindableObject element, BindableProperty property) => (bool)GetIsBound.Invoke(element, new object[] { property });
+
+        /// <summary>Whether the view that takes the tap also shows a text to tap it by.</summary>
+        private bool TapHasText(View view)
+        {
+            while (!view.GestureRecognizers.OfType<TapGestureRecognizer>().Any())
+                view = (View)view.Parent;
+            return Visible(view).OfType<Label>().Any(l => !string.IsNullOrEmpty(Text(l)));
+        }
+
+        private string Describe(Element e, Dictionary<object, string> names)
         {
             names.TryGetValue(e, out var name);
             var label = name == null ? "" : name + ": ";
@@ -313,7 +330,10 @@ namespace Host
                 case CheckBox c: return label + "check " + (c.IsChecked ? "on" : "off");
                 case Slider sl: return label + "slider " + sl.Value;
                 case ActivityIndicator a: return a.IsRunning ? label + "(loading)" : null;
-                case Image i when Text(i) != null && (name != null || i.GestureRecognizers.Count > 0): return label + "image " + Text(i) + tap;
+                case Image i when Text(i) != null && (name != null || IsBound(i, Image.SourceProperty) || tap != "" && !TapHasText(i)):
+                    return label + "image " + Text(i) + tap;
+                case View v when v.GetType().GetProperty("LowerValue") is PropertyInfo lower:
+                    return label + "range " + lower.GetValue(v) + "-" + v.GetType().GetProperty("UpperValue").GetValue(v);
                 default: return name != null && tap != "" ? name + " (tap)" : null;
             }
         }
@@ -351,6 +371,8 @@ namespace Host
                 if (line != null)
                     text.AppendLine(line);
             }
+            if (((UserDialogs)UserDialogs.Instance).Loading != null)
+                text.AppendLine("(loading " + ((UserDialogs)UserDialogs.Instance).Loading + ")");
             if (_dialog != null)
                 text.AppendLine("dialog: " + DialogText());
             return text.ToString();
@@ -447,9 +469,26 @@ namespace Host
                 prompt.SetResult(text);
                 return;
             }
-            var entry = Find<InputView>(name);
-            entry.Text = text;
-            (entry as Entry)?.SendCompleted();
+            var element = Find<View>(name);
+            if (element is InputView entry)
+            {
+                entry.Text = text;
+                (entry as Entry)?.SendCompleted();
+            }
+            else if (element.GetType().GetProperty("LowerValue") is PropertyInfo lower)
+            {
+                var range = text.Split('-');
+                lower.SetValue(element, float.Parse(range[0]));
+                element.GetType().GetProperty("UpperValue").SetValue(element, float.Parse(range[1]));
+            }
+            else
+                throw new InvalidOperationException("can't type into '" + name + "'");
+        }
+
+        /// <summary>Switches the phone's network, as Plugin.Connectivity reports it.</summary>
+        public void Network(bool on)
+        {
+            ((CrossConnectivity)CrossConnectivity.Current).IsConnected = on;
         }
 
         public void Select(string list, int row)

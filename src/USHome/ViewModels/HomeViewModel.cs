@@ -1,35 +1,42 @@
 using System.Collections.Generic;
-using System.ComponentModel;
-using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using NRIApp.Helpers;
 using NRIApp.LocalService.Features.Models;
 using NRIApp.LocalService.Features.Services;
+using NRIApp.LocalService.Features.ViewModels;
+using NRIApp.LocalService.Features.Views.Listing;
 using Refit;
 using Xamarin.Forms;
 
 namespace NRIApp.USHome.ViewModels
 {
     /// <summary>
-    /// Home: the Local Services categories of the user's city, and the tap on one of them.
+    /// Home: the Local Services categories, and the tap on one of them that lists its businesses
+    /// in the user's city.
     /// </summary>
-    public class HomeViewModel : INotifyPropertyChanged
+    public class HomeViewModel : BaseViewModel
     {
-        public event PropertyChangedEventHandler PropertyChanged;
-
         private List<LS_Category> _categories;
         public List<LS_Category> Categories
         {
             get { return _categories; }
-            set { _categories = value; OnPropertyChanged(); }
+            set { SetProperty(ref _categories, value); }
         }
 
         public ICommand lscommand { get; }
 
         public HomeViewModel()
         {
-            lscommand = new Command<LS_Category>(category => { });
+            lscommand = new Command<LS_Category>(async category =>
+            {
+                LS_ViewModel.primarytag = category.primarytag;
+                LS_ViewModel.primarytagid = category.primarytagid;
+                LS_ViewModel.stagid = category.primarytagid;
+                LS_Listing_Search.issearchtext = 0;
+                LS_ViewModel.ClearFilter();
+                await Application.Current.MainPage.Navigation.PushAsync(new LS_Listing());
+            });
             _ = LoadCategories();
         }
 
@@ -37,11 +44,6 @@ namespace NRIApp.USHome.ViewModels
         {
             var api = RestService.For<ILocalServiceApi>(Commonsettings.ApiBaseUrl);
             Categories = await api.GetCategories();
-        }
-
-        private void OnPropertyChanged([CallerMemberName] string name = null)
-        {
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(name));
         }
     }
 }

@@ -5,25 +5,17 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Xamarin.Forms.Extended;
 using NRIApp.Behaviors;
-using NRIApp.LocalService.Features.ViewModels.Listing;
 
 namespace NRIApp.LocalService.Features.Views.Listing
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class LS_Listing : ContentPage
     {
         /// <summary>
-        /// These start hidden and have no visibility binding, so code must set IsVisible directly
-        /// to show them.
+        /// These start hidden; each shows when the view model's flag bound to its IsVisible says so.
         /// </summary>
         private ListView listdata;
         private StackLayout Nolistblk;
         private StackLayout nointernet;
-
-        public LS_Listing()
-        {
-            InitializeComponent();
-        }
 
         /// <summary>
         /// Bindings name properties on a BindingContext set elsewhere; renaming them silently
@@ -94,6 +86,7 @@ namespace NRIApp.LocalService.Features.Views.Listing
                 FontSize = 12,
                 TextColor = greyText
             });
+            filterInner.Children[1].SetBinding(Label.TextProperty, "Filtercount");
             filterBlock.Children.Add(filterInner);
             activeBar.Children.Add(filterBlock);
 
@@ -227,11 +220,12 @@ namespace NRIApp.LocalService.Features.Views.Listing
                 IsVisible = false
             };
             listdata.SetBinding(ListView.ItemsSourceProperty, "Primarytaglisting");
+            listdata.SetBinding(VisualElement.IsVisibleProperty, "Listingavail");
             var itemTap = new ListviewItemtap();
             itemTap.SetBinding(ListviewItemtap.CommandProperty, "GetDetailPage");
             listdata.Behaviors.Add(itemTap);
             listdata.Behaviors.Add(new InfiniteScrollBehavior());
-            listdata.ItemTemplate = new DataTemplate(LoadListingItemTemplate);
+            listdata.ItemTemplate = new DataTemplate(CreateListingCell);
             mainLayout.Children.Add(listdata);
 
             var busyIndicator = new ActivityIndicator
@@ -250,6 +244,7 @@ namespace NRIApp.LocalService.Features.Views.Listing
                 VerticalOptions = LayoutOptions.FillAndExpand,
                 IsVisible = false
             };
+            Nolistblk.SetBinding(VisualElement.IsVisibleProperty, "Nolisting");
             var noListContent = new StackLayout
             {
                 VerticalOptions = LayoutOptions.CenterAndExpand,
@@ -294,6 +289,7 @@ namespace NRIApp.LocalService.Features.Views.Listing
                 VerticalOptions = LayoutOptions.FillAndExpand,
                 IsVisible = false
             };
+            nointernet.SetBinding(VisualElement.IsVisibleProperty, "Nointernet");
             var noInternetContent = new StackLayout
             {
                 VerticalOptions = LayoutOptions.CenterAndExpand,

@@ -4,16 +4,10 @@ using Xamarin.Forms.Xaml;
 
 namespace NRIApp.LocalService.Features.Views.Listing
 {	
-	[XamlCompilation (XamlCompilationOptions.Compile)]
 	public partial class LS_Listing : ContentPage
 	{	
-		public LS_Listing ()
-		{
-			InitializeComponent ();
-			// Every row is built in code by CreateListingCell; the template calls it once per cell
-			// it creates, so nothing built there may be shared between rows.
-			listdata.ItemTemplate = new DataTemplate(CreateListingCell);
-		}
+		// Every row is built in code by CreateListingCell; the template calls it once per cell
+		// it creates, so nothing built there may be shared between rows.
 
 		/// <summary>
 		/// Looks up a style on the page first, then in the application resources, so a page-level

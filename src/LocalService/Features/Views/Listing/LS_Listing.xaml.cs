@@ -2,17 +2,10 @@ using System.Net.Http;
 using Acr.UserDialogs;
 using Newtonsoft.Json;
 using NRIApp.Helpers;
-using NRIApp.LocalService.Features.Models.TagModels;
 using NRIApp.LocalService.Features.ViewModels;
-using NRIApp.LocalService.Features.Views.Listing.ListModule;
-using NRIApp.Services;
 using Plugin.Connectivity;
-using Plugin.Settings;
-using Refractored.XamForms.PullToRefresh;
-using Lanlerix.NRI.Framework.Base;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static NRIApp.LocalService.Features.ViewModels.TagsVM;
 
 namespace NRIApp.LocalService.Features.Views.Listing
 {

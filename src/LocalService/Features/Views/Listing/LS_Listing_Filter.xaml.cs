@@ -1,6 +1,7 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using NRIApp.LocalService.Features.ViewModels;
+using Xamarin.RangeSlider.Forms;
 
 namespace NRIApp.LocalService.Features.Views.Listing
 {
@@ -18,6 +19,8 @@ namespace NRIApp.LocalService.Features.Views.Listing
             }
             ((NavigationPage)App.Current.MainPage).BarBackgroundColor = Color.FromHex("#e30045");
             ((NavigationPage)App.Current.MainPage).BarTextColor = Color.White;
+            slidervalue.SetBinding(RangeSlider.LowerValueProperty, "Minmiles");
+            slidervalue.SetBinding(RangeSlider.UpperValueProperty, "Maxmiles");
             var useridstr = LS_ViewModel.stagid;
             // The page carries no filter logic of its own; every tap, toggle and the Apply button
             // bind to commands on this view model, so its command names must match the XAML.
