@@ -93,7 +93,7 @@ namespace Api
             !string.IsNullOrWhiteSpace(keyword) && name.Contains(keyword.Trim(), StringComparison.OrdinalIgnoreCase);
 
         /// <summary>Great-circle distance in miles.</summary>
-        static double Miles(double lat1, double lng1, double lat2, double lng2)
+        internal static double Miles(double lat1, double lng1, double lat2, double lng2)
         {
             double Rad(double degrees) => degrees * Math.PI / 180;
             double a = Math.Pow(Math.Sin(Rad(lat2 - lat1) / 2), 2)

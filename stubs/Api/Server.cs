@@ -17,6 +17,7 @@ namespace Api
             var app = builder.Build();
             var seed = JsonSerializer.Deserialize<Seed>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed.json")));
             app.MapLocalService(seed);
+            app.MapRentals(seed);
             app.Start();
             return app;
         }
@@ -34,6 +35,7 @@ namespace Api
         public List<LsCategory> lscategories { get; set; }
         public List<LsServiceType> lsservicetypes { get; set; }
         public List<LsBusiness> lsbusinesses { get; set; }
+        public List<Rental> rentals { get; set; }
     }
 
     public class City

@@ -325,7 +325,7 @@ namespace Host
                 case Entry en: return label + "entry '" + en.Text + "'" + (string.IsNullOrEmpty(en.Placeholder) ? "" : " (" + en.Placeholder + ")");
                 case Editor ed: return label + "editor '" + ed.Text + "'" + (string.IsNullOrEmpty(ed.Placeholder) ? "" : " (" + ed.Placeholder + ")");
                 case Picker p: return label + "picker '" + (p.SelectedItem ?? "") + "' (" + p.Title + ": " + string.Join(", ", p.Items) + ")";
-                case DatePicker d: return label + "date " + d.Date.ToString("yyyy-MM-dd");
+                case DatePicker d: return (label == "" ? "DatePicker: " : label) + d.Date.ToString("yyyy-MM-dd");
                 case Switch s: return label + "switch " + (s.IsToggled ? "on" : "off");
                 case CheckBox c: return label + "check " + (c.IsChecked ? "on" : "off");
                 case Slider sl: return label + "slider " + sl.Value;
@@ -407,7 +407,7 @@ namespace Host
         private T Find<T>(string target, int nth = 1) where T : class
         {
             var names = Names();
-            var matches = Everything().Where(e => e is T && (names.TryGetValue(e, out var n) && n == target
+            var matches = Everything().Where(e => e is T && ((names.TryGetValue(e, out var n) ? n : e.GetType().Name) == target
                 || string.Equals(Text(e)?.Trim(), target, StringComparison.OrdinalIgnoreCase))).ToList();
             if (matches.Count < nth)
                 throw new InvalidOperationException("nothing to " + typeof(T).Name.ToLower() + " called '" + target + "'" + (nth > 1 ? " #" + nth : ""));
@@ -475,6 +475,8 @@ namespace Host
                 entry.Text = text;
                 (entry as Entry)?.SendCompleted();
             }
+            else if (element is DatePicker date)
+                date.Date = DateTime.Parse(text, System.Globalization.CultureInfo.InvariantCulture);
             else if (element.GetType().GetProperty("LowerValue") is PropertyInfo lower)
             {
                 var range = text.Split('-');

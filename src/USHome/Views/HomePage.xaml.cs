@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using NRIApp.Helpers;
+using NRIApp.Rentals.Features.List.Views;
 using NRIApp.USHome.ViewModels;
 using Xamarin.Forms;
 
@@ -27,7 +28,7 @@ namespace NRIApp.USHome.Views
             menu = new StackLayout();
             AddMenuEntry("Local Services", null);
             AddMenuEntry("Local Jobs", null);
-            AddMenuEntry("Rentals", null);
+            AddMenuEntry("Rentals", () => new RentalList());
             AddMenuEntry("Roommates", null);
             AddMenuEntry("Events", null);
             AddMenuEntry("DayCare", null);

@@ -26,6 +26,7 @@ namespace NRIApp.Rentals.Features.List.Views
                 NavigationPage.SetBackButtonTitle(this, "Back");
             }
             Title = " Contact Advertiser";
+            checkbximg.SetBinding(Image.SourceProperty, "TCcheckimg");
             BindingContext = new VMRT_Detail(adid, count, favoritecount, isifavorite);
         }
         /// <summary>

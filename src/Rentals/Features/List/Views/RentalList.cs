@@ -8,8 +8,9 @@ namespace NRIApp.Rentals.Features.List.Views {
 
         /// <summary>
         /// Builds the page in code; named controls and bindings resolve against BindingContext.
+        /// Each row of Rental is the card that RentalList.xaml holds.
         /// </summary>
-        private void InitializeComponent() {
+        private void InitializeLayout() {
             NameScope names = new NameScope();
             NameScope.SetNameScope(this, names);
 

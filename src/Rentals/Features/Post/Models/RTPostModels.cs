@@ -3,9 +3,6 @@ using Refit;
 using System.Net.Http;
 using Newtonsoft.Json;
 using Xamarin.Forms;
-using NRIApp.Constants;
-using NRIApp.Shared.Features.AlertsMessage.Models;
-using NRIApp.Shared.Features.BoardingProcess.Models;
 
 namespace NRIApp.Rentals.Features.Post.Models
 {
@@ -90,5 +87,7 @@ namespace NRIApp.Rentals.Features.Post.Models
         /// the other row wrappers.
         /// </summary>
         public List<RentalsSearch> ROW_DS { get; set; }
+        /// <summary>All the ads that match, of which ROW_DS is one page.</summary>
+        public int total { get; set; }
     }
 }
