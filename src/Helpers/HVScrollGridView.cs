@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 using System.Collections.Specialized;
 using Xamarin.Forms;
@@ -6,7 +7,8 @@ namespace NRIApp.Helpers
 {
     /// <summary>
     /// A scrolling strip of items laid out horizontally or vertically, one view per item of
-    /// ItemsSource built from ItemTemplate with the item as its BindingContext.
+    /// ItemsSource built from ItemTemplate with the item as its BindingContext; above them, where
+    /// SpanText is set, a text to tap (SpanTap, ListSpanTap), such as "+ Add Video".
     /// </summary>
     public class HVScrollGridView : ScrollView
     {
@@ -20,10 +22,41 @@ namespace NRIApp.Helpers
             BindableProperty.Create(nameof(ListOrientation), typeof(StackOrientation), typeof(HVScrollGridView), StackOrientation.Vertical, propertyChanged: OnOrientationChanged);
 
         private readonly StackLayout _items = new StackLayout();
+        private readonly Label _span = new Label { IsVisible = false, TextColor = Color.FromHex("#017AEA") };
+        private object _selectedItem;
+
+        public event EventHandler SpanTap;
+        public event EventHandler ListSpanTap;
+        public event EventHandler<SelectedItemChangedEventArgs> ItemSelected;
 
         public HVScrollGridView()
         {
-            Content = _items;
+            var tap = new TapGestureRecognizer();
+            tap.Tapped += (sender, e) =>
+            {
+                SpanTap?.Invoke(this, e);
+                ListSpanTap?.Invoke(this, e);
+            };
+            _span.GestureRecognizers.Add(tap);
+            Content = new StackLayout { Children = { _span, _items } };
+        }
+
+        public string SpanText
+        {
+            get { return _span.Text; }
+            set { _span.Text = value; _span.IsVisible = !string.IsNullOrEmpty(value); }
+        }
+
+        public object SelectedItem
+        {
+            get { return _selectedItem; }
+            set
+            {
+                if (Equals(_selectedItem, value))
+                    return;
+                _selectedItem = value;
+                ItemSelected?.Invoke(this, new SelectedItemChangedEventArgs(value, -1));
+            }
         }
 
         public IEnumerable ItemsSource

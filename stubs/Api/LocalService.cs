@@ -1,3 +1,5 @@
+using System.Globalization;
+
 namespace Api
 {
     public class LsCategory
@@ -36,12 +38,82 @@ namespace Api
         public LsHours hours { get; set; }
         public string phone { get; set; }
         public string image { get; set; }
+        public bool claimed { get; set; }
+        public List<LsSubService> subservices { get; set; } = new List<LsSubService>();
+        public List<LsClass> classes { get; set; } = new List<LsClass>();
+        public List<string> photos { get; set; } = new List<string>();
+        public List<LsVideo> videos { get; set; } = new List<LsVideo>();
+        public List<LsReview> reviewlist { get; set; } = new List<LsReview>();
+        /// <summary>What users send, kept in memory: the owner's claim, messages, uploaded media.</summary>
+        public LsContact owner { get; set; }
+        public List<LsContact> messages { get; } = new List<LsContact>();
+        public List<LsMedia> uploads { get; } = new List<LsMedia>();
     }
 
-    /// <summary>Local Services: categories, their service types and the businesses listed under them.</summary>
+    public class LsSubService
+    {
+        public string name { get; set; }
+        public decimal? price { get; set; }
+    }
+
+    /// <summary>An online class and its next batch (none while batchdate is null).</summary>
+    public class LsClass
+    {
+        public string classid { get; set; }
+        public string title { get; set; }
+        public string instructor { get; set; }
+        public string mode { get; set; }
+        public int size { get; set; }
+        public string levels { get; set; }
+        public string age { get; set; }
+        public string length { get; set; }
+        public string tags { get; set; }
+        public DateTime? batchdate { get; set; }
+        public string batchtime { get; set; }
+        public decimal amount { get; set; }
+        public int seats { get; set; }
+    }
+
+    public class LsVideo
+    {
+        public string url { get; set; }
+        public string thumb { get; set; }
+    }
+
+    public class LsReview
+    {
+        public string contributor { get; set; }
+        public double rating { get; set; }
+        public string text { get; set; }
+        public string photo { get; set; }
+    }
+
+    public class LsContact
+    {
+        public string name { get; set; }
+        public string email { get; set; }
+        public string phone { get; set; }
+        public string message { get; set; }
+    }
+
+    public class LsMedia
+    {
+        public int id { get; set; }
+        public string kind { get; set; }
+        public string name { get; set; }
+        public byte[] bytes { get; set; }
+    }
+
+    /// <summary>
+    /// Local Services: categories, their service types, the businesses listed under them, a
+    /// business in full, and what users send a business: a claim, messages, media.
+    /// </summary>
     public static class LocalService
     {
         const int PageSize = 3;
+        static readonly CultureInfo Us = CultureInfo.GetCultureInfo("en-US");
+        static readonly string[] MediaKinds = { "photo", "video", "audio" };
+        static int _lastMediaId;
 
         public static void MapLocalService(this WebApplication app, Seed seed)
         {
@@ -86,6 +158,77 @@ namespace Api
                     total = all.Count,
                     listings = all.Skip((number - 1) * PageSize).Take(PageSize).Select(b => Row(seed, b.biz, b.miles, b.open))
                 });
+            });
+
+            app.MapGet("/localservice/business/{bizid}", (string bizid, HttpRequest request) =>
+            {
+                var b = seed.lsbusinesses.FirstOrDefault(x => x.bizid == bizid);
+                return b == null ? Results.NotFound() : Results.Ok(Detail(seed, b, request.Scheme + "://" + request.Host));
+            });
+
+            app.MapPost("/localservice/business/{bizid}/claim", (string bizid, LsContact owner) =>
+            {
+                var b = seed.lsbusinesses.FirstOrDefault(x => x.bizid == bizid);
+                if (b == null)
+                    return Results.NotFound();
+                if (b.claimed)
+                    return Results.Conflict("the business is claimed already");
+                if (new[] { owner.name, owner.email, owner.phone }.Any(string.IsNullOrWhiteSpace))
+                    return Results.BadRequest("name, email and phone are needed");
+                b.claimed = true;
+                b.owner = owner;
+                app.Logger.LogInformation("Business {bizid}: claimed by {email}", bizid, owner.email);
+                return Results.Ok();
+            });
+
+            app.MapPost("/localservice/business/{bizid}/messages", (string bizid, LsContact message) =>
+            {
+                var b = seed.lsbusinesses.FirstOrDefault(x => x.bizid == bizid);
+                if (b == null)
+                    return Results.NotFound();
+                if (new[] { message.name, message.email, message.phone, message.message }.Any(string.IsNullOrWhiteSpace))
+                    return Results.BadRequest("name, email, phone and message are needed");
+                b.messages.Add(message);
+                app.Logger.LogInformation("Business {bizid}: message from {email}", bizid, message.email);
+                return Results.Ok(new { count = b.messages.Count });
+            });
+
+            // A photo, video or audio file of a business, as a form with its kind and the file.
+            app.MapPost("/localservice/business/{bizid}/media", async (string bizid, HttpRequest request) =>
+            {
+                var b = seed.lsbusinesses.FirstOrDefault(x => x.bizid == bizid);
+                if (b == null)
+                    return Results.NotFound();
+                var form = await request.ReadFormAsync();
+                var file = form.Files["file"];
+                string kind = form["kind"];
+                if (file == null || !MediaKinds.Contains(kind))
+                    return Results.BadRequest("a file and its kind (photo, video, audio) are needed");
+                using var bytes = new MemoryStream();
+                await file.CopyToAsync(bytes);
+                var media = new LsMedia { id = Interlocked.Increment(ref _lastMediaId), kind = kind, name = file.FileName, bytes = bytes.ToArray() };
+                lock (b.uploads) b.uploads.Add(media);
+                app.Logger.LogInformation("Business {bizid}: {kind} {name} uploaded ({size} bytes)", bizid, kind, media.name, media.bytes.Length);
+                return Results.Ok(new { media.id });
+            });
+
+            app.MapGet("/localservice/media/{id}", (int id) =>
+            {
+                var media = seed.lsbusinesses.SelectMany(b => b.uploads).FirstOrDefault(m => m.id == id);
+                return media == null ? Results.NotFound() : Results.File(media.bytes, "application/octet-stream", media.name);
+            });
+
+            // Likes of marketplace products: entry 0 likes, any other entry takes the like back.
+            var likes = new Dictionary<long, HashSet<long>>();
+            app.MapPost("/localservice/marketplace/{id}/like", (long id, long uid, int entry) =>
+            {
+                lock (likes)
+                {
+                    if (!likes.TryGetValue(id, out var users))
+                        likes[id] = users = new HashSet<long>();
+                    if (entry == 0) users.Add(uid); else users.Remove(uid);
+                    return Results.Ok(new { count = users.Count });
+                }
             });
         }
 
@@ -146,6 +289,67 @@ namespace Api
                 Isvirtualno = phone,
                 Novirtualno = !phone,
                 virtualno = b.phone
+            };
+        }
+
+        /// <summary>A business in full, as LS_Detail shows it; media uploaded to it are served from baseurl.</summary>
+        static object Detail(Seed seed, LsBusiness b, string baseurl)
+        {
+            string Url(LsMedia m) => baseurl + "/localservice/media/" + m.id;
+            List<LsMedia> uploads;
+            lock (b.uploads) uploads = b.uploads.ToList();
+            var services = b.subservices.Count > 0 ? b.subservices
+                : new List<LsSubService> { new LsSubService { name = seed.lscategories.First(c => c.primarytagid == b.primarytagid).primarytag } };
+            return new
+            {
+                b.bizid,
+                b.title,
+                b.street,
+                b.phone,
+                rating = b.rating.ToString("0.0") + " (" + b.reviews + (b.reviews == 1 ? " review)" : " reviews)"),
+                hours = b.hours == null ? "Hours not listed" : IsAllDay(b.hours) ? "Open 24 hours" : "Open " + Clock(b.hours.open) + " - " + Clock(b.hours.close),
+                shareurl = "https://app.example/localservice/" + b.bizid,
+                rows = services.Select(s => new
+                {
+                    BusinessID = b.bizid,
+                    Title = b.title,
+                    Billing = b.claimed ? 1 : 0,
+                    Flag = b.claimed ? 2 : 0,
+                    Submenu = s.name,
+                    Originalprice = s.price?.ToString("C0", Us),
+                    OriginalpriceVisible = s.price != null
+                }),
+                classes = b.classes.Select(c => new
+                {
+                    c.classid,
+                    classmastertitle = c.title,
+                    instructorname = c.instructor,
+                    classmode = c.mode,
+                    sizeallowtxt = "Up to " + c.size + " students",
+                    classlevels = c.levels,
+                    avgage = c.age,
+                    classlength = c.length,
+                    ptag = c.tags,
+                    batchdate = c.batchdate?.ToString("ddd, MMM dd", Us),
+                    c.batchtime,
+                    finalamount = c.amount.ToString("C0", Us),
+                    batchseatsleft = c.seats + (c.seats == 1 ? " seat left" : " seats left"),
+                    isbatchavail = c.batchdate != null && c.seats > 0
+                }),
+                photos = b.photos.Concat(uploads.Where(m => m.kind == "photo").Select(Url)).Select(url => new { thumburl = url }),
+                videos = b.videos.Select(v => new { videoimgurl = v.thumb, videourl = v.url })
+                    .Concat(uploads.Where(m => m.kind == "video").Select(m => new { videoimgurl = (string)null, videourl = Url(m) })),
+                audios = uploads.Where(m => m.kind == "audio").Select(m => m.name),
+                reviewlist = b.reviewlist.Select(r => new
+                {
+                    photourl = r.photo,
+                    imgvisible = r.photo != null,
+                    imgtext = r.contributor.Substring(0, 1),
+                    imgnovisible = r.photo == null,
+                    r.contributor,
+                    rating = r.rating.ToString("0.0"),
+                    Pagedescription = r.text
+                })
             };
         }
 

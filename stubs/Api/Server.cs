@@ -12,10 +12,13 @@ namespace Api
         {
             var builder = WebApplication.CreateBuilder();
             builder.WebHost.UseUrls(url);
+            // Videos of up to 30 MB are uploaded.
+            builder.WebHost.ConfigureKestrel(kestrel => kestrel.Limits.MaxRequestBodySize = 32 * 1024 * 1024);
             builder.Logging.SetMinimumLevel(LogLevel.Warning);
             builder.Logging.AddFilter("Api", LogLevel.Information);
             var app = builder.Build();
             var seed = JsonSerializer.Deserialize<Seed>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed.json")));
+            app.MapAccount(seed);
             app.MapLocalService(seed);
             app.MapRentals(seed);
             app.Start();
@@ -31,6 +34,7 @@ namespace Api
     /// <summary>Everything the server holds, as seed.json gives it.</summary>
     public class Seed
     {
+        public List<User> users { get; set; }
         public List<City> cities { get; set; }
         public List<LsCategory> lscategories { get; set; }
         public List<LsServiceType> lsservicetypes { get; set; }

@@ -13,6 +13,8 @@ using System.Threading;
 using Acr.UserDialogs;
 using Microsoft.AspNetCore.Builder;
 using Plugin.Connectivity;
+using Plugin.Share;
+using Plugins;
 using NRIApp;
 using NRIApp.Helpers;
 using Xamarin.Forms;
@@ -79,6 +81,7 @@ namespace Host
             phone._ui.Stamp = () => phone._requests.Answered;
             phone._ui.OnError = ex => phone.Note("error: " + ex.GetBaseException().Message);
             var services = new PlatformServices(phone._ui) { OpenedUri = uri => phone.Note("opened: " + uri) };
+            ((CrossShare)CrossShare.Current).Sheet = message => phone.Note("shared: " + message.Title + " - " + message.Text + " " + message.Url);
             Device.PlatformServices = services;
             Device.Info = new DeviceInfoStub();
             DependencyService.Register<ISystemResourcesProvider, SystemResources>();
@@ -89,6 +92,7 @@ namespace Host
             phone.Network(true);
             phone.Server = Api.Server.Start("http://127.0.0.1:0");
             Commonsettings.ApiBaseUrl = phone.Server.Urls.First();
+            Commonsettings.UserPid = "0";
             phone.App = new App();
             phone.Settle();
             return phone;
@@ -151,7 +155,8 @@ namespace Host
                     case "scroll": Scroll(words[1]); break;
                     case "back": Back(); break;
                     case "network": Network(words[1] == "on"); break;
-                    default: Note("commands: show, type NAME TEXT, tap NAME-or-TEXT [N], select LIST N, pick NAME N, scroll LIST, back, network on|off, quit"); break;
+                    case "choose": Choose(rest); break;
+                    default: Note("commands: show, type NAME TEXT, tap NAME-or-TEXT [N], select LIST N, pick NAME N, scroll LIST, back, network on|off, choose [PATH], quit"); break;
                 }
             }
             catch (Exception ex) when (ex is InvalidOperationException || ex is IndexOutOfRangeException || ex is FormatException)
@@ -181,7 +186,7 @@ namespace Host
                 int busy = BusyWorkers();
                 _idleWorkers = Math.Min(_idleWorkers, busy);
                 bool answerPending = _requests.Answered > _answered && clock.ElapsedMilliseconds - lastWork < 5000;
-                if (_dialog == null && (_ui.Operations > 0 || _requests.InFlight > 0 || answerPending || busy > _idleWorkers))
+                if (_dialog == null && FileChooser.Waiting == null && (_ui.Operations > 0 || _requests.InFlight > 0 || answerPending || busy > _idleWorkers))
                     quietSince = clock.ElapsedMilliseconds;
                 else if (clock.ElapsedMilliseconds - quietSince >= 60)
                     return;
@@ -373,8 +378,12 @@ namespace Host
             }
             if (((UserDialogs)UserDialogs.Instance).Loading != null)
                 text.AppendLine("(loading " + ((UserDialogs)UserDialogs.Instance).Loading + ")");
+            if (top != null && AdMob.Shown == top)
+                text.AppendLine("(ad)");
             if (_dialog != null)
                 text.AppendLine("dialog: " + DialogText());
+            if (FileChooser.Waiting != null)
+                text.AppendLine("dialog: choose a " + FileChooser.Waiting + " (choose PATH, or choose alone to cancel)");
             return text.ToString();
         }
 
@@ -485,6 +494,16 @@ namespace Host
             }
             else
                 throw new InvalidOperationException("can't type into '" + name + "'");
+        }
+
+        /// <summary>Answers the open file chooser with a file of this machine, or cancels it with none.</summary>
+        public void Choose(string path)
+        {
+            if (FileChooser.Waiting == null)
+                throw new InvalidOperationException("no file chooser is open");
+            if (path.Length > 0 && !System.IO.File.Exists(path))
+                throw new InvalidOperationException("no such file: " + path);
+            FileChooser.Answer(path.Length > 0 ? System.IO.Path.GetFullPath(path) : null);
         }
 
         /// <summary>Switches the phone's network, as Plugin.Connectivity reports it.</summary>

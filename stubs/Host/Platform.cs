@@ -70,7 +70,7 @@ namespace Host
         public string GetMD5Hash(string input) => Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes(input)));
         public Color GetNamedColor(string name) => Color.Default;
         public Task<Stream> GetStreamAsync(Uri uri, CancellationToken cancellationToken) => Task.FromResult<Stream>(new MemoryStream());
-        public IIsolatedStorageFile GetUserStoreForApplication() => throw new NotSupportedException("no storage on the phone stand-in");
+        public IIsolatedStorageFile GetUserStoreForApplication() => new AppStorage();
         public void OpenUriAction(Uri uri) => OpenedUri?.Invoke(uri);
         public void QuitApplication() { }
         public SizeRequest GetNativeSize(VisualElement view, double widthConstraint, double heightConstraint) => new SizeRequest(new Size(100, 20));
@@ -97,6 +97,21 @@ namespace Host
                 else timer.Dispose();
             }, null), null, interval, Timeout.InfiniteTimeSpan);
         }
+    }
+
+    /// <summary>The app's own storage (the image cache, say): a folder of this machine's temp folder.</summary>
+    sealed class AppStorage : IIsolatedStorageFile
+    {
+        private static readonly string Root = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "nriapp-phone")).FullName;
+
+        private static string Full(string path) => Path.Combine(Root, path);
+
+        public Task CreateDirectoryAsync(string path) => Task.FromResult(Directory.CreateDirectory(Full(path)));
+        public Task<bool> GetDirectoryExistsAsync(string path) => Task.FromResult(Directory.Exists(Full(path)));
+        public Task<bool> GetFileExistsAsync(string path) => Task.FromResult(File.Exists(Full(path)));
+        public Task<DateTimeOffset> GetLastWriteTimeAsync(string path) => Task.FromResult(new DateTimeOffset(File.GetLastWriteTimeUtc(Full(path))));
+        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access) => Task.FromResult<Stream>(File.Open(Full(path), mode, access));
+        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access, FileShare share) => Task.FromResult<Stream>(File.Open(Full(path), mode, access, share));
     }
 
     sealed class HeadlessTicker : Ticker

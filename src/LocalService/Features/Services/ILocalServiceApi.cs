@@ -21,5 +21,24 @@ namespace NRIApp.LocalService.Features.Services
         /// <summary>Categories and service types whose name holds the keyword.</summary>
         [Get("/localservice/search")]
         Task<List<LS_Category>> Search(string keyword);
+
+        [Get("/localservice/business/{bizid}")]
+        Task<LS_Business_Detail> GetBusiness(string bizid);
+
+        /// <summary>The owner's claim of a business; refused (409) when it is claimed already.</summary>
+        [Post("/localservice/business/{bizid}/claim")]
+        Task Claim(string bizid, [Body] LS_Contact owner);
+
+        [Post("/localservice/business/{bizid}/messages")]
+        Task SendMessage(string bizid, [Body] LS_Contact message);
+
+        /// <summary>A photo, video or audio file of the business (kind "photo", "video" or "audio").</summary>
+        [Multipart]
+        [Post("/localservice/business/{bizid}/media")]
+        Task UploadMedia(string bizid, string kind, [AliasAs("file")] StreamPart file);
+
+        /// <summary>A like (entry 0) or its withdrawal (1) of a marketplace product by a user.</summary>
+        [Post("/localservice/marketplace/{id}/like")]
+        Task LikeProduct(long id, long uid, int entry);
     }
 }

@@ -6,7 +6,9 @@ using Acr.UserDialogs;
 using NRIApp.Helpers;
 using NRIApp.LocalService.Features.Models;
 using NRIApp.LocalService.Features.Services;
+using NRIApp.LocalService.Features.Views.Detail;
 using NRIApp.LocalService.Features.Views.Listing;
+using NRIApp.LocalService.ViewModel;
 using Plugin.Connectivity;
 using Refit;
 using Xamarin.Forms;
@@ -41,6 +43,7 @@ namespace NRIApp.LocalService.Features.ViewModels
         public ICommand Clicklistingsearch { get; }
         public ICommand Retrylisting { get; }
         public ICommand Contactcommand { get; }
+        public ICommand GetDetailPage { get; }
 
         public LS_Listing_VM(string primarytagid, string citybasedurl)
         {
@@ -61,6 +64,11 @@ namespace NRIApp.LocalService.Features.ViewModels
             Clicklistingsearch = new Command(Search);
             Retrylisting = new Command(async () => await LoadListing());
             Contactcommand = new Command<LS_Listing_Item>(item => Device.OpenUri(new Uri("tel:" + item.virtualno)));
+            GetDetailPage = new Command<LS_Listing_Item>(async item =>
+            {
+                LS_ViewModel.bizid = item.bizid;
+                await Application.Current.MainPage.Navigation.PushAsync(new LS_Detail { BindingContext = new ChildViewModel(item.bizid) });
+            });
             _ = LoadListing();
         }
 

@@ -1,11 +1,15 @@
 using System.Linq;
+using NRIApp.Behaviors;
+using NRIApp.Helpers;
+using NRIApp.LocalService.Features.Services;
+using Refit;
 using Xamarin.Forms;
 
 namespace NRIApp.LocalService.Features.ViewModels
 {
     /// <summary>
     /// What the Local Services screens hand on to each other: the category chosen on Home, the
-    /// tag found by a search, and the filter applied to the listing.
+    /// tag found by a search, the filter applied to the listing, and the business open in LS_Detail.
     /// </summary>
     public static class LS_ViewModel
     {
@@ -19,6 +23,10 @@ namespace NRIApp.LocalService.Features.ViewModels
         public static string filterprimarytagid = "";
         public static bool filteropennow;
         public static int filterminmiles, filtermaxmiles = MaxMiles;
+        /// <summary>The business that LS_Detail shows.</summary>
+        public static string bizid;
+
+        public static ILocalServiceApi Api => RestService.For<ILocalServiceApi>(Commonsettings.ApiBaseUrl);
 
         public static Page GetCurrentPage()
         {
@@ -39,6 +47,20 @@ namespace NRIApp.LocalService.Features.ViewModels
             return (filteropennow ? 1 : 0)
                 + (string.IsNullOrEmpty(filterprimarytagid) ? 0 : filterprimarytagid.Split(',').Length)
                 + (filterminmiles > 0 || filtermaxmiles < MaxMiles ? 1 : 0);
+        }
+
+        /// <summary>What is wrong with a contact's name, email and phone, or null when they can be sent.</summary>
+        public static string CheckContact(string name, string email, string phone)
+        {
+            if (string.IsNullOrWhiteSpace(name))
+                return "Please enter your name.";
+            if (string.IsNullOrWhiteSpace(email))
+                return "Please enter your email.";
+            if (!EmailValidatorBehavior.IsValidEmail(email))
+                return "Please enter a valid email.";
+            if (string.IsNullOrEmpty(phone) || phone.Length != 10)
+                return "Please enter a 10 digit phone number.";
+            return null;
         }
     }
 }

@@ -1,39 +1,11 @@
 using NRIApp.Helpers;
-using NRIApp.LocalService.Features.Logic.API;
-using NRIApp.Models;
 using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
-using Plugin.Messaging;
 using Acr.UserDialogs;
-using NRIApp.Services.Location;
 
 namespace NRIApp.LocalService.Features.Views.Detail
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class LS_Detail : ContentPage
     {
-        public LS_Detail()
-        {
-            InitializeComponent();
-        }
-
-
-        #region local params
-
-        #endregion
-
-        #region Navigation
-
-        protected override void OnAppearing()
-        {
-            base.OnAppearing();
-            // Ads are requested on every appearance, including return from a pushed page, not only
-            // on first load.
-            AdMob.ShowAds(this);
-
-        }
-        #endregion
-
         #region Online list template
 
         /// <summary>

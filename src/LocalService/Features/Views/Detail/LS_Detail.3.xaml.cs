@@ -5,13 +5,11 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using NRIApp.ViewModels.Account;
 using NRIApp.Model.CommonModels;
-using NRIApp.Model.CommonModels;
 using NRIApp.Features.Views.Common;
 using Analytics;
 using NRIApp.Features.Views.LocalService;
 namespace NRIApp.LocalService.Features.Views.Detail
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class LS_Detail : ContentPage
     {
         DetailPageViewModel _viewModel;

@@ -29,6 +29,8 @@ namespace NRIApp.LocalService.Features.Views.Detail
 
         private sealed partial class CityTemplate
         {
+            internal object[] parentValues;
+
             internal object LoadDataTemplate()
             {
                 var img = new global::Xamarin.Forms.Image();

@@ -1,20 +1,5 @@
 using Refit;
-using NRIApp.LocalService.Features.Models.CommonModels;
-using NRIApp.LocalService.Features.Models.LsDetailModel;
-using NRIApp.LocalService.Features.Models.LsLocationModel;
-using NRIApp.LocalService.Features.Models.LsUserModel;
-using NRIApp.LocalService.Features.Services.ApiInterface;
-using NRIApp.LocalService.Features.Services.ApiManager;
-using NRIApp.Features.Views.MainView.LsAgentprofile;
-using NRIApp.LocalService.LSConstants;
-using NRIApp.LocalService.SplashScreen;
-using NRIApp.LocalService.Utils;
-using NRIApp.Network;
-using NRIApp.Pages.MyAccount;
-using NRIApp.Settings;
 using Plugin.Connectivity.Abstractions;
-using Plugin.Messaging;
-using Plugin.Settings;
 using Rg.Plugins.Popup.Extensions;
 using System;
 using Xamarin.Forms;
@@ -23,14 +8,8 @@ using Xamarin.Forms.Xaml;
 
 namespace NRIApp.LocalService.Features.Views.Detail
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class LS_Detail : ContentPage
     {
-        public LS_Detail ()
-		{
-			InitializeComponent ();
-		}
-
         private DataTemplate CreateVideoTemplate()
         {
             // The factory runs once per item, so every video gets its own views and gesture.

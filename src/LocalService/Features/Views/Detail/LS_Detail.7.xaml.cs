@@ -1,11 +1,7 @@
-using NRIApp.LocalService.Features.ViewModels.Details;
-using NRIApp.LocalService.Repository.Events;
 using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
 
 namespace NRIApp.LocalService.Features.Views.Detail
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class LS_Detail : ContentPage
     {
         /// <summary>

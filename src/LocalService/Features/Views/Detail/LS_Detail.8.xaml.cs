@@ -3,10 +3,7 @@ using System.Diagnostics;
 using System.Linq;
 using System.Threading.Tasks;
 using Plugin.Connectivity;
-using NRIApp.Classes;
 using NRIApp.LocalService.Features.ViewModels;
-using NRIApp.LocalService.Infrastructure;
-using Plugin.Messaging;
 using Plugin.Share;
 using Plugin.Share.Abstractions;
 using Xamarin.Forms;
@@ -14,7 +11,6 @@ using Xamarin.Forms.Xaml;
 
 namespace NRIApp.LocalService.Features.Views.Detail
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class LS_Detail : ContentPage
 	{
 		public class callbtnclickEventArgs : EventArgs
@@ -51,11 +47,6 @@ namespace NRIApp.LocalService.Features.Views.Detail
 		public string Latitude, longitude;
 		public LS_MarketPlaceSubCategoryItems SelectedItem { get; set; }
 		public LS_HomeProductViewModel Viewmodel;
-		public LS_Detail()
-		{
-			InitializeComponent();
-
-		}
 
 		public LS_Detail(LS_HomeProductViewModel vm,LS_MarketPlaceSubCategoryItems selecetditem)
 		{

@@ -1,10 +1,6 @@
 using Xamarin.Forms;
 using NRIApp.Helpers;
-using Refractored.XamForms.PullToRefresh;
 using Plugin.Share;
-using NRIApp.LocalService.Features.ViewModels.Detail;
-using State = NRIApp.LocalService.Features.ViewModels.Card.State;
-using NRIApp.LocalService.Features.ViewModels.Card;
 
 namespace NRIApp.LocalService.Features.Views.Detail
 {

@@ -4,9 +4,9 @@ using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using NRIApp.Helpers;
+using NRIApp.LocalService.Features.Models;
 using NRIApp.LocalService.ViewModel;
-using Plugin.Messaging;
-using Plugin.Share;
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Extensions;
 using NRIApp.Popups;
@@ -20,6 +20,8 @@ namespace NRIApp.LocalService.Features.Views.Detail
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class LS_Detail : ContentPage
     {
+        private readonly DataFile datafile = new DataFile();
+
         public LS_Detail()
         {
             InitializeComponent();
@@ -52,10 +54,18 @@ namespace NRIApp.LocalService.Features.Views.Detail
                        return new ContentView() { Content = frame };
                    });
 
-            // Runs whatever Action the view model sends; a null Action is ignored.
+            // The lists of the business: info rows, online classes (as class cards), photos,
+            // videos and reviews.
+            listbizdata.ItemTemplate = CreateBizDataItemTemplate();
+            onlinelist.ItemTemplate = CreateOnlineListTemplate();
+            photolist.ItemTemplate = new DataTemplate(new PhotoTemplate { root = this, parentValues = new object[] { this } }.LoadDataTemplate);
+            vidlist.ItemTemplate = CreateVideoTemplate();
+            listbizreview.ItemTemplate = new DataTemplate(LoadReviewTemplate);
+
+            // Runs whatever Action this page's view model sends; a null Action is ignored.
             MessagingCenter.Subscribe<ChildViewModel, Action>(this, ChildViewModel.BUTTON_CLICK, (vm, a) =>
             {
-                if (a != null)
+                if (a != null && vm == BindingContext)
                 {
                     a();
                 }
@@ -63,9 +73,12 @@ namespace NRIApp.LocalService.Features.Views.Detail
 
             MessagingCenter.Subscribe<ChildViewModel, Action>(this, ChildViewModel.LISTING_CLAIM, (vm, a) =>
             {
+                // Other pages' view models claim other businesses.
+                if (vm != BindingContext)
+                    return;
                 // Unsubscribes before doing any work so a repeated claim message cannot push the
                 // claim page twice; after this the page no longer reacts to LISTING_CLAIM.
-                MessagingCenter.Unsubscribe<ChildViewModel>(this, ChildViewModel.LISTING_CLAIM);
+                MessagingCenter.Unsubscribe<ChildViewModel, Action>(this, ChildViewModel.LISTING_CLAIM);
 
                 // The first row supplies the business ID and title; an empty or non-List
                 // ItemsSource throws here.
@@ -278,6 +291,9 @@ namespace NRIApp.LocalService.Features.Views.Detail
         protected override void OnAppearing()
         {
             base.OnAppearing();
+            // Ads are requested on every appearance, including return from a pushed page, not only
+            // on first load.
+            AdMob.ShowAds(this);
             if (_isvisible == true)
             {
                 ChildViewModel granVM = this.BindingContext as ChildViewModel;
