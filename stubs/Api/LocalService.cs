@@ -48,6 +48,24 @@ namespace Api
         public LsContact owner { get; set; }
         public List<LsContact> messages { get; } = new List<LsContact>();
         public List<LsMedia> uploads { get; } = new List<LsMedia>();
+        /// <summary>Quotes and responses asked of the business, once their code was verified.</summary>
+        public List<LsLead> leads { get; } = new List<LsLead>();
+    }
+
+    /// <summary>A quote (with a sub-service) or a response asked of a business, verified by a code sent to the mobile.</summary>
+    public class LsLead
+    {
+        public string pinno { get; set; }
+        public string bizid { get; set; }
+        public string subservice { get; set; }
+        public string name { get; set; }
+        public string email { get; set; }
+        public string countrycode { get; set; }
+        public string mobile { get; set; }
+        public string message { get; set; }
+        public string otp { get; set; }
+        /// <summary>Where the code went: the country code and the mobile.</summary>
+        public string Phone => countrycode + mobile;
     }
 
     public class LsSubService
@@ -216,6 +234,72 @@ namespace Api
             {
                 var media = seed.lsbusinesses.SelectMany(b => b.uploads).FirstOrDefault(m => m.id == id);
                 return media == null ? Results.NotFound() : Results.File(media.bytes, "application/octet-stream", media.name);
+            });
+
+            // Quotes and responses: kept pending until the code sent to the mobile comes back.
+            var sms = app.Services.GetRequiredService<Sms>();
+            var pending = new Dictionary<string, LsLead>();
+            int lastPin = 0;
+            void SendCode(LsLead lead)
+            {
+                lead.otp = Random.Shared.Next(1000, 10000).ToString();
+                sms.Send(lead.Phone, "Your NRI verification code is " + lead.otp);
+            }
+
+            app.MapPost("/localservice/leads", (LsLead lead) =>
+            {
+                if (!seed.lsbusinesses.Any(b => b.bizid == lead.bizid))
+                    return Results.NotFound();
+                if (new[] { lead.name, lead.email, lead.countrycode, lead.mobile, lead.message }.Any(string.IsNullOrWhiteSpace))
+                    return Results.BadRequest("name, email, mobile and message are needed");
+                lock (pending)
+                {
+                    lead.pinno = "P" + ++lastPin;
+                    pending[lead.pinno] = lead;
+                }
+                SendCode(lead);
+                return Results.Ok(new { lead.pinno });
+            });
+
+            app.MapPost("/localservice/leads/{pinno}/verify", (string pinno, LsLead code) =>
+            {
+                LsLead lead;
+                lock (pending)
+                {
+                    if (!pending.TryGetValue(pinno, out lead))
+                        return Results.NotFound();
+                    if (code.bizid != lead.bizid || code.mobile != lead.Phone || code.otp != lead.otp)
+                        return Results.BadRequest("wrong code");
+                    pending.Remove(pinno);
+                }
+                var b = seed.lsbusinesses.First(x => x.bizid == lead.bizid);
+                lock (b.leads) b.leads.Add(lead);
+                app.Logger.LogInformation("Business {bizid}: {kind} from {email} ({count} in all)", b.bizid, lead.subservice == null ? "response" : "quote", lead.email, b.leads.Count);
+                return Results.Ok(new { count = b.leads.Count });
+            });
+
+            app.MapPost("/localservice/leads/{pinno}/resend", (string pinno) =>
+            {
+                LsLead lead;
+                lock (pending)
+                    if (!pending.TryGetValue(pinno, out lead))
+                        return Results.NotFound();
+                SendCode(lead);
+                return Results.Ok();
+            });
+
+            app.MapPost("/localservice/leads/{pinno}/mobile", (string pinno, LsLead mobile) =>
+            {
+                LsLead lead;
+                lock (pending)
+                    if (!pending.TryGetValue(pinno, out lead))
+                        return Results.NotFound();
+                if (string.IsNullOrWhiteSpace(mobile.mobile))
+                    return Results.BadRequest("a mobile is needed");
+                lead.countrycode = "";
+                lead.mobile = mobile.mobile;
+                SendCode(lead);
+                return Results.Ok();
             });
 
             // Likes of marketplace products: entry 0 likes, any other entry takes the like back.

@@ -16,6 +16,7 @@ namespace Api
             builder.WebHost.ConfigureKestrel(kestrel => kestrel.Limits.MaxRequestBodySize = 32 * 1024 * 1024);
             builder.Logging.SetMinimumLevel(LogLevel.Warning);
             builder.Logging.AddFilter("Api", LogLevel.Information);
+            builder.Services.AddSingleton<Sms>();
             var app = builder.Build();
             var seed = JsonSerializer.Deserialize<Seed>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed.json")));
             app.MapAccount(seed);

@@ -37,6 +37,21 @@ namespace NRIApp.LocalService.Features.Services
         [Post("/localservice/business/{bizid}/media")]
         Task UploadMedia(string bizid, string kind, [AliasAs("file")] StreamPart file);
 
+        /// <summary>Keeps an enquiry (LS_RESP_FORM or LS_LEAD_FORM) pending and sends a code to its mobile.</summary>
+        [Post("/localservice/leads")]
+        Task<LS_Lead_Code> RequestLead([Body] object form);
+
+        /// <summary>Sends the pending enquiry when the code is right; refused (400) otherwise.</summary>
+        [Post("/localservice/leads/{pinno}/verify")]
+        Task VerifyLead(string pinno, [Body] LS_Lead_Code code);
+
+        [Post("/localservice/leads/{pinno}/resend")]
+        Task ResendCode(string pinno);
+
+        /// <summary>Sends a new code to another mobile.</summary>
+        [Post("/localservice/leads/{pinno}/mobile")]
+        Task ChangeMobile(string pinno, [Body] LS_Lead_Code mobile);
+
         /// <summary>A like (entry 0) or its withdrawal (1) of a marketplace product by a user.</summary>
         [Post("/localservice/marketplace/{id}/like")]
         Task LikeProduct(long id, long uid, int entry);

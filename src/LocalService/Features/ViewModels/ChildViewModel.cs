@@ -4,6 +4,7 @@ using System.Windows.Input;
 using NRIApp.Helpers;
 using NRIApp.LocalService.Features.Models;
 using NRIApp.LocalService.Features.ViewModels;
+using NRIApp.LocalService.Features.Views.Leadform;
 using Plugin.Share;
 using Plugin.Share.Abstractions;
 using Xamarin.Forms;
@@ -12,7 +13,7 @@ namespace NRIApp.LocalService.ViewModel
 {
     /// <summary>
     /// LS_Detail: one business in full from the server, and what the user does there: view a
-    /// photo, play a video, share the business, claim it.
+    /// photo, play a video, share the business, claim it, ask for a quote.
     /// </summary>
     public class ChildViewModel : BaseViewModel
     {
@@ -28,6 +29,7 @@ namespace NRIApp.LocalService.ViewModel
         public ICommand videoclickcommand { get; }
         public ICommand ShareLinkcommand { get; }
         public ICommand Claimcommand { get; }
+        public ICommand Bizmoduleleadcommand { get; }
 
         public ChildViewModel(string bizid)
         {
@@ -36,6 +38,8 @@ namespace NRIApp.LocalService.ViewModel
             videoclickcommand = new Command<CL_Search_VideoData>(video => Open(video.videourl));
             ShareLinkcommand = new Command(async () => await CrossShare.Current.Share(new ShareMessage { Title = Detail.title, Text = Detail.title + " - " + Detail.rating, Url = Detail.shareurl }));
             Claimcommand = new Command(() => MessagingCenter.Send<ChildViewModel, Action>(this, LISTING_CLAIM, null));
+            Bizmoduleleadcommand = new Command<CL_Search_GetBusinessDetailsBiz>(async row =>
+                await Application.Current.MainPage.Navigation.PushAsync(new LS_Leadform(row.BusinessID, row.Title, row.Submenu)));
             _ = ExecuteLoadInitialItemsCommandAsync();
         }
 

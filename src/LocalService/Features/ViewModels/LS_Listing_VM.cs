@@ -7,6 +7,7 @@ using NRIApp.Helpers;
 using NRIApp.LocalService.Features.Models;
 using NRIApp.LocalService.Features.Services;
 using NRIApp.LocalService.Features.Views.Detail;
+using NRIApp.LocalService.Features.Views.Leadform;
 using NRIApp.LocalService.Features.Views.Listing;
 using NRIApp.LocalService.ViewModel;
 using Plugin.Connectivity;
@@ -18,20 +19,23 @@ namespace NRIApp.LocalService.Features.ViewModels
 {
     /// <summary>
     /// LS_Listing: the businesses under a tag in a city, a page at a time, with the filter that
-    /// LS_ViewModel holds, sorted as the user chooses.
+    /// LS_ViewModel holds, sorted as the user chooses; and the code page of a request for a
+    /// response sent from a row.
     /// </summary>
-    public class LS_Listing_VM : BaseViewModel
+    public class LS_Listing_VM : LS_Otp_VM
     {
+        /// <summary>The business that a request for a response goes to.</summary>
+        public static string _Adid;
+
         private readonly string _tagids, _cityurl;
         private readonly bool _opennow;
         private readonly int _minmiles, _maxmiles;
         private string _sort = "";
         private int _page, _total;
-        private bool _isBusy, _listingavail, _nolisting, _nointernet, _filterblkavail, _nofilterblk;
+        private bool _listingavail, _nolisting, _nointernet, _filterblkavail, _nofilterblk;
 
         public InfiniteScrollCollection<LS_Listing_Item> Primarytaglisting { get; }
         public string Filtercount { get; }
-        public bool IsBusy { get => _isBusy; set => SetProperty(ref _isBusy, value); }
         public bool Listingavail { get => _listingavail; set => SetProperty(ref _listingavail, value); }
         public bool Nolisting { get => _nolisting; set => SetProperty(ref _nolisting, value); }
         public bool Nointernet { get => _nointernet; set => SetProperty(ref _nointernet, value); }
@@ -44,8 +48,15 @@ namespace NRIApp.LocalService.Features.ViewModels
         public ICommand Retrylisting { get; }
         public ICommand Contactcommand { get; }
         public ICommand GetDetailPage { get; }
+        public ICommand Contactrespcommand { get; }
 
-        public LS_Listing_VM(string primarytagid, string citybasedurl)
+        public LS_Listing_VM(LS_RESP_FORM lrf, string pinno) : base(pinno)
+        {
+        }
+
+        protected override string Enquiryid => _Adid;
+
+        public LS_Listing_VM(string primarytagid, string citybasedurl) : base(null)
         {
             _tagids = primarytagid;
             _cityurl = citybasedurl;
@@ -69,6 +80,8 @@ namespace NRIApp.LocalService.Features.ViewModels
                 LS_ViewModel.bizid = item.bizid;
                 await Application.Current.MainPage.Navigation.PushAsync(new LS_Detail { BindingContext = new ChildViewModel(item.bizid) });
             });
+            Contactrespcommand = new Command<LS_Listing_Item>(async item =>
+                await Application.Current.MainPage.Navigation.PushAsync(new LS_Leadform(item.bizid, item.title, null)));
             _ = LoadListing();
         }
 
