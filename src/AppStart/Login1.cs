@@ -1,5 +1,6 @@
 using System;
 using System.Net;
+using System.Threading.Tasks;
 using NRIApp.Helpers;
 using Refit;
 using Xamarin.Forms;
@@ -21,6 +22,15 @@ namespace NRIApp.AppStart
             var signin = new Button { Text = "Sign in" };
             signin.Clicked += SignIn;
             Content = new StackLayout { Padding = 20, Children = { txtemail, txtpassword, signin } };
+        }
+
+        /// <summary>True while a user is signed in; otherwise opens sign-in and returns false.</summary>
+        public static async Task<bool> Required()
+        {
+            if (Application.Current.Properties.ContainsKey("user_id"))
+                return true;
+            await Application.Current.MainPage.Navigation.PushAsync(new Login1());
+            return false;
         }
 
         private async void SignIn(object sender, EventArgs e)
@@ -46,6 +56,7 @@ namespace NRIApp.AppStart
             properties["IsRegLater"] = user.reglater;
             properties["User_Auth_No"] = user.authno;
             properties["user_id"] = user.userid;
+            properties["user_name"] = user.name;
             Commonsettings.UserPid = user.userid;
             await Navigation.PopAsync();
         }

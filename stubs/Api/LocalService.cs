@@ -74,7 +74,7 @@ namespace Api
         public decimal? price { get; set; }
     }
 
-    /// <summary>An online class and its next batch (none while batchdate is null).</summary>
+    /// <summary>An online class: what it teaches, its batches (timings) with the seats left, and the doubts asked about it.</summary>
     public class LsClass
     {
         public string classid { get; set; }
@@ -82,14 +82,33 @@ namespace Api
         public string instructor { get; set; }
         public string mode { get; set; }
         public int size { get; set; }
+        public string experience { get; set; }
         public string levels { get; set; }
         public string age { get; set; }
         public string length { get; set; }
         public string tags { get; set; }
-        public DateTime? batchdate { get; set; }
-        public string batchtime { get; set; }
+        public string languages { get; set; }
         public decimal amount { get; set; }
+        public List<string> plans { get; set; } = new List<string>();
+        public List<string> syllabus { get; set; } = new List<string>();
+        public List<LsTiming> timings { get; set; } = new List<LsTiming>();
+        public List<LsDoubt> doubts { get; set; } = new List<LsDoubt>();
+        /// <summary>The first batch with a seat left, or null.</summary>
+        public LsTiming Next => timings.FirstOrDefault(t => t.seats > 0);
+    }
+
+    public class LsTiming
+    {
+        public string timingid { get; set; }
+        public DateTime date { get; set; }
+        public string time { get; set; }
         public int seats { get; set; }
+    }
+
+    public class LsDoubt
+    {
+        public string q { get; set; }
+        public string a { get; set; }
     }
 
     public class LsVideo
@@ -406,19 +425,28 @@ namespace Api
                 classes = b.classes.Select(c => new
                 {
                     c.classid,
+                    timingid = c.Next?.timingid,
                     classmastertitle = c.title,
                     instructorname = c.instructor,
                     classmode = c.mode,
                     sizeallowtxt = "Up to " + c.size + " students",
+                    sizeallowed = c.size + " students",
+                    classexperience = c.experience,
                     classlevels = c.levels,
                     avgage = c.age,
+                    c.age,
                     classlength = c.length,
                     ptag = c.tags,
-                    batchdate = c.batchdate?.ToString("ddd, MMM dd", Us),
-                    c.batchtime,
+                    c.languages,
+                    batchdate = c.Next == null ? null : Day(c.Next.date),
+                    classdate = c.Next == null ? "No batch open" : Day(c.Next.date),
+                    batchtime = c.Next?.time,
+                    classtime = c.Next?.time,
                     finalamount = c.amount.ToString("C0", Us),
-                    batchseatsleft = c.seats + (c.seats == 1 ? " seat left" : " seats left"),
-                    isbatchavail = c.batchdate != null && c.seats > 0
+                    amount = c.amount.ToString("C0", Us),
+                    batchseatsleft = Seats(c.Next),
+                    seatsleft = Seats(c.Next),
+                    isbatchavail = c.Next != null
                 }),
                 photos = b.photos.Concat(uploads.Where(m => m.kind == "photo").Select(Url)).Select(url => new { thumburl = url }),
                 videos = b.videos.Select(v => new { videoimgurl = v.thumb, videourl = v.url })
@@ -436,6 +464,11 @@ namespace Api
                 })
             };
         }
+
+        internal static string Day(DateTime date) => date.ToString("ddd, MMM dd", Us);
+
+        internal static string Seats(LsTiming timing) =>
+            timing == null ? "" : timing.seats + (timing.seats == 1 ? " seat left" : " seats left");
 
         static string Clock(string time) => TimeOnly.Parse(time).ToString("h:mm tt", System.Globalization.CultureInfo.InvariantCulture);
     }

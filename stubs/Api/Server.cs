@@ -21,6 +21,8 @@ namespace Api
             var seed = JsonSerializer.Deserialize<Seed>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed.json")));
             app.MapAccount(seed);
             app.MapLocalService(seed);
+            app.MapOnlineClasses(seed);
+            app.MapPayments(seed);
             app.MapRentals(seed);
             app.Start();
             return app;
@@ -36,6 +38,7 @@ namespace Api
     public class Seed
     {
         public List<User> users { get; set; }
+        public List<ReferralCode> referralcodes { get; set; }
         public List<City> cities { get; set; }
         public List<LsCategory> lscategories { get; set; }
         public List<LsServiceType> lsservicetypes { get; set; }

@@ -5,6 +5,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using Switch = Xamarin.Forms.Switch;
 using System.Linq;
 using System.Reflection;
@@ -78,6 +79,8 @@ namespace Host
         {
             var phone = new Phone();
             SynchronizationContext.SetSynchronizationContext(phone._ui);
+            // A phone in the US: amounts show in dollars.
+            CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = CultureInfo.GetCultureInfo("en-US");
             phone._ui.Stamp = () => phone._requests.Answered;
             phone._ui.OnError = ex => phone.Note("error: " + ex.GetBaseException().Message);
             var services = new PlatformServices(phone._ui) { OpenedUri = uri => phone.Note("opened: " + uri) };

@@ -33,10 +33,20 @@ namespace NRIApp.LocalService.Features.Models
         public bool OriginalpriceVisible { get; set; }
     }
 
-    /// <summary>An online class of a business with its next batch.</summary>
+    /// <summary>An online class of a business with its next batch, as LS_Detail's card and Onlineclasses' row show it.</summary>
     public class LS_OnlineClass
     {
         public string classid { get; set; }
+        /// <summary>The next batch with a seat left; null when none is open.</summary>
+        public string timingid { get; set; }
+        public string sizeallowed { get; set; }
+        public string classexperience { get; set; }
+        public string age { get; set; }
+        public string languages { get; set; }
+        public string classdate { get; set; }
+        public string classtime { get; set; }
+        public string amount { get; set; }
+        public string seatsleft { get; set; }
         public string classmastertitle { get; set; }
         public string instructorname { get; set; }
         public string classmode { get; set; }

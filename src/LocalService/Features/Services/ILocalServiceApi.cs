@@ -52,6 +52,20 @@ namespace NRIApp.LocalService.Features.Services
         [Post("/localservice/leads/{pinno}/mobile")]
         Task ChangeMobile(string pinno, [Body] LS_Lead_Code mobile);
 
+        [Get("/localservice/classes/{classid}")]
+        Task<LS_Online_Class> GetClass(string classid);
+
+        [Get("/localservice/classes/{classid}/doubts")]
+        Task<LS_Doubts_Result> GetDoubts(string classid, int page);
+
+        /// <summary>The amounts of a batch's checkout less a referral code's discount; an unknown code is refused (400), a full batch too (409).</summary>
+        [Get("/localservice/checkout")]
+        Task<LS_Checkout> GetCheckout(string classid, string timingid, string code);
+
+        /// <summary>Places the order and asks the payment gateway to charge it.</summary>
+        [Post("/localservice/orders")]
+        Task<LS_Order> PlaceOrder([Body] LS_Order order);
+
         /// <summary>A like (entry 0) or its withdrawal (1) of a marketplace product by a user.</summary>
         [Post("/localservice/marketplace/{id}/like")]
         Task LikeProduct(long id, long uid, int entry);

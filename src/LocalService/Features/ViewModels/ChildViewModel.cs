@@ -4,7 +4,9 @@ using System.Windows.Input;
 using NRIApp.Helpers;
 using NRIApp.LocalService.Features.Models;
 using NRIApp.LocalService.Features.ViewModels;
+using NRIApp.LocalService.Features.Views.Detail;
 using NRIApp.LocalService.Features.Views.Leadform;
+using NRIApp.LocalService.Features.Views.Listing;
 using Plugin.Share;
 using Plugin.Share.Abstractions;
 using Xamarin.Forms;
@@ -13,7 +15,8 @@ namespace NRIApp.LocalService.ViewModel
 {
     /// <summary>
     /// LS_Detail: one business in full from the server, and what the user does there: view a
-    /// photo, play a video, share the business, claim it, ask for a quote.
+    /// photo, play a video, share the business, claim it, ask for a quote, open or book its
+    /// online classes.
     /// </summary>
     public class ChildViewModel : BaseViewModel
     {
@@ -30,6 +33,9 @@ namespace NRIApp.LocalService.ViewModel
         public ICommand ShareLinkcommand { get; }
         public ICommand Claimcommand { get; }
         public ICommand Bizmoduleleadcommand { get; }
+        public ICommand Clickdetailonlinemore { get; }
+        public ICommand Clickonlinelistbuybatch { get; }
+        public ICommand Clickonlineclasses { get; }
 
         public ChildViewModel(string bizid)
         {
@@ -40,6 +46,17 @@ namespace NRIApp.LocalService.ViewModel
             Claimcommand = new Command(() => MessagingCenter.Send<ChildViewModel, Action>(this, LISTING_CLAIM, null));
             Bizmoduleleadcommand = new Command<CL_Search_GetBusinessDetailsBiz>(async row =>
                 await Application.Current.MainPage.Navigation.PushAsync(new LS_Leadform(row.BusinessID, row.Title, row.Submenu)));
+            Clickdetailonlinemore = new Command<LS_OnlineClass>(async item =>
+                await Application.Current.MainPage.Navigation.PushAsync(new LS_Online_Detail { BindingContext = new LS_Online_Detail_VM(item.classid) }));
+            Clickonlinelistbuybatch = new Command<LS_OnlineClass>(async item =>
+            {
+                if (item.timingid == null)
+                    await LS_ViewModel.GetCurrentPage().DisplayAlert(item.classmastertitle, "No batch of this class is open for booking.", "OK");
+                else
+                    await OnlineClassPaymentViewModel.Open(item.classid, item.timingid);
+            });
+            Clickonlineclasses = new Command(async () =>
+                await Application.Current.MainPage.Navigation.PushAsync(new Onlineclasses { BindingContext = this }));
             _ = ExecuteLoadInitialItemsCommandAsync();
         }
 

@@ -9,6 +9,7 @@ namespace NRIApp.LocalService.Features.Views.Detail
 		public LS_Online_Detail ()
 		{
 			InitializeComponent ();
+			listtimings.ItemTemplate = new DataTemplate(LoadTimingTemplate);
 		}
 
 		/// <summary>

@@ -1,7 +1,15 @@
 namespace NRIApp.LocalService.Features.Views.Listing {
     using Xamarin.Forms;
 
+    /// <summary>The online classes of a business, one card each; its view model is the business's (ChildViewModel).</summary>
     public partial class Onlineclasses : global::Xamarin.Forms.ContentPage {
+
+        public Onlineclasses() {
+            Title = "Online classes";
+            var list = new ListView { HasUnevenRows = true, ItemTemplate = new DataTemplate(new ws().LoadDataTemplate) };
+            list.SetBinding(ListView.ItemsSourceProperty, "Detail.classes");
+            Content = list;
+        }
 
         private sealed partial class ws {
 
@@ -267,6 +275,9 @@ namespace NRIApp.LocalService.Features.Views.Listing {
                     TextColor = Color.White
                 };
                 bookButton.SetDynamicResource(VisualElement.StyleProperty, "FontRegular");
+                // The booking command is the list's view model's; the row's class goes with it.
+                bookButton.SetBinding(Button.CommandProperty, new Binding("BindingContext.Clickonlinelistbuybatch", source: new RelativeBindingSource(RelativeBindingSourceMode.FindAncestor, typeof(ListView))));
+                bookButton.SetBinding(Button.CommandParameterProperty, new Binding("."));
                 buttonRow.Children.Add(CreateButtonHolder(bookButton));
 
                 footer.Children.Add(buttonRow);

@@ -2,23 +2,27 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Acr.UserDialogs;
 using Plugin.Connectivity;
-using NRIApp.Features.Services;
 using Newtonsoft.Json;
-using NRIApp.Features.Model;
-using NRIApp.Utils;
 using Plugin.Share;
 using Plugin.Share.Abstractions;
 
 namespace NRIApp.LocalService.Features.Views.Detail
 {
+    /// <summary>The doubts asked about an online class, with their answers; its view model is the class's.</summary>
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class LS_Online_Detail : ContentPage
+    public partial class LS_Online_Doubts : ContentPage
     {
-        public LS_Online_Detail()
+        public LS_Online_Doubts()
         {
             // Builds the XAML tree; lblTitle, listViewContent and listView stay null until this
             // runs.
             InitializeComponent();
+        }
+
+        /// <summary>A tapped row only shows what it already shows; the selection is cleared.</summary>
+        private void OnListItemTapped(object sender, ItemTappedEventArgs e)
+        {
+            ((ListView)sender).SelectedItem = null;
         }
     }
 }
