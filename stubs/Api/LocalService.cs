@@ -55,7 +55,6 @@ namespace Api
     /// <summary>A quote (with a sub-service) or a response asked of a business, verified by a code sent to the mobile.</summary>
     public class LsLead
     {
-        public string pinno { get; set; }
         public string bizid { get; set; }
         public string subservice { get; set; }
         public string name { get; set; }
@@ -63,9 +62,8 @@ namespace Api
         public string countrycode { get; set; }
         public string mobile { get; set; }
         public string message { get; set; }
+        /// <summary>The code, when the lead comes back with it.</summary>
         public string otp { get; set; }
-        /// <summary>Where the code went: the country code and the mobile.</summary>
-        public string Phone => countrycode + mobile;
     }
 
     public class LsSubService
@@ -256,14 +254,7 @@ namespace Api
             });
 
             // Quotes and responses: kept pending until the code sent to the mobile comes back.
-            var sms = app.Services.GetRequiredService<Sms>();
-            var pending = new Dictionary<string, LsLead>();
-            int lastPin = 0;
-            void SendCode(LsLead lead)
-            {
-                lead.otp = Random.Shared.Next(1000, 10000).ToString();
-                sms.Send(lead.Phone, "Your NRI verification code is " + lead.otp);
-            }
+            var pending = new Pending<LsLead>(app.Services.GetRequiredService<Sms>(), "P");
 
             app.MapPost("/localservice/leads", (LsLead lead) =>
             {
@@ -271,55 +262,26 @@ namespace Api
                     return Results.NotFound();
                 if (new[] { lead.name, lead.email, lead.countrycode, lead.mobile, lead.message }.Any(string.IsNullOrWhiteSpace))
                     return Results.BadRequest("name, email, mobile and message are needed");
-                lock (pending)
-                {
-                    lead.pinno = "P" + ++lastPin;
-                    pending[lead.pinno] = lead;
-                }
-                SendCode(lead);
-                return Results.Ok(new { lead.pinno });
+                return Results.Ok(new { pinno = pending.Add(lead, lead.countrycode + lead.mobile) });
             });
 
+            // The code counts only for the business and the mobile it was sent for.
             app.MapPost("/localservice/leads/{pinno}/verify", (string pinno, LsLead code) =>
             {
-                LsLead lead;
-                lock (pending)
-                {
-                    if (!pending.TryGetValue(pinno, out lead))
-                        return Results.NotFound();
-                    if (code.bizid != lead.bizid || code.mobile != lead.Phone || code.otp != lead.otp)
-                        return Results.BadRequest("wrong code");
-                    pending.Remove(pinno);
-                }
+                var waiting = pending.Item(pinno);
+                if (waiting == null)
+                    return Results.NotFound();
+                if (code.bizid != waiting.bizid || code.mobile != pending.Mobile(pinno))
+                    return Results.BadRequest("wrong code");
+                var lead = pending.Verify(pinno, code.otp);
+                if (lead == null)
+                    return Results.BadRequest("wrong code");
                 var b = seed.lsbusinesses.First(x => x.bizid == lead.bizid);
                 lock (b.leads) b.leads.Add(lead);
                 app.Logger.LogInformation("Business {bizid}: {kind} from {email} ({count} in all)", b.bizid, lead.subservice == null ? "response" : "quote", lead.email, b.leads.Count);
                 return Results.Ok(new { count = b.leads.Count });
             });
-
-            app.MapPost("/localservice/leads/{pinno}/resend", (string pinno) =>
-            {
-                LsLead lead;
-                lock (pending)
-                    if (!pending.TryGetValue(pinno, out lead))
-                        return Results.NotFound();
-                SendCode(lead);
-                return Results.Ok();
-            });
-
-            app.MapPost("/localservice/leads/{pinno}/mobile", (string pinno, LsLead mobile) =>
-            {
-                LsLead lead;
-                lock (pending)
-                    if (!pending.TryGetValue(pinno, out lead))
-                        return Results.NotFound();
-                if (string.IsNullOrWhiteSpace(mobile.mobile))
-                    return Results.BadRequest("a mobile is needed");
-                lead.countrycode = "";
-                lead.mobile = mobile.mobile;
-                SendCode(lead);
-                return Results.Ok();
-            });
+            pending.MapResend(app, "/localservice/leads");
 
             // Likes of marketplace products: entry 0 likes, any other entry takes the like back.
             var likes = new Dictionary<long, HashSet<long>>();

@@ -40,7 +40,41 @@ namespace Api
         public bool allowcontact { get; set; }
     }
 
-    /// <summary>Rentals: the ads of a city, one ad in full, and the responses sent to an ad.</summary>
+    public class RentalCategory
+    {
+        public string categoryid { get; set; }
+        public string category { get; set; }
+        public List<string> types { get; set; }
+    }
+
+    /// <summary>A rental ad as the app posts it, before its mobile is verified.</summary>
+    public class RentalPost
+    {
+        public string categoryid { get; set; }
+        public string property { get; set; }
+        public string adtype { get; set; }
+        public int ExpRent { get; set; }
+        public string pricemode { get; set; }
+        public DateTime availablefrom { get; set; }
+        /// <summary>The rooms.</summary>
+        public int countflag { get; set; }
+        public int baths { get; set; }
+        public int sqft { get; set; }
+        public string street { get; set; }
+        public string cityurl { get; set; }
+        public string contactname { get; set; }
+        public string email { get; set; }
+        public string countrycode { get; set; }
+        public string mobile { get; set; }
+        public string title { get; set; }
+        public string description { get; set; }
+        public string otp { get; set; }
+    }
+
+    /// <summary>
+    /// Rentals: the ads of a city, one ad in full, the responses sent to an ad, and new ads,
+    /// which join the city's ads once the code sent to their mobile comes back.
+    /// </summary>
     public static class Rentals
     {
         const int PageSize = 3;
@@ -108,6 +142,52 @@ namespace Api
                 app.Logger.LogInformation("Rental {adid}: response from {email}", adid, response.email);
                 return Results.Ok(new { responsecount = r.responses.Count });
             });
+
+            app.MapGet("/rentals/categories", () => new { ROW_DATA = seed.rentalcategories });
+
+            var pending = new Pending<RentalPost>(app.Services.GetRequiredService<Sms>(), "R");
+            app.MapPost("/rentals/posts", (RentalPost post) =>
+            {
+                if (!seed.rentalcategories.Any(c => c.categoryid == post.categoryid) || !seed.cities.Any(c => c.cityurl == post.cityurl))
+                    return Results.NotFound();
+                if (post.ExpRent <= 0 || new[] { post.street, post.contactname, post.email, post.mobile, post.title, post.description }.Any(string.IsNullOrWhiteSpace))
+                    return Results.BadRequest("rent, address, contact, title and description are needed");
+                return Results.Ok(new { ROW_DATA = new[] { new { pinno = pending.Add(post, post.countrycode + post.mobile) } } });
+            });
+
+            app.MapPost("/rentals/posts/{pinno}/verify", (string pinno, RentalPost code) =>
+            {
+                var post = pending.Verify(pinno, code.otp);
+                if (post == null)
+                    return Results.BadRequest("wrong code");
+                var city = seed.cities.First(c => c.cityurl == post.cityurl);
+                var rental = new Rental
+                {
+                    adid = (5000 + seed.rentals.Count + 1).ToString(),
+                    title = post.title,
+                    cityurl = post.cityurl,
+                    street = post.street,
+                    lat = city.lat,
+                    lng = city.lng,
+                    adtype = post.adtype,
+                    property = post.property,
+                    sqft = post.sqft,
+                    rooms = post.countflag,
+                    baths = post.baths,
+                    rent = post.ExpRent,
+                    pricemode = post.pricemode,
+                    postedon = DateTime.Now,
+                    availablefrom = post.availablefrom,
+                    contactname = post.contactname,
+                    description = post.description,
+                    amenities = new List<string>(),
+                    utilities = new List<string>()
+                };
+                lock (seed.rentals) seed.rentals.Add(rental);
+                app.Logger.LogInformation("Rental {adid} posted by {email}", rental.adid, post.email);
+                return Results.Ok(new { rental.adid });
+            });
+            pending.MapResend(app, "/rentals/posts");
         }
 
         static string Price(int rent) => rent.ToString("C0", Us);

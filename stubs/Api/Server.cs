@@ -44,6 +44,7 @@ namespace Api
         public List<LsServiceType> lsservicetypes { get; set; }
         public List<LsBusiness> lsbusinesses { get; set; }
         public List<Rental> rentals { get; set; }
+        public List<RentalCategory> rentalcategories { get; set; }
     }
 
     public class City

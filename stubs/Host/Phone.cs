@@ -369,7 +369,7 @@ namespace Host
                     foreach (var row in Rows(list))
                     {
                         var view = (row as ViewCell)?.View;
-                        var parts = view == null ? new List<string> { row.BindingContext?.ToString() }
+                        var parts = view == null ? new List<string> { (row as TextCell)?.Text ?? row.BindingContext?.ToString() }
                             : Visible(view).Select(x => Describe(x, names)).Where(x => x != null).ToList();
                         text.AppendLine("  [" + ++i + "] " + string.Join(" | ", parts));
                     }

@@ -9,7 +9,7 @@ namespace NRIApp.Tests
     public class LocalServiceLeadTests
     {
         /// <summary>The last text the server's SMS stand-in sent, and the code in it.</summary>
-        private static (string to, string code) LastSms(Phone phone)
+        internal static (string to, string code) LastSms(Phone phone)
         {
             var sent = phone.Server.Services.GetRequiredService<Api.Sms>().Sent.Last();
             return (sent.to, Regex.Match(sent.text, "[0-9]{4}").Value);

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using NRIApp.Helpers;
 using NRIApp.Rentals.Features.List.Views;
+using NRIApp.Rentals.Features.Post.Views;
 using NRIApp.USHome.ViewModels;
 using Xamarin.Forms;
 
@@ -34,6 +35,7 @@ namespace NRIApp.USHome.Views
             AddMenuEntry("DayCare", null);
             AddMenuEntry("My Needs", null);
             AddMenuEntry("Favorites", null);
+            AddMenuEntry("Post a Rentals ad", () => new Category_RT());
             Master = new ContentPage { Title = "Menu", Content = menu };
         }
 

@@ -1,5 +1,4 @@
 using System.Linq;
-using NRIApp.Behaviors;
 using NRIApp.Helpers;
 using NRIApp.LocalService.Features.Services;
 using Refit;
@@ -47,20 +46,6 @@ namespace NRIApp.LocalService.Features.ViewModels
             return (filteropennow ? 1 : 0)
                 + (string.IsNullOrEmpty(filterprimarytagid) ? 0 : filterprimarytagid.Split(',').Length)
                 + (filterminmiles > 0 || filtermaxmiles < MaxMiles ? 1 : 0);
-        }
-
-        /// <summary>What is wrong with a contact's name, email and phone, or null when they can be sent.</summary>
-        public static string CheckContact(string name, string email, string phone)
-        {
-            if (string.IsNullOrWhiteSpace(name))
-                return "Please enter your name.";
-            if (string.IsNullOrWhiteSpace(email))
-                return "Please enter your email.";
-            if (!EmailValidatorBehavior.IsValidEmail(email))
-                return "Please enter a valid email.";
-            if (string.IsNullOrEmpty(phone) || phone.Length != 10)
-                return "Please enter a 10 digit phone number.";
-            return null;
         }
     }
 }

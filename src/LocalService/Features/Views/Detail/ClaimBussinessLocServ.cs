@@ -1,6 +1,7 @@
 using System;
 using System.Net;
 using NRIApp.Behaviors;
+using NRIApp.Helpers;
 using NRIApp.LocalService.Features.Models;
 using NRIApp.LocalService.Features.ViewModels;
 using Refit;
@@ -29,7 +30,7 @@ namespace NRIApp.LocalService.Features.Views.Detail
 
         private async void Submit(object sender, EventArgs e)
         {
-            var error = LS_ViewModel.CheckContact(txtname.Text, txtemail.Text, txtphone.Text);
+            var error = ContactCheck.Problem(txtname.Text, txtemail.Text, txtphone.Text);
             if (error == null)
             {
                 try

@@ -1,5 +1,6 @@
 using System;
 using NRIApp.Behaviors;
+using NRIApp.Helpers;
 using NRIApp.LocalService.Features.Models;
 using NRIApp.LocalService.Features.ViewModels;
 using Xamarin.Forms;
@@ -38,7 +39,7 @@ namespace NRIApp.LocalService.Features.Views.Leadform
 
         private async void Submit(object sender, EventArgs e)
         {
-            var error = LS_ViewModel.CheckContact(txtname.Text, txtemail.Text, txtphone.Text)
+            var error = ContactCheck.Problem(txtname.Text, txtemail.Text, txtphone.Text)
                 ?? (string.IsNullOrWhiteSpace(txtmessage.Text) ? "Please enter your message." : null);
             if (error != null)
             {

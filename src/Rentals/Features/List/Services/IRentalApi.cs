@@ -16,5 +16,22 @@ namespace NRIApp.Rentals.Features.List.Services
 
         [Post("/rentals/{adid}/responses")]
         Task<RTContactResult> Respond(string adid, [Body] RTContact contact);
+
+        [Get("/rentals/categories")]
+        Task<RTCategoryRowData> GetCategories();
+
+        /// <summary>Keeps a new ad pending and sends a code to its mobile.</summary>
+        [Post("/rentals/posts")]
+        Task<RTLCF_Result> PostAd([Body] RTResponse ad);
+
+        /// <summary>Publishes the pending ad when the code is right; refused (400) otherwise.</summary>
+        [Post("/rentals/posts/{pinno}/verify")]
+        Task VerifyPost(string pinno, [Body] RTResponse code);
+
+        [Post("/rentals/posts/{pinno}/resend")]
+        Task ResendCode(string pinno);
+
+        [Post("/rentals/posts/{pinno}/mobile")]
+        Task ChangeMobile(string pinno, [Body] RTResponse mobile);
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using NRIApp.Behaviors;
 using NRIApp.Helpers;
 using NRIApp.Rentals.Features.List.Models;
 using NRIApp.Rentals.Features.List.Services;
@@ -61,17 +60,8 @@ namespace NRIApp.Rentals.Features.List.ViewModels
         /// <summary>What is wrong with the form, or null when it can be sent.</summary>
         private string Validate()
         {
-            if (string.IsNullOrWhiteSpace(contactname))
-                return "Please enter your name.";
-            if (string.IsNullOrWhiteSpace(ContactEmail))
-                return "Please enter your email.";
-            if (!EmailValidatorBehavior.IsValidEmail(ContactEmail))
-                return "Please enter a valid email.";
-            if (string.IsNullOrEmpty(Phoneno) || Phoneno.Length != 10)
-                return "Please enter a 10 digit phone number.";
-            if (string.IsNullOrWhiteSpace(ContactDetail))
-                return "Please enter your message.";
-            return null;
+            return ContactCheck.Problem(contactname, ContactEmail, Phoneno)
+                ?? (string.IsNullOrWhiteSpace(ContactDetail) ? "Please enter your message." : null);
         }
 
         private async void Submit()

@@ -18,8 +18,13 @@ namespace NRIApp.Rentals.Features.Post.Models
     {
         public List<RTLocation> ROW_DATA { get; set; }
     }
-    class offerorwant
+    /// <summary>An offer or want type of a category ("Offering", "Wanting"); the chosen one shows in red.</summary>
+    public class offerorwant : NRIApp.Helpers.BaseViewModel
     {
+        private Color _textcolor = Color.Black;
+
+        public string type { get; set; }
+        public Color textcolor { get => _textcolor; set => SetProperty(ref _textcolor, value); }
     }
     public class Googlecity
     {

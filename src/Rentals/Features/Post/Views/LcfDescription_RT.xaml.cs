@@ -1,5 +1,4 @@
 using NRIApp.Rentals.Features.Post.ViewModels;
-using NRIApp.Services;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,5 +1,4 @@
 using Newtonsoft.Json;
-using NRIApp.Classes;
 using NRIApp.Rentals.Features.Post.Models;
 using NRIApp.Rentals.Features.Post.ViewModels;
 using Refit;
