@@ -24,6 +24,7 @@ namespace Api
             app.MapOnlineClasses(seed);
             app.MapPayments(seed);
             app.MapRentals(seed);
+            app.MapRoommates(seed);
             app.Start();
             return app;
         }
@@ -45,6 +46,8 @@ namespace Api
         public List<LsBusiness> lsbusinesses { get; set; }
         public List<Rental> rentals { get; set; }
         public List<RentalCategory> rentalcategories { get; set; }
+        public List<Roommate> roommates { get; set; }
+        public List<string> reportreasons { get; set; }
     }
 
     public class City

@@ -21,6 +21,7 @@ namespace NRIApp.Roommates.Features.List.Views
                 NavigationPage.SetBackButtonTitle(this, "Back");
             }
             Title = "Contact Advertiser";
+            checkbximg.SetBinding(Image.SourceProperty, "TCcheckimg");
             BindingContext = new VM_Detail(adid, currCity, currSchool, currStar);
         }
 

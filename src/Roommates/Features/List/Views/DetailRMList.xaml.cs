@@ -1,13 +1,22 @@
 using System.Collections.Generic;
-using NRIApp.Roommates.Features.List.ViewModel;
+using NRIApp.Roommates.Features.List.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace NRIApp.Roommates.Features.List.Views
 {
+    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class DetailRMList : ContentPage
 	{
 		private static readonly Color CheckedItemTextColor = Color.FromHex("#818080");
+
+		public DetailRMList(string adid)
+		{
+			InitializeComponent();
+			amenitylist.ItemTemplate = CompactCheckedItemTemplate;
+			detaillist.ItemTemplate = PaddedCheckedItemTemplate;
+			BindingContext = new VM_Detail(adid, 0, 0, 0);
+		}
 
 		/// <summary>
 		/// Expression-bodied, so every read builds a new DataTemplate; the factory then runs once
