@@ -1,3 +1,6 @@
+using Autofac;
+using NRIApp.Roommates.Contracts;
+using NRIApp.Roommates.Features.Post.ViewModels;
 using NRIApp.USHome.Views;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -10,8 +13,14 @@ namespace NRIApp
     /// </summary>
     public partial class App : Application
     {
+        /// <summary>The view models that pages resolve rather than create.</summary>
+        public static IContainer IoCContainer { get; private set; }
+
         public App()
         {
+            var builder = new ContainerBuilder();
+            builder.RegisterType<LcfViewModel>().As<ILcfViewModel>();
+            IoCContainer = builder.Build();
             InitializeComponent();
             MainPage = new NavigationPage(new HomePage());
         }

@@ -10,6 +10,7 @@ namespace Api
         public bool registered { get; set; }
         public bool reglater { get; set; }
         public string authno { get; set; }
+        public string cityurl { get; set; }
     }
 
     public class LoginRequest

@@ -18,6 +18,8 @@ namespace Api
         public List<string> amenities { get; set; } = new List<string>();
         public string contactname { get; set; }
         public string description { get; set; }
+        /// <summary>The user who posted the ad; none for the seed's ads.</summary>
+        public string agentid { get; set; }
         /// <summary>The responses and reports sent about the ad, kept in memory.</summary>
         public List<RoommateMessage> responses { get; } = new List<RoommateMessage>();
         public List<RoommateMessage> reports { get; } = new List<RoommateMessage>();
@@ -37,7 +39,46 @@ namespace Api
         public string reason { get; set; }
     }
 
-    /// <summary>Roommates: an ad in full, the responses sent to it and the reports of it.</summary>
+    /// <summary>A roommate ad as the app posts it: lcf's choices first, then its title and description.</summary>
+    public class RoommatePost
+    {
+        public string categoryid { get; set; }
+        public string category { get; set; }
+        public string adtype { get; set; }
+        public DateTime movein { get; set; }
+        public string gender { get; set; }
+        public int rent { get; set; }
+        public string pricemode { get; set; }
+        public string stayperiod { get; set; }
+        public string accommodates { get; set; }
+        public string bathtype { get; set; }
+        public string agentid { get; set; }
+        public string title { get; set; }
+        public string description { get; set; }
+    }
+
+    public class RoommateCategory
+    {
+        public string categoryid { get; set; }
+        public string category { get; set; }
+        public List<string> types { get; set; }
+        public int ismyneed { get; set; }
+    }
+
+    /// <summary>What lcf's popups list.</summary>
+    public class LcfLists
+    {
+        public List<string> rents { get; set; }
+        public List<string> pricemodes { get; set; }
+        public List<string> stayperiods { get; set; }
+        public List<string> accommodates { get; set; }
+        public List<string> bathtypes { get; set; }
+    }
+
+    /// <summary>
+    /// Roommates: an ad in full, the responses sent to it and the reports of it; and new ads,
+    /// which a signed-in user posts in two steps (lcf's choices, then title and description).
+    /// </summary>
     public static class Roommates
     {
         static readonly CultureInfo Us = CultureInfo.GetCultureInfo("en-US");
@@ -45,6 +86,58 @@ namespace Api
         public static void MapRoommates(this WebApplication app, Seed seed)
         {
             app.MapGet("/roommates/reportreasons", () => seed.reportreasons.Select(r => new { reportlist = r }));
+            app.MapGet("/roommates/categories", () => new { ROW_DATA = seed.roommatecategories });
+            app.MapGet("/roommates/lcflists", () => seed.lcflists);
+
+            var drafts = new Dictionary<int, RoommatePost>();
+            app.MapPost("/roommates/posts", (RoommatePost post) =>
+            {
+                var l = seed.lcflists;
+                if (!seed.users.Any(u => u.userid == post.agentid) || !seed.roommatecategories.Any(c => c.categoryid == post.categoryid))
+                    return Results.NotFound();
+                if (post.rent <= 0 || string.IsNullOrEmpty(post.gender) || !l.pricemodes.Contains(post.pricemode) || !l.stayperiods.Contains(post.stayperiod)
+                    || !l.accommodates.Contains(post.accommodates) || !l.bathtypes.Contains(post.bathtype))
+                    return Results.BadRequest("rent, gender and a listed price mode, stay period, accommodates and bath type are needed");
+                int adid;
+                lock (drafts)
+                {
+                    adid = 6000 + seed.roommates.Count + drafts.Count + 1;
+                    drafts[adid] = post;
+                }
+                return Results.Ok(new { ROW_DATA = new[] { new { adid } } });
+            });
+
+            app.MapPost("/roommates/posts/{adid}/description", (int adid, RoommatePost text) =>
+            {
+                RoommatePost post;
+                lock (drafts)
+                    if (!drafts.TryGetValue(adid, out post))
+                        return Results.NotFound();
+                if (string.IsNullOrWhiteSpace(text.title) || string.IsNullOrWhiteSpace(text.description))
+                    return Results.BadRequest("a title and a description are needed");
+                var user = seed.users.First(u => u.userid == post.agentid);
+                var ad = new Roommate
+                {
+                    adid = adid.ToString(),
+                    title = text.title,
+                    cityurl = user.cityurl,
+                    street = "",
+                    rent = post.rent,
+                    pricemode = post.pricemode,
+                    movein = post.movein,
+                    gender = post.gender,
+                    stayperiod = post.stayperiod,
+                    accommodates = int.Parse(post.accommodates),
+                    attachedbath = post.bathtype == seed.lcflists.bathtypes[0],
+                    contactname = user.name,
+                    description = text.description,
+                    agentid = post.agentid
+                };
+                lock (drafts) drafts.Remove(adid);
+                lock (seed.roommates) seed.roommates.Add(ad);
+                app.Logger.LogInformation("Roommate ad {adid} posted by user {agentid}", adid, post.agentid);
+                return Results.Ok(new { ROW_DATA = new[] { new { adid } } });
+            });
 
             app.MapGet("/roommates/{adid}", (string adid) =>
             {

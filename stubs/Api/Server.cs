@@ -48,6 +48,8 @@ namespace Api
         public List<RentalCategory> rentalcategories { get; set; }
         public List<Roommate> roommates { get; set; }
         public List<string> reportreasons { get; set; }
+        public List<RoommateCategory> roommatecategories { get; set; }
+        public LcfLists lcflists { get; set; }
     }
 
     public class City

@@ -2,7 +2,11 @@ using System;
 using System.ComponentModel;
 using NRIApp.Helpers;
 using NRIApp.Rentals.Features.List.Views;
-using NRIApp.Rentals.Features.Post.Views;
+using NRIApp.Rentals.Features.List.Services;
+using NRIApp.Rentals.Features.Post.Models;
+using NRIApp.Roommates.Features.Post.Models;
+using NRIApp.Roommates.Features.Post.Services;
+using Refit;
 using NRIApp.USHome.ViewModels;
 using Xamarin.Forms;
 
@@ -30,18 +34,23 @@ namespace NRIApp.USHome.Views
             AddMenuEntry("Local Services", null);
             AddMenuEntry("Local Jobs", null);
             AddMenuEntry("Rentals", () => new RentalList());
-            AddMenuEntry("Roommates", null);
+            AddMenuEntry("Roommates", () => new CategoryPage("Post a Roommates ad",
+                async () => (await RestService.For<IRoommatePostApi>(Commonsettings.ApiBaseUrl).GetCategories()).ROW_DATA,
+                category => new Roommates.Features.Post.Views.offerwant((CategoryList)category)));
             AddMenuEntry("Events", null);
             AddMenuEntry("DayCare", null);
             AddMenuEntry("My Needs", null);
             AddMenuEntry("Favorites", null);
-            AddMenuEntry("Post a Rentals ad", () => new Category_RT());
+            AddMenuEntry("Post a Rentals ad", () => new CategoryPage("Post a Rentals ad",
+                async () => (await RestService.For<IRentalApi>(Commonsettings.ApiBaseUrl).GetCategories()).ROW_DATA,
+                category => new Rentals.Features.Post.Views.offerwant((RTCategoryList)category)));
             Master = new ContentPage { Title = "Menu", Content = menu };
         }
 
         /// <summary>
-        /// One menu entry per area; the entry opens the area's first page, or only closes the
-        /// menu where the area has none yet.
+        /// One menu entry per area and per posting flow; the entry opens the area's first page
+        /// (Roommates, which has no listing, opens its posting flow), or only closes the menu where
+        /// the area has none yet.
         /// </summary>
         private void AddMenuEntry(string area, Func<Page> firstPage)
         {

@@ -1,8 +1,4 @@
-using NRIApp.MainPages;
-using NRIApp.Roommates.Features.Post.Model;
 using NRIApp.Roommates.Features.Post.ViewModels;
-using NRIApp.Roommates.Helpers;
-using NRIApp.SearchPages;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -32,9 +28,9 @@ namespace NRIApp.Roommates.Features.Post.Views
                     VerticalOptions = LayoutOptions.CenterAndExpand,
                     HorizontalOptions = LayoutOptions.Start
                 };
-                // The check image follows the item's checkimg value, so showing the selection
+                // The check image follows the item's checkimage value, so showing the selection
                 // depends on Selectrent updating that property on the item.
-                checkImage.SetBinding(Image.SourceProperty, "checkimg");
+                checkImage.SetBinding(Image.SourceProperty, "checkimage");
 
                 var rentLabel = new Label
                 {

@@ -1,18 +1,11 @@
 using NRIApp.Controls;
 using NRIApp.Helpers;
-using NRIApp.Roommates.Helpers;
-using NRIApp.Roommates.Listeners;
-using NRIApp.Roommates.Points;
-using NRIApp.Roommates.Services;
-using Refractored.XamForms.PullToRefresh;
 using Rg.Plugins.Popup.Extensions;
-using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace NRIApp.Roommates.Features.Post.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class lcf : ContentPage
     {
         /// <summary>

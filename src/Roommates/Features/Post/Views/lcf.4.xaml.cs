@@ -1,13 +1,9 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using NRIApp.Roommates.Helper;
 using NRIApp.Roommates.Features.Post.ViewModels;
-using NRIApp.Roommates.Features.RoommatesMain.ViewModels;
-using NRIApp.Roommates.Managers;
 
 namespace NRIApp.Roommates.Features.Post.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class lcf : ContentPage
     {
         private DataTemplate CreateStayPeriodItemTemplate()
@@ -85,21 +81,6 @@ namespace NRIApp.Roommates.Features.Post.Views
 
                 return new ViewCell { View = frame };
             });
-        }
-
-        /// <summary>
-        /// Page resources take precedence over application resources. Returns null when neither
-        /// holds the key.
-        /// </summary>
-        private Style FindStyle(string key)
-        {
-            object value;
-            if (Resources != null && Resources.TryGetValue(key, out value))
-                return value as Style;
-            if (Application.Current != null && Application.Current.Resources != null
-                && Application.Current.Resources.TryGetValue(key, out value))
-                return value as Style;
-            return null;
         }
     }
 }

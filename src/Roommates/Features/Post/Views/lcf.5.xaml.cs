@@ -4,27 +4,18 @@ using Xamarin.Forms.Xaml;
 using Plugin.Media;
 using NRIApp;
 using NRIApp.Helpers;
-using NRIApp.Services;
 using NRIApp.Controls;
-using NRIApp.Controls.Validations;
 using Acr.UserDialogs;
 using NRIApp.Model;
 using NRIApp.Roommates.Features.Post.Models;
 using NRIApp.Roommates.Features.Post.ViewModels;
-using NRIApp.Roommates.Services;
 using Refit;
 using NRIApp.Roommates.Features.Post.Views;
 
 namespace NRIApp.Roommates.Features.Post.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class lcf : ContentPage
     {
-        
-        public lcf()
-        {
-            InitializeComponent();
-        }
 
         private DataTemplate CreateAccomodateItemTemplate()
         {
@@ -99,20 +90,6 @@ namespace NRIApp.Roommates.Features.Post.Views
 
                 return new ViewCell { View = frame };
             });
-        }
-
-        /// <summary>
-        /// Page resources win over application resources. This returns null when the key is missing
-        /// or its value is not a Style, leaving the label unstyled.
-        /// </summary>
-        private Style FindStyle(string key)
-        {
-            object value;
-            if (Resources != null && Resources.TryGetValue(key, out value))
-                return value as Style;
-            if (Application.Current != null && Application.Current.Resources != null && Application.Current.Resources.TryGetValue(key, out value))
-                return value as Style;
-            return null;
         }
     }
 }

@@ -5,11 +5,6 @@ namespace NRIApp.Roommates.Features.Post.Views
 {
     public partial class lcf : ContentPage
     {
-        public lcf()
-		{
-			InitializeComponent();
-		}
-
         /// <summary>
         /// Builds the row template for the bathroom options, showing the item's checkimage and
         /// attachedbath values.

@@ -1,10 +1,7 @@
 using Acr.UserDialogs;
 using Autofac;
-using NRIApp.Shared.Features.Common.Constants;
 using NRIApp.Shared.Features.Common.Helpers;
-using NRIApp.Shared.Features.Common.Sessions;
 using NRIApp.Roommates.Contracts;
-using NRIApp.Roommates.Features.Base.Views;
 using NRIApp.Roommates.Features.Post.ViewModels;
 using System;
 using System.Diagnostics;
@@ -27,6 +24,12 @@ namespace NRIApp.Roommates.Features.Post.Views
             try
             {
                 InitializeComponent();
+                // The popup lists' rows: check mark and text of each choice.
+                listdata.ItemTemplate = CreateRentAmountTemplate();
+                pricemode.ItemTemplate = new DataTemplate(LoadPriceModeCell);
+                stayperiod.ItemTemplate = CreateStayPeriodItemTemplate();
+                accomodate.ItemTemplate = CreateAccomodateItemTemplate();
+                bathtype.ItemTemplate = CreateBathTypeTemplate();
                 // The same resolved instance backs both the bindings and _vm, so commands bound in
                 // XAML act on the field's state.
                 BindingContext = _vm = App.IoCContainer.Resolve<ILcfViewModel>();
