@@ -57,6 +57,7 @@ namespace NRIApp.AppStart
             properties["User_Auth_No"] = user.authno;
             properties["user_id"] = user.userid;
             properties["user_name"] = user.name;
+            properties["user_email"] = txtemail.Text.Trim();
             Commonsettings.UserPid = user.userid;
             await Navigation.PopAsync();
         }

@@ -25,6 +25,7 @@ namespace Api
             app.MapPayments(seed);
             app.MapRentals(seed);
             app.MapRoommates(seed);
+            app.MapEvents(seed);
             app.Start();
             return app;
         }
@@ -50,6 +51,7 @@ namespace Api
         public List<string> reportreasons { get; set; }
         public List<RoommateCategory> roommatecategories { get; set; }
         public LcfLists lcflists { get; set; }
+        public List<Event> events { get; set; }
     }
 
     public class City

@@ -88,6 +88,7 @@ namespace Host
             Device.PlatformServices = services;
             Device.Info = new DeviceInfoStub();
             DependencyService.Register<ISystemResourcesProvider, SystemResources>();
+            DependencyService.Register<NRIApp.Helpers.DependencyServices.IBaseUrl, BaseUrl>();
             MessagingCenter.Subscribe<Page, AlertArguments>(phone, Page.AlertSignalName, (page, args) => phone.OnAlert(args));
             MessagingCenter.Subscribe<Page, ActionSheetArguments>(phone, Page.ActionSheetSignalName, (page, args) => phone.OnDialog(args, "choose: " + args.Title));
             MessagingCenter.Subscribe<Page, PromptArguments>(phone, Page.PromptSignalName, (page, args) => phone.OnDialog(args, "prompt: " + args.Title + " - " + args.Message));
@@ -338,6 +339,7 @@ namespace Host
                 case CheckBox c: return label + "check " + (c.IsChecked ? "on" : "off");
                 case Slider sl: return label + "slider " + sl.Value;
                 case ActivityIndicator a: return a.IsRunning ? label + "(loading)" : null;
+                case WebView w when w.Source is HtmlWebViewSource html: return label + "web: " + html.Html;
                 case Image i when Text(i) != null && (name != null || IsBound(i, Image.SourceProperty) || tap != "" && !TapHasText(i)):
                     return label + "image " + Text(i) + tap;
                 case View v when v.GetType().GetProperty("LowerValue") is PropertyInfo lower:

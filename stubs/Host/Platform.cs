@@ -131,6 +131,12 @@ namespace Host
         public override double ScalingFactor => 3;
     }
 
+    /// <summary>Where the phone keeps the files that HTML in a WebView refers to.</summary>
+    public sealed class BaseUrl : NRIApp.Helpers.DependencyServices.IBaseUrl
+    {
+        public string Get() => "file:///android_asset/";
+    }
+
     public sealed class SystemResources : ISystemResourcesProvider
     {
         public IResourceDictionary GetSystemResources() => new ResourceDictionary();

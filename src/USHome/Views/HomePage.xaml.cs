@@ -37,7 +37,7 @@ namespace NRIApp.USHome.Views
             AddMenuEntry("Roommates", () => new CategoryPage("Post a Roommates ad",
                 async () => (await RestService.For<IRoommatePostApi>(Commonsettings.ApiBaseUrl).GetCategories()).ROW_DATA,
                 category => new Roommates.Features.Post.Views.offerwant((CategoryList)category)));
-            AddMenuEntry("Events", null);
+            AddMenuEntry("Events", () => new Events.Features.Listing.Views.Listing());
             AddMenuEntry("DayCare", null);
             AddMenuEntry("My Needs", null);
             AddMenuEntry("Favorites", null);

@@ -1,15 +1,11 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using NRIApp.API;
 using System.Net.Http;
-using Refractored.XamForms.PullToRefresh;
 using System.Net.Http.Headers;
 using NRIApp.Model;
-using NRIApp.Pages;
 
 namespace NRIApp.Events.Features.Detail.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Detail : ContentPage
     {
         // Item template of the ticket list: one card per ticket type.

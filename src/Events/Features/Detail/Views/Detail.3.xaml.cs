@@ -2,11 +2,9 @@ using System;
 using NRIApp.Helpers;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Refractored.XamForms.PullToRefresh;
 
 namespace NRIApp.Events.Features.Detail.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class Detail : ContentPage
 	{
 		private sealed class ArtistDataTemplate

@@ -44,18 +44,5 @@ namespace NRIApp.Events.Features.Detail.Views
                 };
             });
         }
-
-        private Style FindStyle(string key)
-        {
-            object style;
-            // Page resources take precedence over application resources. A missing key, or a value
-            // that is not a Style, returns null and leaves the label's default look.
-            if (Resources != null && Resources.TryGetValue(key, out style))
-                return style as Style;
-            if (Application.Current != null && Application.Current.Resources != null
-                && Application.Current.Resources.TryGetValue(key, out style))
-                return style as Style;
-            return null;
-        }
     }
 }

@@ -1,14 +1,7 @@
 using System;
 using Newtonsoft.Json;
-using NRIApp.Events.Features.Details.Interface;
-using NRIApp.Events.Features.Items.Models;
-using NRIApp.Events.Features.Jobs.Models;
-using Plugin.MapsPlugin;
-using Plugin.MapsPlugin.Abstractions;
-using Plugin.Messaging;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static NRIApp.Events.Features.Journalist.Models.JournalistBindingmodel;
 
 namespace NRIApp.Events.Features.Detail.Views
 {

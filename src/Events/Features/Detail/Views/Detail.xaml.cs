@@ -1,34 +1,19 @@
 using System;
 using System.Collections.Generic;
-using Refractored.XamForms.PullToRefresh;
 
 using Xamarin.Forms;
 using NRIApp.Helpers;
-using NRIApp.Events.Helpers;
 using NRIApp.Events.Core;
 using NRIApp.Events.Features.List.Models;
 using NRIApp.Events.Features.Detail.Models;
+using NRIApp.Events.Features.Detail.ViewModels;
 
-using NRIApp.Events.Features.Buy_tickets.Views;
 using NRIApp.Helpers.DependencyServices;
 using Xamarin.Forms.Xaml;
 using Plugin.Share;
-using Plugin.Messaging;
-using Plugin.Geolocator;
 using System.ComponentModel;
 using NRIApp.Events.Models;
-using Plugin.Geolocator.Abstractions;
 using NRIApp.Events.Resx;
-using NRIApp.Events.Features.Events.Views;
-using Plugin.FirebasePushNotification;
-using NRIApp.Events.Features.Expense.Models;
-using NRIApp.Events.Features.Myaccount.Views;
-using NRIApp.Helpers.Controls;
-using NRIApp.Helpers.Helpers;
-using NRIApp.Events.Features.Myaccount.Models;
-using NRIApp.Events.Features.Home.Views;
-using NRIApp.Events.Features.User_details.Views;
-using NRIApp.Events.Features.Redeemoffers.Views;
 
 namespace NRIApp.Events.Features.Detail.Views
 {
@@ -55,11 +40,6 @@ namespace NRIApp.Events.Features.Detail.Views
 
         #region Methods
 
-        public Detail()
-        {
-            InitializeComponent();
-
-        }
         /// <summary>
         /// Builds both item templates before any data arrives, so the lists have a template when
         /// ItemsSource is set. With a null event the templates are not built and nothing is loaded.
@@ -67,6 +47,9 @@ namespace NRIApp.Events.Features.Detail.Views
         public Detail(EventListResultCollection tempEventData, bool isRegister)
         {
             InitializeComponent();
+            BindingContext = new DetailViewModel(this) { Event = tempEventData };
+            faqdata.ItemTemplate = CreateFaqItemTemplate();
+            terms.ItemTemplate = CreateTermTemplate();
 
             if (tempEventData != null)
             {
@@ -154,6 +137,10 @@ namespace NRIApp.Events.Features.Detail.Views
                     return cview;
 
                 });
+                // Below the date and time, each ticket type's card: prices, availability and its
+                // quantity selector.
+                var dateTimeTemplate = eventticketlist.DataTemplate;
+                eventticketlist.DataTemplate = new DataTemplate(() => new StackLayout { Children = { (View)dateTimeTemplate.CreateContent(), CreateTicketTemplate() } });
 
             }
             // Reset before any load starts.
@@ -163,12 +150,11 @@ namespace NRIApp.Events.Features.Detail.Views
             {
                 LoadMultiTimeData();
 
-                // The flag is stored, but the block below always runs: the register button is
-                // hidden and the buy button shown whatever isRegister is.
+                // A free event shows the register button, any other the buy button.
                 isrgm = isRegister;
                 {
-                    btnregister.IsVisible = false;
-                    btnbuytickets.IsVisible = true;
+                    btnregister.IsVisible = isrgm;
+                    btnbuytickets.IsVisible = !isrgm;
                     // Runs without being awaited, so the constructor returns before tickets, the
                     // description and the column widths are set.
                     Loadhttptickets(eventListRes.Eventid, Constants.useremailid);
@@ -261,7 +247,7 @@ namespace NRIApp.Events.Features.Detail.Views
 
                         webview.Source = new HtmlWebViewSource()
                         {
-                            Html = eventListRes.Dsc + "<br/><br/>" + "<Title style='color:#008ee6'>" + "Registration Fee" + "</Title>" + "<br/>" + Extensions.RemoveHTMLTags(eventListRes.Registration_Fee_Content),                            
+                            Html = eventListRes.Dsc + "<br/><br/>" + "<b style='color:#008ee6'>" + "Registration Fee" + "</b>" + "<br/>" + Extensions.RemoveHTMLTags(eventListRes.Registration_Fee_Content),                            
                             BaseUrl = DependencyService.Get<IBaseUrl>().Get()
                         };
                     }
@@ -407,6 +393,7 @@ namespace NRIApp.Events.Features.Detail.Views
                             // Shows the row's quantity. Its ClassId holds the pending count as a
                             // string; Text only takes it once the checks pass.
                             lbl12.Text = "0";
+                            lbl12.ClassId = "0";
                             lbl12.FontSize = 16;
                             lbl12.TextColor = Color.FromRgb(1, 122, 234);
 
@@ -445,7 +432,7 @@ namespace NRIApp.Events.Features.Detail.Views
                                     if (tappedLabel.Text == "+")
                                     {
                                         lbl12.ClassId = (Convert.ToInt32(lbl12.ClassId) + 1).ToString();
-                                        tappedLabel.ClassId = (Convert.ToInt32(lbl12.ClassId) + 1).ToString();
+                                        tappedLabel.ClassId = lbl12.ClassId;
                                     }
                                     else
                                     {
@@ -457,17 +444,18 @@ namespace NRIApp.Events.Features.Detail.Views
                                 // quantity error and leaves the displayed text unchanged.
                                 if (Convert.ToInt16(lbl3.ClassId) > Convert.ToInt16(eventTicketRes[tappos].attendees))
                                 {
+                                    lbl12.ClassId = lbl12.Text;
                                     TicketQtyError();
                                 }
                                 else if (Convert.ToInt16(lbl12.ClassId) < 0)
                                 {
+                                    lbl12.ClassId = lbl12.Text;
                                     TicketQtyError();
                                 }
                                 else
                                 {
                                     lbl12.Text = lbl12.ClassId;
-                                    lbl3.Text = lbl3.ClassId;
-                                    var eventData1 = (ViewModel)this.BindingContext;
+                                    var eventData1 = (DetailViewModel)this.BindingContext;
                                     StackLayout objamsg4 = (rateflowlayout as StackLayout);
 
                                     // Clears the view model's selected ticket types before the
@@ -490,8 +478,7 @@ namespace NRIApp.Events.Features.Detail.Views
                                             {
                                                 var tempInfo1 = (objamsg4.Children[j] as Grid);
 
-                                                var typeRate = ((tempInfo1.Children[0] as StackLayout).Children[2] as Frame);
-                                                var rateText = (typeRate.Content as Label).Text;
+                                                var rateText = QtyLabel(tempInfo1).Text;
 
                                                 if (Convert.ToInt32(rateText) > 0)
                                                 {
@@ -504,11 +491,13 @@ namespace NRIApp.Events.Features.Detail.Views
                                             if (eventTicketRes[tappos].attendees < slectedTotalCount)
                                             {
                                                 lbl12.Text = "0";
+                                                lbl12.ClassId = "0";
                                                 lbl3.Text = "+";
                                                 TicketQtyError();
                                             }
                                         }
                                     }
+                                    Recount(tappos);
                                 }
                             };
                             lbl3.GestureRecognizers.Add(tgr);
@@ -552,7 +541,7 @@ namespace NRIApp.Events.Features.Detail.Views
                                     if (tappedLabel.Text == "-")
                                     {
                                         lbl12.ClassId = (Convert.ToInt16(lbl12.ClassId) - 1).ToString();
-                                        tappedLabel.ClassId = (Convert.ToInt16(lbl12.ClassId) - 1).ToString();
+                                        tappedLabel.ClassId = lbl12.ClassId;
                                     }
                                     else
                                     {
@@ -560,25 +549,25 @@ namespace NRIApp.Events.Features.Detail.Views
                                         tappedLabel.ClassId = (Convert.ToInt16(lbl12.ClassId) + 1).ToString();
                                     }
                                 }
-                                if (Convert.ToInt16(lbl3.ClassId) > eventTicketRes[tappos].attendees)
+                                if (Convert.ToInt16(lbl23.ClassId) > eventTicketRes[tappos].attendees)
                                 {
                                     // Not awaited, so the reset below happens while the alert is
                                     // still open.
                                     var result = App.Current.MainPage.DisplayAlert("Ticket", "Tickets not available", NRIApp.Events.Resx.Resource.Cancel);
-                                    lbl12.Text = "0";
+                                    lbl12.Text = lbl12.ClassId = "0";
                                     lbl3.Text = "+";
                                 }
                                 else if (Convert.ToInt16(lbl12.ClassId) < 0)
                                 {
                                     var result = App.Current.MainPage.DisplayAlert("Ticket", "Invalid quantity", NRIApp.Events.Resx.Resource.Cancel);
-                                    lbl12.Text = "0";
+                                    lbl12.Text = lbl12.ClassId = "0";
                                     lbl3.Text = "+";
                                 }
                                 else
                                 {
                                     lbl12.Text = lbl12.ClassId;
-                                    lbl3.Text = lbl3.ClassId;
-                                    var eventData1 = (ViewModel)this.BindingContext;
+                                    var eventData1 = (DetailViewModel)this.BindingContext;
+                                    Recount(tappos);
                                 }
                             };
                             lbl23.GestureRecognizers.Add(tgr23);
@@ -638,6 +627,19 @@ namespace NRIApp.Events.Features.Detail.Views
 
             await DisplayAlert(Resource.MsgDisplayTitle, Resource.TicketQuantityError, Resource.ButtonOk);
 
+        }
+
+        /// <summary>The quantity label of a quantity row: in the row's +, quantity, - strip, the middle one.</summary>
+        static Label QtyLabel(Grid row) =>
+            (Label)((Grid)((Frame)((StackLayout)((StackLayout)row.Children[0]).Children[2]).Children[1]).Content).Children[0];
+
+        /// <summary>The chosen ticket type's quantity, the sum of its rows, goes to the view model, which totals the order.</summary>
+        void Recount(int tappos)
+        {
+            int quantity = 0;
+            foreach (Grid row in rateflowlayout.Children)
+                quantity += Convert.ToInt32(QtyLabel(row).Text);
+            ((DetailViewModel)BindingContext).Choose(eventTicketRes[tappos], quantity);
         }
 
         #endregion

@@ -1,14 +1,6 @@
 using System;
 using NRIApp;
-using NRIApp.Events.Features.Categories.Models;
-using NRIApp.Events.Features.Categories.Services;
-using NRIApp.Events.Features.Listing.Models;
-using NRIApp.Events.Features.SearchResults.Models;
-using NRIApp.Events.Features.SearchResults.Services;
 using NRIApp.Helpers;
-using NRIApp.Models;
-using NRIApp.Services;
-using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

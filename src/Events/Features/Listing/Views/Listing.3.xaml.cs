@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using NRIApp.Helpers;
@@ -13,10 +14,8 @@ namespace NRIApp.Events.Features.Listing.Views
         private object LoadDataTemplate()
         {
             // The command bindings below use this element as their source so the tap and buy
-            // actions reach the page's view model instead of the card's item. If no element is
-            // named "listdata", this is null and those bindings fall back to the card's own
-            // context.
-            var listData = FindByName("listdata");
+            // actions reach the page's view model instead of the card's item.
+            var listData = listdata;
 
             // Banner area
             var banner = new Image
@@ -153,10 +152,10 @@ namespace NRIApp.Events.Features.Listing.Views
             // Children are added in paint order: banner, dark overlay, then the two badges on top.
             // Reordering would hide the badges behind the image or the overlay.
             var bannerLayout = new RelativeLayout();
-            bannerLayout.Children.Add(banner);
-            bannerLayout.Children.Add(overlay);
-            bannerLayout.Children.Add(liveStreamHolder);
-            bannerLayout.Children.Add(categoryHolder);
+            ((ICollection<View>)bannerLayout.Children).Add(banner);
+            ((ICollection<View>)bannerLayout.Children).Add(overlay);
+            ((ICollection<View>)bannerLayout.Children).Add(liveStreamHolder);
+            ((ICollection<View>)bannerLayout.Children).Add(categoryHolder);
 
             // Title, address, date and streaming info
             var titleLabel = new Label

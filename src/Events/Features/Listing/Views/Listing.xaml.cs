@@ -1,7 +1,5 @@
 using NRIApp.Events.Features.Listing.ViewModals;
-using NRIApp.Events.Features.PreViewEvent.Views;
 using NRIApp.Events.Features.SearchFilter.Views;
-using NRIApp.Events.Features.TopEvents.Views;
 using NRIApp.Events.Services;
 using System;
 using Xamarin.Forms;
@@ -65,7 +63,7 @@ namespace NRIApp.Events.Features.Listing.Views
                 VerticalOptions = LayoutOptions.Start
             };
             lslist.SetBinding(NRIApp.Helpers.HVScrollGridView.ItemsSourceProperty, "Eventsbanner");
-            lslist.SetValue(NRIApp.Helpers.HVScrollGridView.ItemTemplateProperty, new DataTemplate(LoadBannerTemplate));
+            lslist.SetValue(NRIApp.Helpers.HVScrollGridView.ItemTemplateProperty, CreateBannerTemplate());
 
             var bannerLayout = new StackLayout();
             bannerLayout.SetBinding(VisualElement.IsVisibleProperty, "Ishomebanneravail");
@@ -97,7 +95,8 @@ namespace NRIApp.Events.Features.Listing.Views
 
             // Event list
             listdata = new NRIApp.Helpers.HVScrollGridView();
-            listdata.SetValue(NRIApp.Helpers.HVScrollGridView.ItemTemplateProperty, new DataTemplate(LoadEventTemplate));
+            listdata.SetBinding(NRIApp.Helpers.HVScrollGridView.ItemsSourceProperty, "Eventslist");
+            listdata.SetValue(NRIApp.Helpers.HVScrollGridView.ItemTemplateProperty, new DataTemplate(LoadDataTemplate));
 
             var busyIndicator = new ActivityIndicator
             {

@@ -1,25 +1,21 @@
 using Acr.UserDialogs;
 using Newtonsoft.Json;
-using NRIApp.Api;
-using NRIApp.Analytics;
-using NRIApp.Events.Features.LandingPage.ViewModels;
-using NRIApp.Services;
 using System.Net.Http;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using NRIApp.Common.RepoModel;
 using NRIApp.Events.Features.Detail.ViewModels;
 
 namespace NRIApp.Events.Features.Detail.Views
 {
+    /// <summary>The row-wise quantity picker of a ticket type; its view model is the event's detail's.</summary>
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class Detail : ContentPage
+    public partial class TicketQtyPicker : ContentPage
     {
         /// <summary>
         /// Sets no BindingContext; rowwiselist and the selectrowwisevalue tap command bind only
         /// once a caller assigns one.
         /// </summary>
-        public Detail()
+        public TicketQtyPicker()
         {
             InitializeComponent();
         }
