@@ -11,6 +11,8 @@ namespace Api
         public bool reglater { get; set; }
         public string authno { get; set; }
         public string cityurl { get; set; }
+        /// <summary>The resumes the user saved.</summary>
+        public List<string> savedresumes { get; set; } = new List<string>();
     }
 
     public class LoginRequest

@@ -26,6 +26,7 @@ namespace Api
             app.MapRentals(seed);
             app.MapRoommates(seed);
             app.MapEvents(seed);
+            app.MapLocalJobs(seed);
             app.Start();
             return app;
         }
@@ -52,6 +53,7 @@ namespace Api
         public List<RoommateCategory> roommatecategories { get; set; }
         public LcfLists lcflists { get; set; }
         public List<Event> events { get; set; }
+        public List<Resume> resumes { get; set; }
     }
 
     public class City

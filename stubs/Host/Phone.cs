@@ -397,7 +397,7 @@ namespace Host
             switch (_dialog)
             {
                 case AlertArguments a: return a.Title + " - " + a.Message + " [" + a.Accept + "] [" + a.Cancel + "]";
-                case ActionSheetArguments s: return s.Title + " " + string.Join(" ", s.Buttons.Select(b => "[" + b + "]")) + (s.Cancel == null ? "" : " [" + s.Cancel + "]");
+                case ActionSheetArguments s: return s.Title + (s.Destruction == null ? "" : " [" + s.Destruction + "]") + " " + string.Join(" ", s.Buttons.Select(b => "[" + b + "]")) + (s.Cancel == null ? "" : " [" + s.Cancel + "]");
                 case PromptArguments p: return p.Title + " - " + p.Message + " (type prompt TEXT)";
                 default: return "";
             }

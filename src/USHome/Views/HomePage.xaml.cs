@@ -32,7 +32,7 @@ namespace NRIApp.USHome.Views
 
             menu = new StackLayout();
             AddMenuEntry("Local Services", null);
-            AddMenuEntry("Local Jobs", null);
+            AddMenuEntry("Local Jobs", () => new LocalJobs.Features.Jobresume.Views.Resumelistings());
             AddMenuEntry("Rentals", () => new RentalList());
             AddMenuEntry("Roommates", () => new CategoryPage("Post a Roommates ad",
                 async () => (await RestService.For<IRoommatePostApi>(Commonsettings.ApiBaseUrl).GetCategories()).ROW_DATA,

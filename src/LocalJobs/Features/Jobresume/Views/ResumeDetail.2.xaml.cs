@@ -1,11 +1,6 @@
 using Newtonsoft.Json;
 using NRIApp.Helpers;
-using NRIApp.Helpers.Validations;
-using NRIApp.LocalJobs.Entities;
 using NRIApp.LocalJobs.Features.Jobresume.ViewModels;
-using NRIApp.Models;
-using NRIApp.Models.Loccalsearch;
-using NRIApp.Models.LocalSearch;
 using Refit;
 using System.Net.Http;
 using System.Net.Http.Headers;
@@ -14,7 +9,6 @@ using Xamarin.Forms.Xaml;
 
 namespace NRIApp.LocalJobs.Features.Jobresume.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ResumeDetail : ContentPage
     {
         private static readonly Color TemplateTextColor = Color.FromHex("#212121");

@@ -1,36 +1,20 @@
 using Xamarin.Forms;
-using Refractored.XamForms.PullToRefresh;
 using NRIApp.Controls;
-using NRIApp.LocalJobs.PopUpViews;
 using Newtonsoft.Json;
-using NRIApp.Services;
 using Acr.UserDialogs;
 using Plugin.Connectivity;
 using Xamarin.Forms.Xaml;
-using NRIApp.Models;
 using Xamarin.Forms.Internals;
-using NRIApp.Services.RemoteServices;
 using NRIApp.Helpers;
-using NRIApp.Services.Classified;
 using NRIApp.LocalJobs.Features;
-using NRIApp.LocalJobs.Entity;
-using NRIApp.LocalJobs.Features.Jobresume.Model.Request;
-using NRIApp.LocalJobs.Features.Jobresume.ViewModel;
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Extensions;
-using NRIApp.Popup;
-using NRIApp.LocalJobs.Features.Jobresume.Model.Response;
 using NRIApp.LocalJobs.Features.Jobresume.Views;
 
 namespace NRIApp.LocalJobs.Features.Jobresume.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ResumeDetail : ContentPage
     {
-        public ResumeDetail()
-        {
-            InitializeComponent();
-        }
 
         // Row layout for a single work experience entry of the resume.
         private DataTemplate CreateExperienceTemplate()

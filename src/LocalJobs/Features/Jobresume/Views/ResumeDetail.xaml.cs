@@ -18,8 +18,8 @@ namespace NRIApp.LocalJobs.Features.Jobresume.Views
             (BindingContext as ResumeDetailVM).Initialize(Navigation);
 
             // Unsubscribing first means this page holds at most one handler per message, so a
-            // message is never handled twice. Delivery happens only when the sender is a
-            // ResumeDetailVM and the payload is a string. A message sent with another sender or
+            // message is never handled twice. Delivery happens only when the sender is this
+            // page's ResumeDetailVM and the payload is a string. A message sent with another sender or
             // argument type is silently ignored.
             MessagingCenter.Unsubscribe<ResumeDetailVM, string>(this, "JobLikeViewAll");
             // The payload is passed straight to ViewAllJobLike without any check, so an empty or
@@ -27,14 +27,14 @@ namespace NRIApp.LocalJobs.Features.Jobresume.Views
             MessagingCenter.Subscribe<ResumeDetailVM, string>(this, "JobLikeViewAll", (sender, args) =>
             {
                 (BindingContext as ResumeDetailVM).ViewAllJobLike(args);
-            });
+            }, BindingContext as ResumeDetailVM);
 
             MessagingCenter.Unsubscribe<ResumeDetailVM, string>(this, "JobCall");
             MessagingCenter.Subscribe<ResumeDetailVM, string>(this, "JobCall", (sender, args) =>
             {
                 // The payload string is the number to dial. It is passed on exactly as received.
                 CommonMethods.CallNumber(args);
-            });
+            }, BindingContext as ResumeDetailVM);
 
             MessagingCenter.Unsubscribe<ResumeDetailVM, string> (this, "JobQuickMessage");
             MessagingCenter.Subscribe<ResumeDetailVM, string>(this, "JobQuickMessage", (sender, args) =>
@@ -42,7 +42,7 @@ namespace NRIApp.LocalJobs.Features.Jobresume.Views
                 // A new popup is built for each message, so repeated messages stack separate
                 // popups.
                 NavigationManager.PushPopup(new QuickMessagePopup(args));
-            });
+            }, BindingContext as ResumeDetailVM);
 
 
             // The factory runs once per item, so every item gets its own Label, Frame and
@@ -168,6 +168,9 @@ namespace NRIApp.LocalJobs.Features.Jobresume.Views
                 itemcontainer.Margin = new Thickness(5, 5, 10, 15);
                 return new ContentView { Content = itemcontainer };
             });
+            // The experience list shows the timeline rows, not chips.
+            experiencelistview.ItemTemplate = CreateExperienceTemplate();
+            skillratinglist.ItemTemplate = new DataTemplate(CreateResumeItemView);
         }
 
         /// <summary>

@@ -4,13 +4,8 @@ using Xamarin.Forms.Xaml;
 
 namespace NRIApp.LocalJobs.Features.Jobresume.Views
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class Resumelistings : ContentPage
 	{
-		public Resumelistings ()
-		{
-			InitializeComponent ();
-		}
 
 		// Item template of the resume list: one card per resume.
 		ViewCell CreateResumeCell ()

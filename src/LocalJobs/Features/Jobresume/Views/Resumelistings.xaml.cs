@@ -1,14 +1,4 @@
-using NRIApp.Constants;
-using NRIApp.LocalJobs.Features.Common.Models;
-using NRIApp.LocalJobs.Features.Common.ViewModel;
-using NRIApp.LocalJobs.Features.Dashboard.Views;
-using NRIApp.LocalJobs.Features.JobFilter.Views;
-using NRIApp.LocalJobs.Features.JobListingTemplets;
 using NRIApp.LocalJobs.Features.Jobresume.ViewModels;
-using NRIApp.LocalJobs.Features.Login.Views;
-using NRIApp.LocalJobs.Features.SavedJobs.ViewModels;
-using NRIApp.LocalJobs.Models;
-using NRIApp.Services.Utls;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -25,6 +15,7 @@ namespace NRIApp.LocalJobs.Features.Jobresume.Views
         public Resumelistings()
         {
             InitializeComponent();
+            JobsresumeListview.ItemTemplate = new DataTemplate(CreateResumeCell);
             // Set after InitializeComponent so the named XAML elements exist before bindings
             // resolve against jobResumeVm.
             BindingContext = new jobResumeVm();
