@@ -36,16 +36,64 @@ namespace Api
         public string description { get; set; }
     }
 
+    /// <summary>A job ad as the app posts it and the job detail shows it.</summary>
+    public class JobAd
+    {
+        public string adid { get; set; }
+        public string userid { get; set; }
+        public string company { get; set; }
+        public string title { get; set; }
+        public string description { get; set; }
+        public string cityurl { get; set; }
+        public bool fresher { get; set; }
+        public int minexp { get; set; }
+        public int maxexp { get; set; }
+        public int minsal { get; set; }
+        public int maxsal { get; set; }
+        public string salmode { get; set; }
+        public bool negotiable { get; set; }
+        public string employmenttype { get; set; }
+        public List<string> skills { get; set; } = new List<string>();
+        public DateTime postedon { get; set; }
+    }
+
+    public class DayCost
+    {
+        public int days { get; set; }
+        public decimal cost { get; set; }
+    }
+
+    public class ResumePackage
+    {
+        public string packageid { get; set; }
+        public string name { get; set; }
+        public int resumes { get; set; }
+        public decimal price { get; set; }
+    }
+
+    /// <summary>The paid add-ons of a job ad in the cart: an extra city for some days, a resume package.</summary>
+    public class JobCart
+    {
+        public string userid { get; set; }
+        public string cityurl { get; set; }
+        public int days { get; set; }
+        public string packageid { get; set; }
+    }
+
     public class QuickMessage
     {
         public string message { get; set; }
         public string email { get; set; }
     }
 
-    /// <summary>Local Jobs: the resumes of a city (searched, filtered, saved by a user), one resume in full, similar resumes, quick messages.</summary>
+    /// <summary>
+    /// Local Jobs: the resumes of a city (searched, filtered, saved by a user), one resume in
+    /// full, similar resumes, quick messages; posting a job ad, and the cart of its paid add-ons.
+    /// </summary>
     public static class LocalJobs
     {
         const int PageSize = 3;
+        static int _lastCart;
 
         public static void MapLocalJobs(this WebApplication app, Seed seed)
         {
@@ -99,6 +147,57 @@ namespace Api
             {
                 var r = seed.resumes.FirstOrDefault(x => x.resumeid == resumeid);
                 return r == null ? Results.NotFound() : Results.Ok(Similar(seed, r).Select(x => Card(seed, x)));
+            });
+
+            app.MapGet("/jobs/cities", (string keyword) =>
+                seed.cities.Where(c => string.IsNullOrWhiteSpace(keyword) || c.city.StartsWith(keyword.Trim(), StringComparison.OrdinalIgnoreCase))
+                    .Select(c => new { c.cityurl, fullcity = c.city + ", " + c.statecode }));
+
+            app.MapGet("/jobs/salarymodes", () => seed.salarymodes);
+            app.MapGet("/jobs/daycosts", () => seed.daycosts);
+            app.MapGet("/jobs/resumepackages", () => seed.resumepackages);
+
+            app.MapPost("/jobs/ads", (JobAd ad) =>
+            {
+                if (!seed.users.Any(u => u.userid == ad.userid) || !seed.cities.Any(c => c.cityurl == ad.cityurl))
+                    return Results.NotFound();
+                if (string.IsNullOrWhiteSpace(ad.title) || string.IsNullOrWhiteSpace(ad.description) || ad.minsal <= 0 || ad.minsal > ad.maxsal
+                    || (!ad.fresher && ad.minexp > ad.maxexp) || !seed.salarymodes.Contains(ad.salmode))
+                    return Results.BadRequest("title, description, a salary range and mode, and an experience range are needed");
+                lock (seed.jobads)
+                {
+                    ad.adid = (7100 + seed.jobads.Count + 1).ToString();
+                    ad.postedon = DateTime.Now;
+                    ad.company ??= seed.users.First(u => u.userid == ad.userid).name;
+                    seed.jobads.Add(ad);
+                }
+                app.Logger.LogInformation("Job ad {adid} posted by user {userid}", ad.adid, ad.userid);
+                return Results.Ok(new { ad.adid });
+            });
+
+            // The add-ons go to the cart, whose payment the stand-in declines.
+            app.MapPost("/jobs/cart", (JobCart cart) =>
+            {
+                decimal total = 0;
+                if (cart.cityurl != null)
+                {
+                    var cost = seed.daycosts.FirstOrDefault(d => d.days == cart.days);
+                    if (cost == null || !seed.cities.Any(c => c.cityurl == cart.cityurl))
+                        return Results.BadRequest("an extra city needs a listed number of days");
+                    total += cost.cost;
+                }
+                if (cart.packageid != null)
+                {
+                    var package = seed.resumepackages.FirstOrDefault(p => p.packageid == cart.packageid);
+                    if (package == null)
+                        return Results.BadRequest("unknown package");
+                    total += package.price;
+                }
+                if (total == 0)
+                    return Results.BadRequest("the cart is empty");
+                var orderid = "JC" + Interlocked.Increment(ref _lastCart);
+                var payment = Payments.Charge(app, orderid, total);
+                return Results.Ok(new { orderid, payment.paid, payment.message });
             });
 
             app.MapPost("/jobs/resumes/{resumeid}/messages", (string resumeid, QuickMessage message) =>

@@ -54,6 +54,10 @@ namespace Api
         public LcfLists lcflists { get; set; }
         public List<Event> events { get; set; }
         public List<Resume> resumes { get; set; }
+        public List<JobAd> jobads { get; set; } = new List<JobAd>();
+        public List<string> salarymodes { get; set; }
+        public List<DayCost> daycosts { get; set; }
+        public List<ResumePackage> resumepackages { get; set; }
     }
 
     public class City

@@ -44,6 +44,7 @@ namespace NRIApp.USHome.Views
             AddMenuEntry("Post a Rentals ad", () => new CategoryPage("Post a Rentals ad",
                 async () => (await RestService.For<IRentalApi>(Commonsettings.ApiBaseUrl).GetCategories()).ROW_DATA,
                 category => new Rentals.Features.Post.Views.offerwant((RTCategoryList)category)));
+            AddMenuEntry("Post a Job Ad", () => new LocalJobs.Features.Posting.Views.Jobdetails());
             Master = new ContentPage { Title = "Menu", Content = menu };
         }
 

@@ -44,6 +44,7 @@ namespace NRIApp.LocalJobs.Features.Jobresume.ViewModels
         public ICommand viewprofilecmd { get; }
         public ICommand previewcmd { get; }
         public ICommand Taptodownload { get; }
+        public ICommand gotopostpagecmd { get; }
 
         public jobResumeVm()
         {
@@ -60,6 +61,7 @@ namespace NRIApp.LocalJobs.Features.Jobresume.ViewModels
             viewprofilecmd = new Command<ResumeItem>(async item => await Open(item));
             previewcmd = viewprofilecmd;
             Taptodownload = new Command<ResumeItem>(item => Device.OpenUri(new Uri(item.cvurl)));
+            gotopostpagecmd = new Command(async () => await Application.Current.MainPage.Navigation.PushAsync(new Posting.Views.Jobdetails()));
             _ = Load();
         }
 

@@ -1,15 +1,23 @@
-using NRIApp.Services;
+using NRIApp.LocalJobs.Features.Posting.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace NRIApp.LocalJobs.Features.Posting.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Jobdetails : ContentPage
     {
         public Jobdetails()
         {
             InitializeComponent();
+            listajxcity.ItemTemplate = CreateCityItemTemplate();
+            salmodetype.ItemTemplate = new DataTemplate(CreateSalmodeCell);
+            BindingContext = new JobPostingVM();
+        }
+
+        /// <summary>Loads the page's XAML with the hand-kept loader of Jobdetails.xaml.g.cs.</summary>
+        private void InitializeComponent()
+        {
+            __InitComponentRuntime();
         }
 
         private ViewCell CreateSalmodeCell()

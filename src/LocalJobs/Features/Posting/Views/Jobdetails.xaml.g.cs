@@ -1,7 +1,10 @@
+using Xamarin.Forms;
+
 namespace NRIApp.LocalJobs.Features.Posting.Views
 {
 	[Xamarin.Forms.Xaml.XamlFilePathAttribute("D:\\Lanlerix2020\\Xamarin Apps\\NRIApp\\NRIApp\\NRIApp\\LocalJobs\\Features\\Posting\\Views\\Jobdetails.xaml")]
-	[Xamarin.Forms.Xaml.XamlCompilationAttribute(Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
+	// Loaded at run time by __InitComponentRuntime below: XamlC compiles no hand-kept loader.
+	[Xamarin.Forms.Xaml.XamlCompilationAttribute(Xamarin.Forms.Xaml.XamlCompilationOptions.Skip)]
 	public partial class Jobdetails : Xamarin.Forms.ContentPage
 	{
 		

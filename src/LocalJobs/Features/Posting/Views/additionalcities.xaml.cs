@@ -3,14 +3,20 @@ using Xamarin.Forms.Xaml;
 using Newtonsoft.Json;
 using Plugin.Share.Abstractions;
 using Plugin.Share;
-using NRIApp.Classified;
-using NRIApp.LocalJobs.Features.Posting.DataContracts;
 using NRIApp.LocalJobs.Features.Posting.ViewModels;
 
 namespace NRIApp.LocalJobs.Features.Posting.Views
 {
+    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class additionalcities : ContentPage
     {
+        public additionalcities()
+        {
+            InitializeComponent();
+            listdata.ItemTemplate = new DataTemplate(LoadCityItemTemplate);
+            perdaycostlist.ItemTemplate = new DataTemplate(LoadDayCountItemTemplate);
+        }
+
         private object LoadCityItemTemplate()
         {
             var tapGesture = new TapGestureRecognizer();
