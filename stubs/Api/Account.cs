@@ -13,6 +13,9 @@ namespace Api
         public string cityurl { get; set; }
         /// <summary>The resumes the user saved.</summary>
         public List<string> savedresumes { get; set; } = new List<string>();
+        public SeekerProfile seekerprofile { get; set; } = new SeekerProfile();
+        /// <summary>The company the user posts job ads for, if any.</summary>
+        public string companyid { get; set; }
     }
 
     public class LoginRequest

@@ -55,6 +55,69 @@ namespace Api
         public string employmenttype { get; set; }
         public List<string> skills { get; set; } = new List<string>();
         public DateTime postedon { get; set; }
+        public string companyid { get; set; }
+        /// <summary>Reports and applications, kept in memory.</summary>
+        public List<string> reports { get; } = new List<string>();
+        public List<string> applicants { get; } = new List<string>();
+    }
+
+    /// <summary>A company with its reviews, salaries by role and benefits; its openings are its job ads.</summary>
+    public class Company
+    {
+        public string companyid { get; set; }
+        public string name { get; set; }
+        public string address { get; set; }
+        public List<CompanyReview> reviews { get; set; } = new List<CompanyReview>();
+        public List<CompanySalary> salaries { get; set; } = new List<CompanySalary>();
+        public List<string> benefits { get; set; } = new List<string>();
+    }
+
+    public class CompanyReview
+    {
+        public string contributor { get; set; }
+        public string photo { get; set; }
+        public DateTime postedon { get; set; }
+        public double rating { get; set; }
+        public string text { get; set; }
+    }
+
+    public class CompanySalary
+    {
+        public string role { get; set; }
+        public int salary { get; set; }
+        public string mode { get; set; }
+    }
+
+    /// <summary>A job seeker's profile: skills with years and rating, and work experience.</summary>
+    public class SeekerProfile
+    {
+        public List<SeekerSkill> skills { get; set; } = new List<SeekerSkill>();
+        public List<SeekerJob> experiences { get; set; } = new List<SeekerJob>();
+    }
+
+    public class SeekerSkill
+    {
+        public string skillid { get; set; }
+        public string skill { get; set; }
+        public int years { get; set; }
+        public int rating { get; set; }
+    }
+
+    public class SeekerJob
+    {
+        public string expid { get; set; }
+        public string company { get; set; }
+        public string designation { get; set; }
+        public DateTime from { get; set; }
+    }
+
+    /// <summary>What the app sends about a job ad or a profile: a report's reason, an applicant, a changed skill or job.</summary>
+    public class JobNote
+    {
+        public string reason { get; set; }
+        public string userid { get; set; }
+        public int years { get; set; }
+        public string designation { get; set; }
     }
 
     public class DayCost
@@ -94,6 +157,7 @@ namespace Api
     {
         const int PageSize = 3;
         static int _lastCart;
+        static readonly System.Globalization.CultureInfo Us = System.Globalization.CultureInfo.GetCultureInfo("en-US");
 
         public static void MapLocalJobs(this WebApplication app, Seed seed)
         {
@@ -168,7 +232,10 @@ namespace Api
                 {
                     ad.adid = (7100 + seed.jobads.Count + 1).ToString();
                     ad.postedon = DateTime.Now;
-                    ad.company ??= seed.users.First(u => u.userid == ad.userid).name;
+                    // The ad is the poster's company's, where the poster has one.
+                    var user = seed.users.First(u => u.userid == ad.userid);
+                    ad.companyid ??= user.companyid;
+                    ad.company ??= seed.companies.FirstOrDefault(c => c.companyid == ad.companyid)?.name ?? user.name;
                     seed.jobads.Add(ad);
                 }
                 app.Logger.LogInformation("Job ad {adid} posted by user {userid}", ad.adid, ad.userid);
@@ -200,6 +267,114 @@ namespace Api
                 return Results.Ok(new { orderid, payment.paid, payment.message });
             });
 
+            app.MapGet("/jobs/reportreasons", () => seed.jobreportreasons.Select(r => new { reportlist = r }));
+
+            app.MapGet("/jobs/ads/{adid}", (string adid) =>
+            {
+                var ad = seed.jobads.FirstOrDefault(a => a.adid == adid);
+                if (ad == null)
+                    return Results.NotFound();
+                var city = seed.cities.First(c => c.cityurl == ad.cityurl);
+                return Results.Ok(new
+                {
+                    ad.adid,
+                    ad.title,
+                    ad.company,
+                    ad.companyid,
+                    city = city.city + ", " + city.statecode,
+                    salary = ad.minsal.ToString("C0", Us) + " - " + ad.maxsal.ToString("C0", Us) + " " + ad.salmode,
+                    experience = ad.fresher ? "Freshers can apply" : ad.minexp + " - " + ad.maxexp + " years",
+                    ad.employmenttype,
+                    ad.description,
+                    skills = ad.skills.Select(s => new { skills = s })
+                });
+            });
+
+            app.MapPost("/jobs/ads/{adid}/reports", (string adid, JobNote report) =>
+            {
+                var ad = seed.jobads.FirstOrDefault(a => a.adid == adid);
+                if (ad == null)
+                    return Results.NotFound();
+                if (!seed.jobreportreasons.Contains(report.reason))
+                    return Results.BadRequest("a listed reason is needed");
+                lock (ad.reports) ad.reports.Add(report.reason);
+                app.Logger.LogInformation("Job ad {adid} reported: {reason}", adid, report.reason);
+                return Results.Ok(new { count = ad.reports.Count });
+            });
+
+            app.MapPost("/jobs/ads/{adid}/applications", (string adid, JobNote application) =>
+            {
+                var ad = seed.jobads.FirstOrDefault(a => a.adid == adid);
+                if (ad == null)
+                    return Results.NotFound();
+                lock (ad.applicants) ad.applicants.Add(application.userid ?? "guest");
+                app.Logger.LogInformation("Job ad {adid}: application from {userid}", adid, application.userid ?? "a guest");
+                return Results.Ok(new { count = ad.applicants.Count });
+            });
+
+            app.MapGet("/jobs/companies/{companyid}", (string companyid) =>
+            {
+                var c = seed.companies.FirstOrDefault(x => x.companyid == companyid);
+                if (c == null)
+                    return Results.NotFound();
+                return Results.Ok(new
+                {
+                    c.companyid,
+                    c.name,
+                    reviews = c.reviews.Select(r => new
+                    {
+                        imgvisible = r.photo != null,
+                        photourl = r.photo,
+                        imgnovisible = r.photo == null,
+                        imgtext = r.contributor.Substring(0, 1),
+                        r.contributor,
+                        postedago = Ago(r.postedon),
+                        rating = r.rating.ToString("0.0"),
+                        description = r.text
+                    }),
+                    openings = seed.jobads.Where(a => a.companyid == c.companyid).Select(a => new
+                    {
+                        a.adid,
+                        jobopeningvisible = true,
+                        jobrole = a.title,
+                        c.address,
+                        experience = a.fresher ? "Freshers" : a.minexp + " - " + a.maxexp + " years",
+                        salary = a.minsal.ToString("C0", Us) + " - " + a.maxsal.ToString("C0", Us),
+                        salarymode = a.salmode
+                    }),
+                    salaries = c.salaries.Select(s => new { jobrole = s.role, salary = s.salary.ToString("C0", Us), salarymode = s.mode }),
+                    benefits = c.benefits.Select(b => new { benefits = b })
+                });
+            });
+
+            app.MapGet("/jobs/seekers/{userid}", (string userid) =>
+            {
+                var user = seed.users.FirstOrDefault(u => u.userid == userid);
+                return user == null ? Results.NotFound() : Results.Ok(Profile(user.seekerprofile));
+            });
+
+            app.MapPut("/jobs/seekers/{userid}/skills/{skillid}", (string userid, string skillid, JobNote change) =>
+            {
+                var skill = seed.users.FirstOrDefault(u => u.userid == userid)?.seekerprofile.skills.FirstOrDefault(s => s.skillid == skillid);
+                if (skill == null)
+                    return Results.NotFound();
+                if (change.years < 0 || change.years > 60)
+                    return Results.BadRequest("years from 0 to 60");
+                skill.years = change.years;
+                return Results.Ok();
+            });
+
+            app.MapPut("/jobs/seekers/{userid}/experiences/{expid}", (string userid, string expid, JobNote change) =>
+            {
+                var job = seed.users.FirstOrDefault(u => u.userid == userid)?.seekerprofile.experiences.FirstOrDefault(e => e.expid == expid);
+                if (job == null)
+                    return Results.NotFound();
+                if (string.IsNullOrWhiteSpace(change.designation))
+                    return Results.BadRequest("a designation is needed");
+                job.designation = change.designation.Trim();
+                return Results.Ok();
+            });
+
             app.MapPost("/jobs/resumes/{resumeid}/messages", (string resumeid, QuickMessage message) =>
             {
                 var r = seed.resumes.FirstOrDefault(x => x.resumeid == resumeid);
@@ -212,6 +387,18 @@ namespace Api
                 return Results.Ok(new { count = r.messages.Count });
             });
         }
+
+        static string Ago(DateTime date)
+        {
+            int days = (int)(DateTime.Today - date.Date).TotalDays;
+            return days <= 0 ? "Today" : days == 1 ? "1 day ago" : days < 60 ? days + " days ago" : days / 30 + " months ago";
+        }
+
+        static object Profile(SeekerProfile p) => new
+        {
+            skills = p.skills.Select(s => new { s.skillid, skills = s.skill, yearsofexperience = Years(s.years), rating = s.rating + "/10" }),
+            experiences = p.experiences.Select(e => new { e.expid, jobcompany = e.company, e.designation, frmmonthname = "From " + e.from.ToString("MMM yyyy", Us) })
+        };
 
         static IEnumerable<Resume> Similar(Seed seed, Resume r) =>
             seed.resumes.Where(x => x != r && x.cityurl == r.cityurl && x.industry == r.industry);

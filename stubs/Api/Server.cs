@@ -58,6 +58,8 @@ namespace Api
         public List<string> salarymodes { get; set; }
         public List<DayCost> daycosts { get; set; }
         public List<ResumePackage> resumepackages { get; set; }
+        public List<Company> companies { get; set; }
+        public List<string> jobreportreasons { get; set; }
     }
 
     public class City

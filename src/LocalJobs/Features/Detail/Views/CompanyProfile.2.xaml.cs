@@ -1,8 +1,5 @@
 using NRIApp.Helpers;
 using NRIApp.LocalJobs.Features.Detail.ViewModels;
-using NRIApp.LocalJobs.Features.LocalJobsDI.Models.DataContracts;
-using Plugin.FirebasePushNotification;
-using Plugin.Messaging;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 namespace NRIApp.LocalJobs.Features.Detail.Views

@@ -2,13 +2,10 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using System.Net.Http;
 using System.Net.Http.Headers;
-using Plugin.FirebasePushNotification;
 using NRIApp.LocalJobs.Features.Detail.ViewModels;
 
 namespace NRIApp.LocalJobs.Features.Detail.Views
 {
-	[XamlCompilation (XamlCompilationOptions.Compile)]
-	[global::Xamarin.Forms.Xaml.XamlFilePath ("LocalJobs\\Features\\Detail\\Views\\CompanyProfile.xaml")]
 	public partial class CompanyProfile : global::Xamarin.Forms.ContentPage
 	{
 		/// <summary>

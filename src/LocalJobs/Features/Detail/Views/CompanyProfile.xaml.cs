@@ -1,4 +1,5 @@
 using NRIApp.Helpers;
+using NRIApp.LocalJobs.Features.Detail.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -12,6 +13,15 @@ namespace NRIApp.LocalJobs.Features.Detail.Views
         private static readonly Color SeparatorColor = Color.FromHex("#E7EAEC");
         private static readonly Color SalaryColor = Color.FromHex("#08A182");
         private static readonly Color ApplyButtonColor = Color.FromHex("#F89406");
+
+        public CompanyProfile(string companyid)
+        {
+            InitializeComponent();
+            JobopeningListview.ItemTemplate = new DataTemplate(CreateJobOpeningCell);
+            salarylist.ItemTemplate = CreateJobItemTemplate();
+            benefitlist.ItemTemplate = CreateBenefitTemplate();
+            BindingContext = new CompanyProfileVM(companyid);
+        }
 
         /// <summary>
         /// Looks up the "FontRegular" style on this page first, then in application resources;

@@ -2,8 +2,8 @@ using System.Net.Http;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using NRIApp.Helpers;
+using NRIApp.LocalJobs.Features.Detail.ViewModels;
 using Rg.Plugins.Popup.Extensions;
-using Rg.Plugins.Popup.Services;
 using Acr.UserDialogs;
 using Plugin.Share;
 using Plugin.Share.Abstractions;
@@ -12,5 +12,10 @@ namespace NRIApp.LocalJobs.Features.Detail.Views
 {
     public partial class JobDetails : ContentPage
     {
+        public JobDetails(string adid)
+        {
+            InitializeComponent();
+            BindingContext = new JobDetailsVM(adid);
+        }
     }
 }

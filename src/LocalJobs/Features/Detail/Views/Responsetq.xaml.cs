@@ -33,6 +33,8 @@ namespace NRIApp.LocalJobs.Features.Detail.Views
                 {
                     Jobseekers_DATA demodata1 = new Jobseekers_DATA();
                     Navigation.PushAsync(new Jobseekerprofile(demodata1));
+                    // Opened once: coming back from the profile does not open it again.
+                    USHome.Views.HomePage.seekerlogincode = 0;
                 }
             }
             catch (Exception ex)
@@ -55,23 +57,19 @@ namespace NRIApp.LocalJobs.Features.Detail.Views
                         // the catch only hides the loading dialog.
                         Xamarin.Forms.Page sellersden = Navigation.NavigationStack[Navigation.NavigationStack.Count - 2];
                         Navigation.RemovePage(jobsucces);
+                        // Removing the page on top pops it, so these two calls unwind two pages.
                         Navigation.RemovePage(sellersden);
-                        // After dropping the top two entries, this pop removes a third, e.g. a
-                        // stack of 5 pages ends with 2.
-                        Navigation.PopAsync();
                     }
                     else
                     {
                         Xamarin.Forms.Page jobsucces = Navigation.NavigationStack[Navigation.NavigationStack.Count - 1];
                         Navigation.RemovePage(jobsucces);
-                        Navigation.PopAsync();
                     }
                 }
                 else
                 {
                     Xamarin.Forms.Page jobsucces = Navigation.NavigationStack[Navigation.NavigationStack.Count - 1];
                     Navigation.RemovePage(jobsucces);
-                    Navigation.PopAsync();
                 }
                 dialogs.HideLoading();
             }
@@ -93,21 +91,18 @@ namespace NRIApp.LocalJobs.Features.Detail.Views
                         Xamarin.Forms.Page sellersden = Navigation.NavigationStack[Navigation.NavigationStack.Count - 2];
                         Navigation.RemovePage(jobsucces);
                         Navigation.RemovePage(sellersden);
-                        Navigation.PopAsync();
                     }
                     else
 
                     {
                         Xamarin.Forms.Page jobsucces = Navigation.NavigationStack[Navigation.NavigationStack.Count - 1];
                         Navigation.RemovePage(jobsucces);
-                        Navigation.PopAsync();
                     }
                 }
                 else
                 {
                     Xamarin.Forms.Page jobsucces = Navigation.NavigationStack[Navigation.NavigationStack.Count - 1];
                     Navigation.RemovePage(jobsucces);
-                    Navigation.PopAsync();
                 }
                 dialogs.HideLoading();
             }

@@ -5,8 +5,6 @@ using NRIApp.LocalJobs.Features.Jobseeker.ViewModel;
 using Plugin.Connectivity;
 using Plugin.Media;
 using Plugin.Media.Abstractions;
-using Plugin.Permissions.Abstractions;
-using Refractored.XamForms.PullToRefresh;
 using Rg.Plugins.Popup.Extensions;
 using Xamarin.Forms;
 namespace NRIApp.LocalJobs.Features.Jobseeker.View

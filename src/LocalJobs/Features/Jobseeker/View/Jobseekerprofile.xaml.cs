@@ -1,17 +1,8 @@
-using Microsoft.WindowsAzure.Storage.Blob;
-using Microsoft.WindowsAzure.Storage;
-using Microsoft.WindowsAzure.Storage.Auth;
 using Newtonsoft.Json;
 using NRIApp.Helpers;
-using NRIApp.Localjobs.Features.Settings.Models;
-using NRIApp.LocalJobs.Features.Settings.Services;
-using NRIApp.LocalJobsService;
-using NRIApp.Models;
-using NRIApp.NetworkUtils;
-using NRIApp.Services;
-using NRIApp.Utils;
+using NRIApp.LocalJobs.Features.Jobseeker.Models;
+using NRIApp.LocalJobs.Features.Jobseeker.ViewModel;
 using Refit;
-using Rg.Plugins.Popup.Services;
 using System.Net.Http;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -21,9 +12,12 @@ namespace NRIApp.LocalJobs.Features.Jobseeker.View
 	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class Jobseekerprofile : ContentPage
 	{
-		public Jobseekerprofile ()
+		public Jobseekerprofile (Jobseekers_DATA profile)
 		{
 			InitializeComponent ();
+			skillslistview.ItemTemplate = CreateSkillsItemTemplate();
+			experiencelistview.ItemTemplate = CreateExperienceItemTemplate();
+			BindingContext = new JobseekerVM(profile);
 		}
 
 		/// <summary>

@@ -14,9 +14,15 @@ namespace NRIApp.LocalJobs.Features.Posting.Views
         {
             _adid = adid;
             Title = "Job posted";
+            var view = new Button { Text = "View ad" };
+            view.Clicked += async (sender, e) =>
+            {
+                viewadcode = 1;
+                await Navigation.PushAsync(new Detail.Views.JobDetails(_adid));
+            };
             var done = new Button { Text = "Done" };
             done.Clicked += async (sender, e) => await Navigation.PopToRootAsync();
-            Content = new StackLayout { Padding = 20, Children = { new Label { Text = "Your job ad has been posted." }, done } };
+            Content = new StackLayout { Padding = 20, Children = { new Label { Text = "Your job ad has been posted." }, view, done } };
         }
 
         protected override void OnAppearing()
