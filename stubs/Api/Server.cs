@@ -27,6 +27,7 @@ namespace Api
             app.MapRoommates(seed);
             app.MapEvents(seed);
             app.MapLocalJobs(seed);
+            app.MapDayCare(seed);
             app.Start();
             return app;
         }
@@ -60,6 +61,8 @@ namespace Api
         public List<ResumePackage> resumepackages { get; set; }
         public List<Company> companies { get; set; }
         public List<string> jobreportreasons { get; set; }
+        public List<DaycareCategory> daycarecategories { get; set; }
+        public List<DaycareProvider> daycares { get; set; }
     }
 
     public class City

@@ -38,7 +38,7 @@ namespace NRIApp.USHome.Views
                 async () => (await RestService.For<IRoommatePostApi>(Commonsettings.ApiBaseUrl).GetCategories()).ROW_DATA,
                 category => new Roommates.Features.Post.Views.offerwant((CategoryList)category)));
             AddMenuEntry("Events", () => new Events.Features.Listing.Views.Listing());
-            AddMenuEntry("DayCare", null);
+            AddMenuEntry("DayCare", () => new DayCare.Features.List.Views.DaycareListing());
             AddMenuEntry("My Needs", null);
             AddMenuEntry("Favorites", null);
             AddMenuEntry("Post a Rentals ad", () => new CategoryPage("Post a Rentals ad",

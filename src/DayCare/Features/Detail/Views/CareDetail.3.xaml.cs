@@ -1,12 +1,9 @@
-using NRIApp.DayCare.Features.Enquiry.Views;
-using NRIApp.DayCare.Features.HomeView.Views;
 using NRIApp.Features.CareDetails.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace NRIApp.DayCare.Features.Detail.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CareDetail : ContentPage
     {
         public CareDetail()
@@ -54,6 +51,12 @@ namespace NRIApp.DayCare.Features.Detail.Views
             // one template, but its factory builds new views for every cell.
             DaysListView.ItemTemplate = datatemplt;
             TimingsListView.ItemTemplate = datatemplt;
+            photourllist.ItemTemplate = new DataTemplate(LoadPhotoTemplate);
+            videourllist.ItemTemplate = new DataTemplate(LoadVideoTemplate);
+            servicetaglist.ItemTemplate = new DataTemplate(LoadCheckItemView);
+            availabletiminglist.ItemTemplate = agegrouplist.ItemTemplate = new DataTemplate(LoadFramedCheckItemCell);
+            languagelist.ItemTemplate = additionalservicelist.ItemTemplate = virtualoptionlist.ItemTemplate = new DataTemplate(LoadCheckItemCell);
+            reviewdetails.ItemTemplate = new DataTemplate(CreateReviewItemView);
         }
     }
 }

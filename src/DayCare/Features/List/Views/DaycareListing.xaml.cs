@@ -1,13 +1,7 @@
 using Newtonsoft.Json.Linq;
-using NRIApp.DayCare.Features.Details.ViewModels;
-using NRIApp.DayCare.Features.Details.Views;
-using NRIApp.DayCare.Features.Filter.ViewModels;
-using NRIApp.DayCare.Features.Filter.Views;
 using NRIApp.DayCare.Features.List.ViewModels;
 using NRIApp.DayCare.Services;
 using NRIApp.Helpers;
-using NRIApp.Models;
-using NRIApp.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

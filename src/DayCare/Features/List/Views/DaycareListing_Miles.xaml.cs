@@ -1,16 +1,11 @@
 using System.Collections.Generic;
 using System.Net.Http;
 using NRIApp.DayCare.Features.List.ViewModels;
-using NRIApp.DayCare.Features.Sort.Models;
-using NRIApp.DayCare.Features.Sort.ViewModels;
 using NRIApp.Helpers;
-using NRIApp.Models;
 using Xamarin.Forms;
 using Xamarin.Forms.Extended;
 using Xamarin.Forms.Xaml;
 using Plugin.Connectivity;
-using NRIApp.DayCare.Features.Details.Views;
-using NRIApp.DayCare.Features.Details.ViewModels;
 using Acr.UserDialogs;
 
 namespace NRIApp.DayCare.Features.List.Views
@@ -327,6 +322,83 @@ namespace NRIApp.DayCare.Features.List.Views
             root.Children.Add(nointernet);
 
             Content = root;
+        }
+
+        /// <summary>One provider's row, as DaycareListing.xaml draws it.</summary>
+        private object LoadDataTemplate()
+        {
+            var agency = Text("AgencyName", "ContainerLabel3Visible", 16, "#00a0ff");
+            agency.HorizontalOptions = LayoutOptions.FillAndExpand;
+            var agencyTap = new TapGestureRecognizer();
+            agencyTap.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext.NavigatetoDaycareDetails", source: listdata));
+            agencyTap.SetBinding(TapGestureRecognizer.CommandParameterProperty, ".");
+            agency.GestureRecognizers.Add(agencyTap);
+            var remove = Icon("Closewithbg.png", "refreshSimilarJob", 22);
+            remove.HorizontalOptions = LayoutOptions.End;
+            remove.VerticalOptions = LayoutOptions.Start;
+            var removeTap = new CareMasterListtapbehaviour();
+            removeTap.SetBinding(CareMasterListtapbehaviour.CommandProperty, new Binding("BindingContext.removeitemFeaturedAd", source: listdata));
+            removeTap.SetBinding(CareMasterListtapbehaviour.CommandParameterProperty, "Id");
+            remove.Behaviors.Add(removeTap);
+            var mapIcon = Icon("Google-Maps-icon.png", "mapIconVisible", 24);
+            mapIcon.VerticalOptions = LayoutOptions.Start;
+            var title = Row(mapIcon, new StackLayout { HorizontalOptions = LayoutOptions.FillAndExpand, Children = { agency, remove } });
+
+            var capacities = Row();
+            string[] capacityIcons = { "CalenderIcon24.png", "TimeIcon24.png", "PriceIcon24.png", "CapacityIcon24.png" };
+            for (int i = 1; i <= 4; i++)
+            {
+                if (i > 1)
+                    capacities.Children.Add(new Label { Text = "|", Style = (Style)Application.Current.Resources["FontRegular"], TextColor = Color.FromHex("#4d4d4d") });
+                capacities.Children.Add(Icon(capacityIcons[i - 1], "CapacityLabelVisible" + i, 18));
+                capacities.Children.Add(Text("CapacityLabel" + i, "CapacityLabelVisible" + i, 13, "#4d4d4d"));
+            }
+
+            // Offerings 1-4 and 6 carry the offering icon, 5 none, 7-10 the time icon; each ends in " | ".
+            var offerings = Row();
+            for (int i = 1; i <= 10; i++)
+            {
+                if (i != 5)
+                    offerings.Children.Add(Icon(i < 7 ? "OfferingIcon24.png" : "TimeIcon24.png", "InnovationLabelVisible" + i, 18));
+                var offering = Text("InnovationLabel" + i, "InnovationLabelVisible" + i, 13, "#4d4d4d");
+                offering.SetBinding(Label.TextProperty, "InnovationLabel" + i, stringFormat: "{0} | ");
+                offerings.Children.Add(offering);
+            }
+
+            var address = Row(Icon("MapPinIcon24.png", "ContainerLabel5Visible", 18), Text("ContainerLabel5", "ContainerLabel5Visible", 12, "#4d4d4d"));
+
+            return new ViewCell
+            {
+                View = new Frame
+                {
+                    Padding = 0,
+                    HasShadow = false,
+                    Content = new StackLayout { Padding = 10, Children = { title, capacities, offerings, address } }
+                }
+            };
+        }
+
+        private static StackLayout Row(params View[] views)
+        {
+            var row = new StackLayout { Orientation = StackOrientation.Horizontal, Padding = new Thickness(0, 5, 0, 0), HorizontalOptions = LayoutOptions.FillAndExpand };
+            foreach (var view in views)
+                row.Children.Add(view);
+            return row;
+        }
+
+        private static Image Icon(string source, string visible, double size)
+        {
+            var icon = new Image { Source = source, HeightRequest = size, WidthRequest = size, VerticalOptions = LayoutOptions.CenterAndExpand };
+            icon.SetBinding(IsVisibleProperty, visible);
+            return icon;
+        }
+
+        private static Label Text(string text, string visible, double size, string color)
+        {
+            var label = new Label { FontSize = size, Style = (Style)Application.Current.Resources["FontRegular"], TextColor = Color.FromHex(color), VerticalOptions = LayoutOptions.CenterAndExpand };
+            label.SetBinding(Label.TextProperty, text);
+            label.SetBinding(IsVisibleProperty, visible);
+            return label;
         }
     }
 }
