@@ -16,6 +16,7 @@ namespace NRIApp.Helpers
 
         public int value { get; set; }
         public string months { get; set; }
+        public string monthname => months;
         public string years { get; set; }
 
         public bool selected

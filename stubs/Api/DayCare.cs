@@ -61,6 +61,36 @@ namespace Api
         public List<string> types { get; set; }
     }
 
+    public class DaycarePackage
+    {
+        public string packageid { get; set; }
+        public string categoryid { get; set; }
+        public string packagename { get; set; }
+        public int validity { get; set; }
+        public decimal amount { get; set; }
+    }
+
+    public class DaycareCoupon
+    {
+        public string code { get; set; }
+        public int percent { get; set; }
+    }
+
+    /// <summary>A daycare ad as the app posts it to the cart, with its order.</summary>
+    public class DaycareAdPost
+    {
+        public string categoryid { get; set; }
+        public string caretype { get; set; }
+        public string childrenprice { get; set; }
+        public string toddlerprice { get; set; }
+        public string infantprice { get; set; }
+        public bool meals { get; set; }
+        public bool homevisit { get; set; }
+        public string placename { get; set; }
+        public string orderid { get; set; }
+        public bool paid { get; set; }
+    }
+
     /// <summary>What the app sends for the user's shortlist, a hidden featured provider or a review comment.</summary>
     public class DaycareUserRequest
     {
@@ -90,6 +120,26 @@ namespace Api
             var shortlists = new Dictionary<string, HashSet<string>>();
             var hiddenfeatured = new Dictionary<string, HashSet<string>>();
             app.MapGet("/daycare/categories", () => seed.daycarecategories);
+
+            app.MapGet("/daycare/package", (string primarycategoryid, string newcityurl) =>
+            {
+                var package = seed.daycarepackages.FirstOrDefault(p => p.categoryid == primarycategoryid);
+                if (package == null || !seed.cities.Any(c => c.cityurl == newcityurl))
+                    return Results.NotFound();
+                return Results.Ok(package);
+            });
+
+            // The discount that a known coupon gives on a package's amount.
+            app.MapGet("/daycare/coupon", (string couponcode, string ordergroup) =>
+            {
+                var coupon = seed.daycarecoupons.FirstOrDefault(c => string.Equals(c.code, couponcode?.Trim(), StringComparison.OrdinalIgnoreCase));
+                var package = seed.daycarepackages.FirstOrDefault(p => p.packageid == ordergroup);
+                if (package == null)
+                    return Results.NotFound();
+                if (coupon == null)
+                    return Results.BadRequest("This coupon code is not valid.");
+                return Results.Ok(new { resultinformation = Discount(package, coupon).ToString("0.00", CultureInfo.InvariantCulture) });
+            });
 
             app.MapGet("/daycare", (string cityurl, int? page, string sort, string category, string caretype, string keyword, string userpid, bool? saved, bool? miles) =>
             {
@@ -194,6 +244,26 @@ namespace Api
                 lock (review.comments) review.comments.Add(request.comment.Trim());
                 return Results.Ok(new { comments = review.comments.Count });
             });
+        }
+
+        internal static decimal Discount(DaycarePackage package, DaycareCoupon coupon) =>
+            coupon == null ? 0 : Math.Round(package.amount * coupon.percent / 100, 2);
+
+        /// <summary>
+        /// A daycare ad's order: its package less a coupon, charged at the gateway; the ad is kept
+        /// unpaid and joins no listing.
+        /// </summary>
+        internal static IResult Order(WebApplication app, Seed seed, JobCart cart)
+        {
+            var package = seed.daycarepackages.FirstOrDefault(p => p.packageid == cart.packageid);
+            if (package == null || string.IsNullOrEmpty(cart.daycare.caretype))
+                return Results.BadRequest("a package and a care type are needed");
+            var coupon = seed.daycarecoupons.FirstOrDefault(c => string.Equals(c.code, cart.couponcode, StringComparison.OrdinalIgnoreCase));
+            cart.daycare.orderid = "DC" + (seed.daycareorders.Count + 1);
+            lock (seed.daycareorders) seed.daycareorders.Add(cart.daycare);
+            var payment = Payments.Charge(app, cart.daycare.orderid, package.amount - Discount(package, coupon));
+            cart.daycare.paid = payment.paid;
+            return Results.Ok(new { cart.daycare.orderid, payment.paid, payment.message });
         }
 
         /// <summary>A provider as the listing's row shows it: four capacity labels, up to ten offerings, the address and distance.</summary>

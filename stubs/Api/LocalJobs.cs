@@ -141,6 +141,9 @@ namespace Api
         public string cityurl { get; set; }
         public int days { get; set; }
         public string packageid { get; set; }
+        /// <summary>A daycare ad's order instead, with its coupon.</summary>
+        public DaycareAdPost daycare { get; set; }
+        public string couponcode { get; set; }
     }
 
     public class QuickMessage
@@ -245,6 +248,8 @@ namespace Api
             // The add-ons go to the cart, whose payment the stand-in declines.
             app.MapPost("/jobs/cart", (JobCart cart) =>
             {
+                if (cart.daycare != null)
+                    return DayCare.Order(app, seed, cart);
                 decimal total = 0;
                 if (cart.cityurl != null)
                 {

@@ -17,6 +17,12 @@ namespace Api
                 seed.lsbusinesses.Where(b => b.cityurl == cityurl).Select(b => b.street)
                     .Concat(seed.rentals.Where(r => r.cityurl == cityurl).Select(r => r.street))
                     .Distinct().OrderBy(s => s).Select(s => new { Description = s }));
+
+            // Places by name for the map's location picker: the cities and the daycare addresses.
+            app.MapGet("/places/search", (string keyword) =>
+                seed.cities.Select(c => new { placename = c.city + ", " + c.statecode, latitude = c.lat, longitude = c.lng })
+                    .Concat(seed.daycares.Select(d => new { placename = d.address, latitude = d.lat, longitude = d.lng }))
+                    .Where(p => string.IsNullOrWhiteSpace(keyword) || p.placename.Contains(keyword.Trim(), StringComparison.OrdinalIgnoreCase)));
         }
 
         /// <summary>The gateway's answer to a charge: always declined.</summary>

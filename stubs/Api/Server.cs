@@ -63,6 +63,10 @@ namespace Api
         public List<string> jobreportreasons { get; set; }
         public List<DaycareCategory> daycarecategories { get; set; }
         public List<DaycareProvider> daycares { get; set; }
+        public List<DaycarePackage> daycarepackages { get; set; }
+        public List<DaycareCoupon> daycarecoupons { get; set; }
+        /// <summary>The daycare ads posted to the cart, kept in memory.</summary>
+        public List<DaycareAdPost> daycareorders { get; set; } = new List<DaycareAdPost>();
     }
 
     public class City

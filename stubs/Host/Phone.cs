@@ -89,6 +89,7 @@ namespace Host
             Device.Info = new DeviceInfoStub();
             DependencyService.Register<ISystemResourcesProvider, SystemResources>();
             DependencyService.Register<NRIApp.Helpers.DependencyServices.IBaseUrl, BaseUrl>();
+            DependencyService.RegisterSingleton<NRIApp.Shared.Models.MessageInterface>(new Toast(phone));
             MessagingCenter.Subscribe<Page, AlertArguments>(phone, Page.AlertSignalName, (page, args) => phone.OnAlert(args));
             MessagingCenter.Subscribe<Page, ActionSheetArguments>(phone, Page.ActionSheetSignalName, (page, args) => phone.OnDialog(args, "choose: " + args.Title));
             MessagingCenter.Subscribe<Page, PromptArguments>(phone, Page.PromptSignalName, (page, args) => phone.OnDialog(args, "prompt: " + args.Title + " - " + args.Message));

@@ -137,6 +137,14 @@ namespace Host
         public string Get() => "file:///android_asset/";
     }
 
+    /// <summary>The phone's toast: the host prints it.</summary>
+    public sealed class Toast : NRIApp.Shared.Models.MessageInterface
+    {
+        private readonly Phone _phone;
+        public Toast(Phone phone) { _phone = phone; }
+        public void displalytoast() => _phone.Note("toast: " + NRIApp.Shared.Models.AppSettings.ToastMessage);
+    }
+
     public sealed class SystemResources : ISystemResourcesProvider
     {
         public IResourceDictionary GetSystemResources() => new ResourceDictionary();

@@ -45,6 +45,7 @@ namespace NRIApp.USHome.Views
                 async () => (await RestService.For<IRentalApi>(Commonsettings.ApiBaseUrl).GetCategories()).ROW_DATA,
                 category => new Rentals.Features.Post.Views.offerwant((RTCategoryList)category)));
             AddMenuEntry("Post a Job Ad", () => new LocalJobs.Features.Posting.Views.Jobdetails());
+            AddMenuEntry("Post a DayCare ad", () => new DayCare.Features.Post.Views.PostFirst());
             Master = new ContentPage { Title = "Menu", Content = menu };
         }
 

@@ -7,7 +7,6 @@ using NRIApp.Helpers;
 
 namespace NRIApp.DayCare.Features.Post.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Payment_dc : ContentPage
     {
         DataTemplate LoadDataTemplate()

@@ -1,8 +1,4 @@
-using NRIApp.DayCare.Doman.ViewModel.Posts.Categories;
-using NRIApp.DayCare.Presentation.ViewModel;
-using NRIApp.DayCare.Presentation.ViewModel.Posts.Categories;
-using NRIApp.Extensions;
-using NRIApp.ViewModels;
+using NRIApp.DayCare.Features.Post.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -11,13 +7,19 @@ namespace NRIApp.DayCare.Features.Post.Views
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Payment_dc : ContentPage
     {
-        /// <summary>
-        /// Assigns no BindingContext; every XAML binding stays empty until one is set.
-        /// </summary>
         public Payment_dc()
         {
             // Must run before any use of notyidlist1.
             InitializeComponent();
+            BindingContext = new Payment_dcvm(this);
+            ExpiryYear.ItemTemplate = LoadDataTemplate();
+            listdata.ItemTemplate = new DataTemplate(LoadLocationTemplate);
+        }
+
+        /// <summary>A saved card is only shown; choosing one selects nothing.</summary>
+        private void CardType_ItemSelected(object sender, SelectedItemChangedEventArgs e)
+        {
+            ((ListView)sender).SelectedItem = null;
         }
     }
 }

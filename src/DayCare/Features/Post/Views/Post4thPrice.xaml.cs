@@ -1,25 +1,18 @@
 using System;
 using NRIApp.Features.LocationForMap.Views;
-using NRIApp.Shared.Extensions;
-using Plugin.Geolocator;
-using Plugin.Geolocator.Abstractions;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Xamarin.Forms.Maps;
 using NRIApp.Features.LocationForMap.ViewModels;
 using NRIApp.DayCare.Features.Post.ViewModels;
 using NRIApp.Shared.Models;
-using NRIApp.Main.Views;
-using NRIApp.DayCare.Features.Share.Views;
-using NRIApp.Main.Models;
-using NRIApp.DayCare.Features.Share.ViewModels;
-using NRIApp.Main.ViewModels;
 
 namespace NRIApp.DayCare.Features.Post.Views
 {
     public partial class Post4thPrice : Xamarin.Forms.ContentPage
     {
         MapOutputModel mapOutput = new MapOutputModel();
+        Post4thPricevm value;
         public Post4thPrice()
         {
             InitializeComponent();
@@ -44,12 +37,10 @@ namespace NRIApp.DayCare.Features.Post.Views
         }
         protected override void OnAppearing()
         {
-            // A zero coordinate is treated as unset and replaced by the last-known one; a real
-            // position on the equator or prime meridian would be replaced too.
-            if (mapOutput.latitude == 0)
-                mapOutput.latitude = AppSettings.LastKnownLatitude;
-            if (mapOutput.longitude == 0)
-                mapOutput.longitude = AppSettings.LastKnownLongitude;
+            // The last-known place is the one the location picker last chose (or the saved one).
+            mapOutput.latitude = AppSettings.LastKnownLatitude;
+            mapOutput.longitude = AppSettings.LastKnownLongitude;
+            mapOutput.placename = currentlocation.Text = AppSettings.LastKnownCity;
             // Runs on every appearance, so the map recentres after returning from the location
             // picker.
             mapcurrent.Position = new Xamarin.Forms.Maps.Position(mapOutput.latitude, mapOutput.longitude);

@@ -1,16 +1,11 @@
 using System;
 using NRIApp.Features.LocationForMap.Views;
-using NRIApp.Shared.Extensions;
-using Plugin.Geolocator;
-using Plugin.Geolocator.Abstractions;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using NRIApp.Features.LocationForMap.ViewModels;
 using NRIApp.DayCare.Features.Post.ViewModels;
 using NRIApp.DayCare.Features.Share.Models;
 using NRIApp.Shared.Models;
-using NRIApp.Main.Views;
-using NRIApp.DayCare.Features.Share.Views;
 using Xamarin.Forms.Maps;
 
 namespace NRIApp.DayCare.Features.Post.Views
@@ -18,6 +13,7 @@ namespace NRIApp.DayCare.Features.Post.Views
     public partial class Post5th : Xamarin.Forms.ContentPage
     {
         MapOutputModel mapOutput = new MapOutputModel();
+        Post4thPricevm value;
         public Post5th(Post4thPricevm value2)
         {
             InitializeComponent();
@@ -33,6 +29,8 @@ namespace NRIApp.DayCare.Features.Post.Views
         if(this.value.servicelocation == null)
             {
                 this.value.servicelocation = new NRIApp.DayCare.Features.Share.Models.servicelocation();
+                Location.latitude = Location.longitude = 0;
+                Location.placename = null;
                 mapOutput.latitude = AppSettings.LastKnownLatitude = AppSettings.Latitude;
                 mapOutput.longitude = AppSettings.LastKnownLongitude = AppSettings.Longitude;
                 mapOutput.placename = currentlocation.Text = AppSettings.LastKnownCity;
@@ -59,10 +57,14 @@ namespace NRIApp.DayCare.Features.Post.Views
             if (Location.longitude == 0)
                 Location.longitude = mapOutput.longitude;
 
-            // The place name is always overwritten from mapOutput, even when the coordinates are
-            // kept.
-            Location.placename = currentlocation.Text = mapOutput.placename;
-            mapcurrent.Position = new Position(mapOutput.latitude, mapOutput.longitude);
+            // A place picked on the map for this page is the service location; until then, the
+            // seeded one.
+            if (Location.placename == null)
+                Location.placename = mapOutput.placename;
+            value.servicelocation.bookinglatitude = Location.latitude;
+            value.servicelocation.bookinglongitude = Location.longitude;
+            value.servicelocation.placename = currentlocation.Text = Location.placename;
+            mapcurrent.Position = new Position(Location.latitude, Location.longitude);
             if (value.MapsList != null)
             {
                 // Clears the map list on each full appearance so that stale results don't show.

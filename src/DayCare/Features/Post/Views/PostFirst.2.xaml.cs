@@ -4,11 +4,9 @@ using Plugin.Share;
 using Rg.Plugins.Popup.Extensions;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static NRIApp.DayCare.Features.Post.Views.PostARide;
 
 namespace NRIApp.DayCare.Features.Post.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PostFirst : ContentPage
     {
         private DataTemplate CreateOptionTemplate()
@@ -114,21 +112,6 @@ namespace NRIApp.DayCare.Features.Post.Views
             // Rows are returned as a ContentView rather than a ViewCell, so this template suits a
             // layout that hosts views directly, not a ListView.
             return new ContentView { Content = outer };
-        }
-
-        /// <summary>
-        /// Page resources are checked before application resources, so a page-level "FontRegular"
-        /// overrides the app-wide one; a missing key or a non-Style value gives null, which leaves
-        /// the label's default style.
-        /// </summary>
-        private Style FindStyle(string key)
-        {
-            object value;
-            if (Resources != null && Resources.TryGetValue(key, out value))
-                return value as Style;
-            if (Application.Current != null && Application.Current.Resources != null && Application.Current.Resources.TryGetValue(key, out value))
-                return value as Style;
-            return null;
         }
     }
 }

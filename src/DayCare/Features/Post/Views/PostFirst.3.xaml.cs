@@ -4,14 +4,8 @@ using Xamarin.Forms.Xaml;
 
 namespace NRIApp.DayCare.Features.Post.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PostFirst : ContentPage
     {
-        public PostFirst()
-        {
-            InitializeComponent();
-        }
-
         private DataTemplate CreatePayTypeTemplate()
         {
             // Each row is built by this factory, so every cell gets its own views and tap
@@ -88,21 +82,6 @@ namespace NRIApp.DayCare.Features.Post.Views
 
                 return new ViewCell { View = container };
             });
-        }
-
-        /// <summary>
-        /// Page resources are checked first, then application resources; a page-level style with
-        /// the same key takes precedence.
-        /// </summary>
-        private Style FindStyle(string key)
-        {
-            object value;
-            if (Resources != null && Resources.TryGetValue(key, out value))
-                return value as Style;
-            if (Application.Current != null && Application.Current.Resources != null && Application.Current.Resources.TryGetValue(key, out value))
-                return value as Style;
-            // Null here means the label keeps its default style rather than failing.
-            return null;
         }
     }
 }

@@ -1,19 +1,14 @@
 using System;
 using System.Net.Http.Headers;
-using NRIApp.Api.Base;
-using NRIApp.DayCare.Api;
 using Refit;
 using NRIApp.Shared.Models;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Plugin.InputKit.Shared.Controls;
 using NRIApp.DayCare.Features.Post.ViewModels;
-using NRIApp.Pages.FranchiseeLocation;
 using Acr.UserDialogs;
 
 namespace NRIApp.DayCare.Features.Post.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PostFirst : ContentPage
     {
         public PostFirst()

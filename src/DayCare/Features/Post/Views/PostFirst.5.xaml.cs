@@ -5,7 +5,6 @@ using NRIApp.Helpers;
 
 namespace NRIApp.DayCare.Features.Post.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PostFirst : ContentPage
     {
         private DataTemplate CreateReplyPeriodTemplate()
@@ -84,21 +83,6 @@ namespace NRIApp.DayCare.Features.Post.Views
 
                 return new ViewCell() { View = container };
             });
-        }
-
-        /// <summary>
-        /// Looks up a Style by key, checking the page first and then the application.
-        /// </summary>
-        private Style FindStyle(string key)
-        {
-            object value;
-            // Page resources win over application resources; a key found in neither, or holding a
-            // non-Style value, yields null and the label keeps default styling.
-            if (Resources != null && Resources.TryGetValue(key, out value))
-                return value as Style;
-            if (Application.Current != null && Application.Current.Resources != null && Application.Current.Resources.TryGetValue(key, out value))
-                return value as Style;
-            return null;
         }
     }
 

@@ -1,17 +1,7 @@
-using NRIApp.Features.Post.ViewModels;
 using Xamarin.Forms;
 using Plugin.Connectivity;
-using NRIApp.Models;
 using Acr.UserDialogs;
-using NRIApp.Helpers.AppResource;
 using NRIApp.Helpers;
-using NRIApp.Services.PostServices;
-using NRIApp.Services.PostServices.Model;
-using NRIApp.Services.BusinessServices.Model;
-using NRIApp.Services.HouseHoldServices.Model;
-using NRIApp.Services.BusinessServices;
-using NRIApp.Features.Post.Views;
-using NRIApp.DayCare.Features.Search.Model;
 
 namespace NRIApp.DayCare.Features.Post.Views
 { 
@@ -93,20 +83,6 @@ namespace NRIApp.DayCare.Features.Post.Views
 
                 return new ViewCell { View = container };
             });
-        }
-
-        /// <summary>
-        /// Page resources win over application resources. The result is null when the key is
-        /// missing in both or the value is not a Style, which leaves the label unstyled.
-        /// </summary>
-        private Style FindStyle(string key)
-        {
-            object style;
-            if (Resources != null && Resources.TryGetValue(key, out style))
-                return style as Style;
-            if (Application.Current != null && Application.Current.Resources.TryGetValue(key, out style))
-                return style as Style;
-            return null;
         }
     }
 }

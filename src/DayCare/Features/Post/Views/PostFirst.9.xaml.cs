@@ -1,8 +1,4 @@
-using NRIApp.Base;
-using NRIApp.DayCare.Features.Post.Messages;
 using NRIApp.DayCare.Features.Post.ViewModels;
-using NRIApp.Messages;
-using NRIApp.Resx;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -1,6 +1,8 @@
+using System.Collections.Generic;
 using NRIApp.Controls;
+using NRIApp.DayCare.Features.Post.Models;
+using NRIApp.DayCare.Features.Post.ViewModels;
 using NRIApp.Helpers;
-using Plugin.Media;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -54,12 +56,15 @@ namespace NRIApp.DayCare.Features.Post.Views
         public ListviewScrollbar dcdaylist;
         public ListviewScrollbar dcfromhourpickerlist;
         public ListviewScrollbar dctohourpickerlist;
+        /// <summary>The documents of the checklist, which PostFirstvm hands the page.</summary>
+        public List<OptionItem> page1docs;
+        private PostFirstvm value;
 
         /// <summary>
         /// Static and independent of page state, so it is safe to use as a ListView item template
         /// factory. Each call builds a new cell.
         /// </summary>
-        private static ViewCell CreateOptionCell()
+        private static ViewCell CreateBaseOptionCell()
         {
             var optionlayout = new StackLayout
             {
@@ -94,9 +99,9 @@ namespace NRIApp.DayCare.Features.Post.Views
         {
             // Reuses the base cell, so the icon-then-label order and the bindings to tsetvalimg
             // and tsetval stay the same as in plain option cells.
-            var cell = CreateOptionCell();
+            var cell = CreateBaseOptionCell();
             var optionlayout = (StackLayout)cell.View;
-            // Index 1 is the label because CreateOptionCell adds the image first. Adding or
+            // Index 1 is the label because CreateBaseOptionCell adds the image first. Adding or
             // reordering children there breaks this cast.
             var optiontext = (Label)optionlayout.Children[1];
             // If no FontRegular style is found, FindStyle returns null and the label keeps its

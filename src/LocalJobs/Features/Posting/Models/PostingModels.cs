@@ -44,13 +44,18 @@ namespace NRIApp.LocalJobs.Features.Posting.Models
         public string packagetext => name + ": " + resumes + " resumes - " + price.ToString("C0");
     }
 
-    /// <summary>The paid add-ons of a job ad that go to the cart: an extra city for some days, a resume package.</summary>
+    /// <summary>
+    /// What goes to the cart: a job ad's paid add-ons (an extra city for some days, a resume
+    /// package), or a daycare ad with its package and coupon.
+    /// </summary>
     public class JobPaymentdetails
     {
         public string userid { get; set; }
         public string cityurl { get; set; }
         public int days { get; set; }
         public string packageid { get; set; }
+        public string couponcode { get; set; }
+        public NRIApp.DayCare.Features.Post.Models.DCPost daycare { get; set; }
     }
 
     public class JobPayment
