@@ -79,6 +79,7 @@ namespace Api
     /// <summary>A daycare ad as the app posts it to the cart, with its order.</summary>
     public class DaycareAdPost
     {
+        public string userid { get; set; }
         public string categoryid { get; set; }
         public string caretype { get; set; }
         public string childrenprice { get; set; }
@@ -259,8 +260,13 @@ namespace Api
             if (package == null || string.IsNullOrEmpty(cart.daycare.caretype))
                 return Results.BadRequest("a package and a care type are needed");
             var coupon = seed.daycarecoupons.FirstOrDefault(c => string.Equals(c.code, cart.couponcode, StringComparison.OrdinalIgnoreCase));
-            cart.daycare.orderid = "DC" + (seed.daycareorders.Count + 1);
-            lock (seed.daycareorders) seed.daycareorders.Add(cart.daycare);
+            // A new ad gets its order; an ad posted before is paid under its own.
+            if (string.IsNullOrEmpty(cart.daycare.orderid))
+            {
+                cart.daycare.orderid = "DC" + (seed.daycareorders.Count + 1);
+                cart.daycare.userid = cart.userid;
+                lock (seed.daycareorders) seed.daycareorders.Add(cart.daycare);
+            }
             var payment = Payments.Charge(app, cart.daycare.orderid, package.amount - Discount(package, coupon));
             cart.daycare.paid = payment.paid;
             return Results.Ok(new { cart.daycare.orderid, payment.paid, payment.message });

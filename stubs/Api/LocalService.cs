@@ -177,6 +177,7 @@ namespace Api
                 var now = TimeOnly.FromDateTime(DateTime.Now);
                 var found = seed.lsbusinesses
                     .Where(b => b.cityurl == cityurl && (tags.Contains(b.primarytagid) || b.servicetypes.Any(tags.Contains)))
+                    .Where(b => !MyNeeds.Disabled(seed, "ls", b.bizid))
                     .Select(b => (biz: b, miles: Miles(city.lat, city.lng, b.lat, b.lng), open: IsOpen(b.hours, now)))
                     .Where(b => opennow != true || b.open)
                     .Where(b => b.miles >= (minmiles ?? 0) && b.miles <= (maxmiles ?? double.MaxValue));

@@ -28,6 +28,7 @@ namespace Api
             app.MapEvents(seed);
             app.MapLocalJobs(seed);
             app.MapDayCare(seed);
+            app.MapMyNeeds(seed);
             app.Start();
             return app;
         }
@@ -67,6 +68,8 @@ namespace Api
         public List<DaycareCoupon> daycarecoupons { get; set; }
         /// <summary>The daycare ads posted to the cart, kept in memory.</summary>
         public List<DaycareAdPost> daycareorders { get; set; } = new List<DaycareAdPost>();
+        public List<MyAd> myneeds { get; set; }
+        public List<LsPrimePackage> lsprimepackages { get; set; }
     }
 
     public class City

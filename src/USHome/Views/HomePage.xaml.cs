@@ -39,7 +39,7 @@ namespace NRIApp.USHome.Views
                 category => new Roommates.Features.Post.Views.offerwant((CategoryList)category)));
             AddMenuEntry("Events", () => new Events.Features.Listing.Views.Listing());
             AddMenuEntry("DayCare", () => new DayCare.Features.List.Views.DaycareListing());
-            AddMenuEntry("My Needs", null);
+            AddMenuEntry("My Needs", () => Application.Current.Properties.ContainsKey("user_id") ? new MyNeeds.Features.Views.MyNeeds() : (Page)new AppStart.Login1());
             AddMenuEntry("Favorites", null);
             AddMenuEntry("Post a Rentals ad", () => new CategoryPage("Post a Rentals ad",
                 async () => (await RestService.For<IRentalApi>(Commonsettings.ApiBaseUrl).GetCategories()).ROW_DATA,

@@ -69,5 +69,13 @@ namespace NRIApp.LocalService.Features.Services
         /// <summary>A like (entry 0) or its withdrawal (1) of a marketplace product by a user.</summary>
         [Post("/localservice/marketplace/{id}/like")]
         Task LikeProduct(long id, long uid, int entry);
+
+        /// <summary>The prime packages a listing may be given.</summary>
+        [Get("/localservice/primepackages")]
+        Task<List<SELECTED_PACKAGE>> GetPrimePackages(string adid);
+
+        /// <summary>Asks the payment gateway to charge a prime package of a listing.</summary>
+        [Post("/localservice/primepackages/pay")]
+        Task<LS_PrimePayment> PayPrimePackage([Body] LS_PrimePayment payment);
     }
 }

@@ -8,7 +8,7 @@ namespace NRIApp.MyNeeds.Features.Views
 {
     public partial class MyNeeds : ContentPage
     {
-        private sealed partial class tv
+        private sealed partial class LocalServicesPartialItemTemplate
         {
             /// <summary>
             /// Builds one card per list item. Plain bindings resolve against the item, and tap

@@ -1,11 +1,7 @@
 using Acr.UserDialogs;
-using NRIApp.ApiServices;
-using NRIApp.EstateAgent.BasicProfile.ApiModels;
 using NRIApp.Helpers;
 using NRIApp.MyNeeds.Features.Interfaces;
 using NRIApp.MyNeeds.Features.ViewModels;
-using NRIApp.MyNeeds.ViewModels;
-using Plugin.Settings;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -9,7 +9,6 @@ using Plugin.Settings;
 
 namespace NRIApp.MyNeeds.Features.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class MyNeeds : ContentPage
     {
         /// <summary>

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Net.Http;
 using Acr.UserDialogs;
 using NRIApp.Helpers;
-using NRIApp.MyAccount.Features.Views;
 using NRIApp.MyNeeds.Features.Models;
+using NRIApp.MyNeeds.Features.ViewModels;
 using Plugin.Connectivity;
 using Refit;
 using Xamarin.Forms;
@@ -15,11 +15,34 @@ namespace NRIApp.MyNeeds.Features.Views
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class MyNeeds : ContentPage
     {
+        private HVScrollGridView myneedLSpartiallist, myneedLSlist, myneedRMlist, myneedRTlist, myneedDClist, myneedJobslist;
+
         public MyNeeds()
         {
             // Must run first: it assigns the list fields.
             InitializeComponent();
+            Title = "My Needs";
+            BindingContext = new MyNeedsViewModel();
         }
+
+        /// <summary>The Local Services partial ad card; its taps find the lists by name through the page.</summary>
+        private sealed partial class LocalServicesPartialItemTemplate
+        {
+            internal MyNeeds root;
+            private object[] parentValues => new object[] { root };
+        }
+
+        /// <summary>The Local Services ad card, which the ads of the other areas take too.</summary>
+        private class LocalServicesItemTemplate
+        {
+            internal MyNeeds root;
+            internal object LoadDataTemplate() => new NeedListItemTemplate(root).LoadDataTemplate();
+        }
+
+        private sealed class RoommatesItemTemplate : LocalServicesItemTemplate { }
+        private sealed class RentalsItemTemplate : LocalServicesItemTemplate { }
+        private sealed class DaycareItemTemplate : LocalServicesItemTemplate { }
+        private sealed class JobsItemTemplate : LocalServicesItemTemplate { }
 
         /// <summary>
         /// Builds the page in code; every visibility, command and icon binds by path to the
@@ -135,6 +158,14 @@ namespace NRIApp.MyNeeds.Features.Views
             myneedRTlist = CreateList("Rentalsblkvisible", new RentalsItemTemplate { root = this }.LoadDataTemplate);
             myneedDClist = CreateList("Daycareblkvisible", new DaycareItemTemplate { root = this }.LoadDataTemplate);
             myneedJobslist = CreateList("Jobsblkvisible", new JobsItemTemplate { root = this }.LoadDataTemplate);
+            // The cards' taps find the lists by name, and reach the commands through their BindingContext.
+            Xamarin.Forms.Internals.INameScope names = new Xamarin.Forms.Internals.NameScope();
+            Xamarin.Forms.Internals.NameScope.SetNameScope(this, names);
+            names.RegisterName(nameof(myneedLSpartiallist), myneedLSpartiallist);
+            names.RegisterName(nameof(myneedLSlist), myneedLSlist);
+            var lists = new[] { ("LSPartialAds", myneedLSpartiallist), ("LSAds", myneedLSlist), ("RMAds", myneedRMlist), ("RTAds", myneedRTlist), ("DCAds", myneedDClist), ("JobsAds", myneedJobslist) };
+            foreach (var (ads, list) in lists)
+                list.SetBinding(HVScrollGridView.ItemsSourceProperty, ads);
 
             var sections = new StackLayout { Padding = new Thickness(5, 5, 5, 10) };
             sections.Children.Add(CreateSection("Local Services", "LS_Tap", "LSimg",

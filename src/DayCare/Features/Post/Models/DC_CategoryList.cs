@@ -30,6 +30,8 @@ namespace NRIApp.DayCare.Features.Post.Models
     /// <summary>The daycare ad being posted, step by step.</summary>
     public class DCPost
     {
+        /// <summary>The order of an ad posted before (paying it again from My Needs); none for a new ad.</summary>
+        public string orderid { get; set; }
         public string categoryid { get; set; }
         public string categoryname { get; set; }
         public string caretype { get; set; }

@@ -1,20 +1,14 @@
 using Newtonsoft.Json;
 using NRIApp.Behaviors;
 using NRIApp.Controls;
-using NRIApp.Dependency;
-using NRIApp.Features.Service;
 using NRIApp.Helpers;
 using NRIApp.LocalService.Features.ViewModels;
-using NRIApp.Models.OtherService;
-using NRIApp.Service.Features.ViewModel;
-using NRIApp.Service.Features.Views.Container;
 using System.Net.Http;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace NRIApp.LocalService.Features.Views.Posting
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class LS_Payment : ContentPage
     {
         public LS_Payment()

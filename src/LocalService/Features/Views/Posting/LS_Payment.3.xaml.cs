@@ -1,6 +1,3 @@
-using NRIApp.Constants;
-using NRIApp.LocalService.ViewModels;
-using NRIApp.Models;
 using Newtonsoft.Json;
 using Xamarin.Forms;
 using Xamarin.Forms.PlatformConfiguration.TizenSpecific;

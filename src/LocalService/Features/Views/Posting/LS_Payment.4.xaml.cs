@@ -1,14 +1,10 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using NRIApp.Models;
 using Acr.UserDialogs;
-using NRIApp.Services.Models;
-using NRIApp.LocalService.Features.PopUPs;
 using NRIApp.Helpers;
 
 namespace NRIApp.LocalService.Features.Views.Posting
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class LS_Payment : ContentPage
     {
         private DataTemplate CreateExpiryYearTemplate()

@@ -3,7 +3,6 @@ using NRIApp.LocalService.Features.Models;
 using NRIApp.LocalService.Features.ViewModels;
 using Plugin.Connectivity;
 using Refractored.XamForms.PullToRefresh;
-using Rg.Plugins.Popup.Services;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -29,9 +28,11 @@ namespace NRIApp.LocalService.Features.Views.Posting
             // Both labels show the same amount, prefixed with a dollar sign.
             lblprice.Text = Convert.ToString("$" + sp.amount.ToString());
             lblamnt.Text = Convert.ToString("$" + sp.amount.ToString());
+            ExpiryYear.ItemTemplate = CreateExpiryYearTemplate();
+            listdata.ItemTemplate = CityItemTemplate();
         }
 
-        public LS_Payment(decimal amount, string adid)
+        public LS_Payment(decimal amount, string adid) : this(new LS_PRIME_BY_GUID_DATA { adid = adid }, new SELECTED_PACKAGE { amount = amount })
         {
 
         }

@@ -1,46 +1,26 @@
 using NRIApp.LocalService.Features.Models;
 using NRIApp.LocalService.Features.Services;
-using NRIApp.Helpers.Services.Manager;
-using NRIApp.Helpers.Services;
-using NRIApp.Helpers.Interfaces;
-using NRIApp.Data.Models;
-using NRIApp.Data.Repositories;
-using NRIApp.Helpers.Services.Manager;
-using NRIApp.Services.Repositories;
 using NRIApp.Helpers;
-using NRIApp.LocalService.Services.Data;
-using NRIApp.LocalService.Services.Models;
-using NRIApp.LocalService.Services.Repositories;
-using NRIApp.LocalService.Services.Services.Data;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using XLabs.Serialization;
-using XLabs.Forms.Controls;
-using XLabs.Forms.Behaviors;
-using Plugin.InputKit.Shared.Controls;
 using Acr.UserDialogs;
-using NRIApp.LocalService.Features.Views.Dashboard;
-using XAnyPicker.Items;
-using XAnyPicker.Components;
-using NRIApp.LocalService.Services.Services;
-using Plugin.Messaging;
-using NRIApp.LocalService.Views;
-using NRIApp.LocalService.Features.Views.MyAds;
-using NRIApp.Helpers.Repositories;
 using Refractored.XamForms.PullToRefresh;
-using NRIApp.Location;
-using NRIApp.Location.Repositories;
-using NRIApp.Meet.Models;
-using NRIApp.Meet.Repositories;
-using NRIApp.LocalService.Features.Models.Payments;
-using NRIApp.LocalService.Features.Services.Payments;
-using NRIApp.LocalService.Features.Models.Listing;
 
 
 namespace NRIApp.LocalService.Features.Views.Posting
 {
+    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PrimePakage : ContentPage
     {
+        public PrimePakage(LS_PRIME_BY_GUID_DATA lpbg)
+        {
+            InitializeComponent();
+            Title = lpbg.title;
+            listbizdata.ItemTemplate = CreateBusinessTemplate();
+            listdesc.ItemTemplate = CreateDescriptionTemplate();
+            BindingContext = new ViewModels.PrimePakageVM(lpbg);
+        }
+
         /// <summary>
         /// Page resources are checked before application resources, so a page-level style with the
         /// same key wins. This returns null when neither has the key or the value is not a Style,
