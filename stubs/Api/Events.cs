@@ -161,7 +161,7 @@ namespace Api
         static string Money(decimal amount) => amount.ToString("C2", Us);
 
         /// <summary>An event as the listing's card and the detail page show it.</summary>
-        static object Card(Seed seed, Event e)
+        internal static object Card(Seed seed, Event e)
         {
             var city = seed.cities.First(c => c.cityurl == e.cityurl);
             bool sold = !e.free && e.tickets.All(t => t.available == 0);

@@ -29,6 +29,7 @@ namespace Api
             app.MapLocalJobs(seed);
             app.MapDayCare(seed);
             app.MapMyNeeds(seed);
+            app.MapFavorites(seed);
             app.Start();
             return app;
         }
@@ -70,6 +71,7 @@ namespace Api
         public List<DaycareAdPost> daycareorders { get; set; } = new List<DaycareAdPost>();
         public List<MyAd> myneeds { get; set; }
         public List<LsPrimePackage> lsprimepackages { get; set; }
+        public List<Favorite> favorites { get; set; }
     }
 
     public class City

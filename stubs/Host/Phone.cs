@@ -90,6 +90,7 @@ namespace Host
             DependencyService.Register<ISystemResourcesProvider, SystemResources>();
             DependencyService.Register<NRIApp.Helpers.DependencyServices.IBaseUrl, BaseUrl>();
             DependencyService.RegisterSingleton<NRIApp.Shared.Models.MessageInterface>(new Toast(phone));
+            DependencyService.Register<NRIApp.Abstraction.INavigationView, NavigationView>();
             MessagingCenter.Subscribe<Page, AlertArguments>(phone, Page.AlertSignalName, (page, args) => phone.OnAlert(args));
             MessagingCenter.Subscribe<Page, ActionSheetArguments>(phone, Page.ActionSheetSignalName, (page, args) => phone.OnDialog(args, "choose: " + args.Title));
             MessagingCenter.Subscribe<Page, PromptArguments>(phone, Page.PromptSignalName, (page, args) => phone.OnDialog(args, "prompt: " + args.Title + " - " + args.Message));

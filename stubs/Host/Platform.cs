@@ -145,6 +145,13 @@ namespace Host
         public void displalytoast() => _phone.Note("toast: " + NRIApp.Shared.Models.AppSettings.ToastMessage);
     }
 
+    /// <summary>The phone's navigation: Home shows the home screen again.</summary>
+    public sealed class NavigationView : NRIApp.Abstraction.INavigationView
+    {
+        public void InitHome(string userid) =>
+            Application.Current.MainPage = new NavigationPage(new NRIApp.USHome.Views.HomePage());
+    }
+
     public sealed class SystemResources : ISystemResourcesProvider
     {
         public IResourceDictionary GetSystemResources() => new ResourceDictionary();

@@ -1,17 +1,21 @@
 using Host;
-using NRIApp.Roommates.Features.List.Views;
 using Xunit;
 
 namespace NRIApp.Tests
 {
     public class RoommatesTests
     {
-        /// <summary>The detail of a seeded roommate ad, opened as Favorites and My Needs open it.</summary>
+        /// <summary>The detail of a seeded roommate ad, opened from the signed-in user's Favorites.</summary>
         private static Phone OpenAd()
         {
             var phone = Phone.Start();
-            phone.App.MainPage.Navigation.PushAsync(new DetailRMList("6001"));
-            phone.Run("show");
+            phone.Run("tap Favorites");
+            phone.Run("type txtemail priya@example.com");
+            phone.Run("type txtpassword priya123");
+            phone.Run("tap Sign in");
+            phone.Run("tap Favorites");
+            phone.Run("tap Roommates");
+            phone.Run("tap Room in a 3 bedroom house near UT Dallas");
             return phone;
         }
 
@@ -47,8 +51,8 @@ namespace NRIApp.Tests
             phone.Run("tap Submit");
             Assert.Contains("alert: Contact Advertiser - Your message has been sent to the advertiser. [OK]", phone.AllNotes);
             Assert.Contains("== Room in a 3 bedroom house near UT Dallas", phone.Screen());
-            phone.App.MainPage.Navigation.PushAsync(new DetailRMList("6001"));
-            Assert.Contains("1 response", phone.Run("show"));
+            phone.Run("back");
+            Assert.Contains("1 response", phone.Run("tap Room in a 3 bedroom house near UT Dallas"));
         }
 
         [Fact]

@@ -2,28 +2,16 @@ using Xamarin.Forms;
 
 using NRIApp.Helpers;
 using NRIApp.USHome.Views;
-using NRIApp.Views;
-using NRIApp.Resx;
-using NRIApp.USHome.Model;
-using NRIApp.Models;
 using Refractored.XamForms.PullToRefresh;
 using Xamarin.Forms.Extended;
 using Xamarin.Forms.PlatformConfiguration.AndroidSpecific;
-using NRIApp.USHome.ViewModel;
-using NRIApp.USJobs.Views;
-using Plugin.Messaging;
 
 namespace NRIApp.USHome.Views
 {
 	public partial class Favorites : ContentPage
 	{
 
-		public Favorites()
-		{
-			InitializeComponent();
-		}
-
-		private DataTemplate CreateFavoriteItemTemplate()
+		private DataTemplate CreateTechJobTemplate()
 		{
 			// The factory runs once per rendered item, so every card gets its own recognizers and
 			// labels instead of sharing instances.

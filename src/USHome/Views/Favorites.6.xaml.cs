@@ -8,17 +8,11 @@ using Xamarin.Forms.Xaml;
 
 namespace NRIApp.USHome.Views
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class Favorites : ContentPage
 	{
-		public Favorites ()
+		/// <summary>The pull-to-refresh around the favourites, which reloads them.</summary>
+		public class PullToRefreshLayoutView : PullToRefreshLayout
 		{
-			InitializeComponent (); 
-
-            // The pull-to-refresh view binds RefreshCommand by name against its own
-            // BindingContext, so the page model set on listroommates must expose a property called
-            // RefreshCommand.
-            listroommates.SetBinding(PullToRefreshLayoutView.RefreshCommandProperty, new Binding("RefreshCommand"));
 		}
 
         #region favourite item template
@@ -26,7 +20,7 @@ namespace NRIApp.USHome.Views
         /// Builds each card in code. The factory lambda runs once per realized cell, so every
         /// listing gets its own labels, images and tap recognizers rather than sharing instances.
         /// </summary>
-        private DataTemplate CreateFavoriteItemTemplate()
+        private DataTemplate CreateRoommateTemplate()
         {
             return new DataTemplate(() =>
             {

@@ -1,19 +1,11 @@
-using Plugin.FirebasePushNotification;
-using Plugin.Messaging;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace NRIApp.USHome.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Favorites : ContentPage
     {
-        public Favorites()
-        {
-            InitializeComponent();
-        }
-
         private void Event_Tapped(object sender, EventArgs e)
         {
             Image item = (Image)sender;

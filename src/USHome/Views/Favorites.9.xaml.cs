@@ -1,6 +1,4 @@
 using NRIApp.Behaviors;
-using NRIApp.Models;
-using NRIApp.USHome.ViewModel;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -2,19 +2,15 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using System;
 using Plugin.Connectivity;
-using Plugin.FirebasePushNotification;
 using Newtonsoft.Json;
 
 
 using Plugin.Settings;
 using NRIApp.Helpers;
-using NRIApp.Models;
 using Plugin.Share;
-using Plugin.Messaging;
 
-using NRIApp.Constants;
 using Plugin.Share.Abstractions;
-using NRIApp.USHome.ViewModels;
+using NRIApp.PageModels;
 using NRIApp.USHome.Views;
 
 namespace NRIApp.USHome.Views
@@ -22,13 +18,38 @@ namespace NRIApp.USHome.Views
 	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class Favorites : ContentPage
 	{
+        private StackLayout favoritelist, Nolistblk;
+        private HVScrollGridView listservicedata, listtechjobsdata, listroomatesdata, listrentalsdata, listeventdata;
+        private PullToRefreshLayoutView listroommates;
+
         public Favorites()
         {
             // This InitializeComponent is the page's own method above.
             InitializeComponent();
 
             NavigationPage.SetHasNavigationBar(this, true);
+            Title = "Favorites";
+            // The pull-to-refresh view binds RefreshCommand by name against its own
+            // BindingContext, so the page model set on listroommates must expose a property called
+            // RefreshCommand.
+            listroommates.SetBinding(PullToRefreshLayoutView.RefreshCommandProperty, new Binding("RefreshCommand"));
+            ToolbarItems.Add(new ToolbarItem("Home", null, () => Handle_Home(this, EventArgs.Empty)));
+            BindingContext = new Favoritepagemodel();
         }
+
+        /// <summary>The holders of the five groups' card builders, as InitializeComponent creates them.</summary>
+        private abstract class CardTemplate
+        {
+            internal Favorites root;
+            internal object[] parentValues;
+            internal abstract object LoadDataTemplate();
+        }
+
+        private sealed class ServiceTemplate : CardTemplate { internal override object LoadDataTemplate() => new FavoriteServiceCard(); }
+        private sealed class TechJobTemplate : CardTemplate { internal override object LoadDataTemplate() => root.CreateTechJobTemplate().CreateContent(); }
+        private sealed class RoommateTemplate : CardTemplate { internal override object LoadDataTemplate() => root.CreateRoommateTemplate().CreateContent(); }
+        private sealed class RentalTemplate : CardTemplate { internal override object LoadDataTemplate() => root.LoadFavoriteRentalTemplate(); }
+        private sealed class EventTemplate : CardTemplate { internal override object LoadDataTemplate() => root.LoadFavoriteItemTemplate(); }
 
         /// <summary>
         /// Builds the page in code; favourites sit in a scroll view, and the no-records panel
@@ -73,7 +94,8 @@ namespace NRIApp.USHome.Views
                 parentValues => new EventTemplate { root = this, parentValues = parentValues }.LoadDataTemplate);
 
             scrollView.Content = favoritelist;
-            rootLayout.Children.Add(scrollView);
+            listroommates = new PullToRefreshLayoutView { Content = scrollView };
+            rootLayout.Children.Add(listroommates);
 
             Nolistblk = new StackLayout
             {
@@ -83,6 +105,7 @@ namespace NRIApp.USHome.Views
                 IsVisible = false,
                 VerticalOptions = LayoutOptions.FillAndExpand
             };
+            Nolistblk.SetBinding(IsVisibleProperty, "Nolistvisible");
 
             var noListBackground = new StackLayout
             {

@@ -40,7 +40,7 @@ namespace NRIApp.USHome.Views
             AddMenuEntry("Events", () => new Events.Features.Listing.Views.Listing());
             AddMenuEntry("DayCare", () => new DayCare.Features.List.Views.DaycareListing());
             AddMenuEntry("My Needs", () => Application.Current.Properties.ContainsKey("user_id") ? new MyNeeds.Features.Views.MyNeeds() : (Page)new AppStart.Login1());
-            AddMenuEntry("Favorites", null);
+            AddMenuEntry("Favorites", () => Application.Current.Properties.ContainsKey("user_id") ? new Favorites() : (Page)new AppStart.Login1());
             AddMenuEntry("Post a Rentals ad", () => new CategoryPage("Post a Rentals ad",
                 async () => (await RestService.For<IRentalApi>(Commonsettings.ApiBaseUrl).GetCategories()).ROW_DATA,
                 category => new Rentals.Features.Post.Views.offerwant((RTCategoryList)category)));
