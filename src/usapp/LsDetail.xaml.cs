@@ -1,20 +1,8 @@
 using Plugin.FilePicker.Abstractions;
 using Plugin.Media.Abstractions;
-using Plugin.Permissions.Abstractions;
 using Rg.Plugins.Popup.Extensions;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Plugin.InputKit.Shared.Controls;
-using usapp.UI;
-using usapp.Auth.Interfaces;
-using usapp.Helpers;
-using usapp.Models;
-using usapp.Services;
-using Plugin.Geolocator;
-using Plugin.Geolocator.Abstractions;
-using Plugin.MapsPlugin.Abstractions;
-using Plugin.MapsPlugin;
-using usapp.Models.Common;
 using Rg.Plugins.Popup.Pages;
 using Newtonsoft.Json;
 

@@ -51,8 +51,8 @@ namespace NRIApp.USHome.Views
 
         /// <summary>
         /// One menu entry per area and per posting flow; the entry opens the area's first page
-        /// (Roommates, which has no listing, opens its posting flow), or only closes the menu where
-        /// the area has none yet.
+        /// (Roommates, which has no listing, opens its posting flow). Local Services' first page is
+        /// Home's own list of categories, which closing the menu shows.
         /// </summary>
         private void AddMenuEntry(string area, Func<Page> firstPage)
         {
