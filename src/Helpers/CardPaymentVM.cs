@@ -131,6 +131,16 @@ namespace NRIApp.Helpers
         protected int Expiryyear => _year?.value ?? 0;
         protected string Billingcityurl => _city?.cityurl;
 
+        /// <summary>What a form with the card's number and CVV and its holder's contact lacks, or null when it is complete.</summary>
+        protected string CheckCard(string cardnumber, string cvv, string name, string email, string phone)
+        {
+            if (string.IsNullOrEmpty(cardnumber) || cardnumber.Length != 16 || !cardnumber.All(char.IsDigit))
+                return "Please enter the 16-digit card number.";
+            if (string.IsNullOrEmpty(cvv) || cvv.Length < 3 || !cvv.All(char.IsDigit))
+                return "Please enter the card's CVV.";
+            return CheckCard() ?? ContactCheck.Problem(name, email, phone);
+        }
+
         /// <summary>What the card and billing part lacks, or null when it is complete.</summary>
         protected string CheckCard()
         {

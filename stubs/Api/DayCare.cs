@@ -177,7 +177,7 @@ namespace Api
                 return Results.Ok();
             });
 
-            app.MapGet("/daycare/{id}", (string id, string userpid) =>
+            app.MapGet("/daycare/{id}", (string id) =>
             {
                 var p = seed.daycares.FirstOrDefault(x => x.id == id);
                 if (p == null)
@@ -196,7 +196,6 @@ namespace Api
                     Availability = p.availability,
                     Experience = p.experience,
                     ServicesOffered = p.servicesoffered,
-                    p.address,
                     mapurl = "https://maps.google.com/?q=" + p.lat.ToString(Us) + "," + p.lng.ToString(Us),
                     p.enquiries,
                     p.slots, p.timings, p.availabletimings, p.agegroups, p.languages, p.serviceareas, p.portfolio,
@@ -215,10 +214,8 @@ namespace Api
                         imgtext = r.contributor.Substring(0, 1),
                         postedago = r.postedon.ToString("MMM dd, yyyy", Us),
                         rating = r.rating + ".0",
-                        r.description,
-                        comments = r.comments.Count
-                    }),
-                    shortlisted = Of(shortlists, userpid).Contains(p.id)
+                        r.description
+                    })
                 });
             });
 

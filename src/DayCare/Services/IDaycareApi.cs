@@ -19,7 +19,7 @@ namespace NRIApp.DayCare.Services
         Task HideFeatured(string id, [Body] DaycareUserRequest request);
 
         [Get("/daycare/{id}")]
-        Task<CareDetailModel> GetDetail(string id, string userpid);
+        Task<CareDetailModel> GetDetail(string id);
 
         [Post("/daycare/{id}/shortlist")]
         Task<ShortlistResult> Shortlist(string id, [Body] DaycareUserRequest request);

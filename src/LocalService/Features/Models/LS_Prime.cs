@@ -27,15 +27,12 @@ namespace NRIApp.LocalService.Features.Models
         public string Desc { get; set; }
     }
 
-    /// <summary>A prime package's payment: the card and billing details, and the gateway's answer.</summary>
+    /// <summary>A prime package's payment for a listing, and the gateway's answer.</summary>
     public class LS_PrimePayment
     {
         public string adid { get; set; }
         public string packageid { get; set; }
         public string userid { get; set; }
-        public string cardname { get; set; }
-        public string email { get; set; }
-        public string billingcityurl { get; set; }
         public bool paid { get; set; }
         public string message { get; set; }
     }

@@ -69,9 +69,7 @@ namespace NRIApp.LocalService.Features.ViewModels
 
         private async Task Pay()
         {
-            string problem = string.IsNullOrEmpty(Cardnumber) || Cardnumber.Length != 16 || !Cardnumber.All(char.IsDigit) ? "Please enter the 16-digit card number."
-                : string.IsNullOrEmpty(Cvv) || Cvv.Length < 3 || !Cvv.All(char.IsDigit) ? "Please enter the card's CVV."
-                : CheckCard() ?? ContactCheck.Problem(Cardname, Email, Phone);
+            string problem = CheckCard(Cardnumber, Cvv, Cardname, Email, Phone);
             if (problem != null)
             {
                 await CurrentPage.DisplayAlert("Payment", problem, "OK");
@@ -81,10 +79,7 @@ namespace NRIApp.LocalService.Features.ViewModels
             {
                 adid = _listing.adid,
                 packageid = _package.packageid,
-                userid = Commonsettings.UserPid,
-                cardname = Cardname,
-                email = Email,
-                billingcityurl = Billingcityurl
+                userid = Commonsettings.UserPid
             });
             await CurrentPage.DisplayAlert("Payment", result.message, "OK");
         }

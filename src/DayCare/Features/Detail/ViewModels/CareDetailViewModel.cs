@@ -69,7 +69,7 @@ namespace NRIApp.Features.CareDetails.ViewModels
 
         private async Task Load()
         {
-            Model = await Api.GetDetail(_id, Commonsettings.UserPid);
+            Model = await Api.GetDetail(_id);
         }
 
         private void Changed()

@@ -81,7 +81,6 @@ namespace NRIApp.DayCare.Features.List.Models
         public List<string> valuestars { get; set; }
         public List<string> customersubstars { get; set; }
         public List<CareReview> reviews { get; set; }
-        public bool shortlisted { get; set; }
     }
 
     public class CareReview

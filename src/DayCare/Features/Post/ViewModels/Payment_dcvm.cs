@@ -106,21 +106,9 @@ namespace NRIApp.DayCare.Features.Post.ViewModels
             }
         }
 
-        /// <summary>What the card form lacks, or null when it is complete.</summary>
-        private string CheckForm()
-        {
-            if (string.IsNullOrWhiteSpace(Cardnumber) || Cardnumber.Length != 16 || !Cardnumber.All(char.IsDigit))
-                return "Please enter the 16-digit card number.";
-            if (string.IsNullOrWhiteSpace(YourName.value))
-                return "Please enter the name on the card.";
-            if (string.IsNullOrEmpty(Cvv) || Cvv.Length < 3 || !Cvv.All(char.IsDigit))
-                return "Please enter the card's CVV.";
-            return CheckCard() ?? ContactCheck.Problem(YourName.value, Email, Phone);
-        }
-
         private async Task Pay()
         {
-            var problem = CheckForm();
+            var problem = CheckCard(Cardnumber, Cvv, YourName.value, Email, Phone);
             if (problem != null)
             {
                 await _page.DisplayAlert(PageTitle, problem, "OK");
