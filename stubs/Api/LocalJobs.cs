@@ -363,8 +363,6 @@ namespace Api
                 var skill = seed.users.FirstOrDefault(u => u.userid == userid)?.seekerprofile.skills.FirstOrDefault(s => s.skillid == skillid);
                 if (skill == null)
                     return Results.NotFound();
-                if (change.years < 0 || change.years > 60)
-                    return Results.BadRequest("years from 0 to 60");
                 skill.years = change.years;
                 return Results.Ok();
             });

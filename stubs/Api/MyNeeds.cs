@@ -141,7 +141,7 @@ namespace Api
                 foreach (var ad in seed.jobads.Where(j => j.userid == userpid && !Held("jobs", j.adid)).ToList())
                     seed.myneeds.Add(new MyAd { userid = userpid, area = "jobs", adid = ad.adid, title = ad.title, addate = ad.postedon, location = seed.cities.FirstOrDefault(c => c.cityurl == ad.cityurl)?.city, adtype = ad.employmenttype, verified = true, paid = true });
                 foreach (var ad in seed.roommates.Where(r => r.agentid == userpid && !Held("rm", r.adid)).ToList())
-                    seed.myneeds.Add(new MyAd { userid = userpid, area = "rm", adid = ad.adid, title = ad.title, addate = DateTime.Today, location = ad.street, adtype = ad.stayperiod, verified = true, paid = true });
+                    seed.myneeds.Add(new MyAd { userid = userpid, area = "rm", adid = ad.adid, title = ad.title, addate = DateTime.Today, location = ad.street, adtype = ad.adtype, verified = true, paid = true });
                 foreach (var order in seed.daycareorders.Where(o => o.userid == userpid && !Held("dc", o.orderid)).ToList())
                     seed.myneeds.Add(new MyAd { userid = userpid, area = "dc", adid = order.orderid, title = order.caretype + " daycare", addate = DateTime.Today, location = order.placename, adtype = order.caretype, verified = true, paid = order.paid, daycare = order });
             }

@@ -5,6 +5,8 @@ namespace Api
     public class Roommate
     {
         public string adid { get; set; }
+        public string category { get; set; }
+        public string adtype { get; set; }
         public string title { get; set; }
         public string cityurl { get; set; }
         public string street { get; set; }
@@ -119,6 +121,8 @@ namespace Api
                 var ad = new Roommate
                 {
                     adid = adid.ToString(),
+                    category = post.category,
+                    adtype = post.adtype,
                     title = text.title,
                     cityurl = user.cityurl,
                     street = "",

@@ -16,9 +16,12 @@ namespace Api
             builder.WebHost.ConfigureKestrel(kestrel => kestrel.Limits.MaxRequestBodySize = 32 * 1024 * 1024);
             builder.Logging.SetMinimumLevel(LogLevel.Warning);
             builder.Logging.AddFilter("Api", LogLevel.Information);
+            // app.Logger logs under the entry program's name, which is the host's when it starts the server.
+            builder.Logging.AddFilter(builder.Environment.ApplicationName, LogLevel.Information);
             builder.Services.AddSingleton<Sms>();
-            var app = builder.Build();
             var seed = JsonSerializer.Deserialize<Seed>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed.json")));
+            builder.Services.AddSingleton(seed);
+            var app = builder.Build();
             app.MapAccount(seed);
             app.MapLocalService(seed);
             app.MapOnlineClasses(seed);

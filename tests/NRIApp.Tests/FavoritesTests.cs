@@ -1,4 +1,6 @@
+using System.Linq;
 using Host;
+using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
 namespace NRIApp.Tests
@@ -59,6 +61,17 @@ namespace NRIApp.Tests
             phone.Run("type reasondesc Is it still available?");
             phone.Run("tap Submit");
             Assert.Contains("alert: Contact Advertiser - Your message has been sent to the advertiser. [OK]", phone.AllNotes);
+
+            phone.Run("tap Local Services");
+            phone.Run("tap Lone Star Plumbing");
+            phone.Run("tap Message");
+            phone.Run("type txtname Priya");
+            phone.Run("type txtemail priya@example.com");
+            phone.Run("type txtphone 2145550190");
+            phone.Run("type txtmessage Is a visit free?");
+            phone.Run("tap Send");
+            var business = phone.Server.Services.GetRequiredService<Api.Seed>().lsbusinesses.Single(b => b.bizid == "1001");
+            Assert.Equal("Is a visit free?", business.messages.Single().message);
         }
 
         [Fact]

@@ -1,17 +1,21 @@
 using Host;
-using NRIApp.LocalJobs.Features.Detail.Views;
 using Xunit;
 
 namespace NRIApp.Tests
 {
     public class JobDetailTests
     {
-        /// <summary>A seeded job ad, opened as JobSuccess, Favorites and My Needs open it.</summary>
+        /// <summary>A seeded job ad, opened from the signed-in user's Favorites.</summary>
         private static Phone OpenAd()
         {
             var phone = Phone.Start();
-            phone.App.MainPage.Navigation.PushAsync(new JobDetails("7001"));
-            phone.Run("show");
+            phone.Run("tap Favorites");
+            phone.Run("type txtemail priya@example.com");
+            phone.Run("type txtpassword priya123");
+            phone.Run("tap Sign in");
+            phone.Run("tap Favorites");
+            phone.Run("tap Tech Jobs");
+            phone.Run("tap Senior .NET Developer");
             return phone;
         }
 
@@ -53,16 +57,13 @@ namespace NRIApp.Tests
         }
 
         [Fact]
-        public void Applying_then_creating_a_profile_signs_in_opens_the_profile_once_and_close_returns_to_the_company()
+        public void Applying_then_creating_a_profile_opens_the_profile_and_close_returns_to_the_company()
         {
             using var phone = OpenAd();
             phone.Run("tap Lone Star Tech");
             phone.Run("tap Apply for job");
             Assert.Contains("You have successfully applied to this job!", phone.Screen());
             phone.Run("tap Create Job Profile");
-            phone.Run("type txtemail priya@example.com");
-            phone.Run("type txtpassword priya123");
-            phone.Run("tap Sign in");
             Assert.Contains("== Job Profile", phone.Screen());
             phone.Run("back");
             Assert.Contains("You have successfully applied to this job!", phone.Screen());
@@ -77,9 +78,6 @@ namespace NRIApp.Tests
             phone.Run("tap Lone Star Tech");
             phone.Run("tap Apply for job");
             phone.Run("tap Create Job Profile");
-            phone.Run("type txtemail priya@example.com");
-            phone.Run("type txtpassword priya123");
-            phone.Run("tap Sign in");
             Assert.Contains("Accounting\n4 years\n8/10", phone.Screen());
             Assert.Contains("KPMG\nAssociate\nFrom Jun 2021", phone.Screen());
 

@@ -66,9 +66,10 @@ namespace NRIApp.LocalService.ViewModel
             MessagingCenter.Send<ChildViewModel, Action>(this, BUTTON_CLICK, () => Device.OpenUri(new Uri(url)));
         }
 
-        /// <summary>Loads the business again; the lists change on the UI thread whichever thread calls.</summary>
+        /// <summary>Loads the business again and makes it the one the upload and merchant message go to; the lists change on the UI thread whichever thread calls.</summary>
         public async Task ExecuteLoadInitialItemsCommandAsync()
         {
+            LS_ViewModel.bizid = _bizid;
             var detail = await LS_ViewModel.Api.GetBusiness(_bizid);
             Device.BeginInvokeOnMainThread(() => Detail = detail);
         }

@@ -76,10 +76,7 @@ namespace NRIApp.LocalService.Features.ViewModels
             Retrylisting = new Command(async () => await LoadListing());
             Contactcommand = new Command<LS_Listing_Item>(item => Device.OpenUri(new Uri("tel:" + item.virtualno)));
             GetDetailPage = new Command<LS_Listing_Item>(async item =>
-            {
-                LS_ViewModel.bizid = item.bizid;
-                await Application.Current.MainPage.Navigation.PushAsync(new LS_Detail { BindingContext = new ChildViewModel(item.bizid) });
-            });
+                await Application.Current.MainPage.Navigation.PushAsync(new LS_Detail { BindingContext = new ChildViewModel(item.bizid) }));
             Contactrespcommand = new Command<LS_Listing_Item>(async item =>
                 await Application.Current.MainPage.Navigation.PushAsync(new LS_Leadform(item.bizid, item.title, null)));
             _ = LoadListing();
