@@ -7,7 +7,8 @@ namespace NRIApp.Tests
 {
     public class FavoritesTests
     {
-        private static Phone OpenFavorites(string email, string password)
+        /// <summary>Favorites from Home, signing in first.</summary>
+        internal static Phone OpenFavorites(string email, string password)
         {
             var phone = Phone.Start();
             phone.Run("tap Favorites");

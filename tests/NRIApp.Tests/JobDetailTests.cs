@@ -8,12 +8,7 @@ namespace NRIApp.Tests
         /// <summary>A seeded job ad, opened from the signed-in user's Favorites.</summary>
         private static Phone OpenAd()
         {
-            var phone = Phone.Start();
-            phone.Run("tap Favorites");
-            phone.Run("type txtemail priya@example.com");
-            phone.Run("type txtpassword priya123");
-            phone.Run("tap Sign in");
-            phone.Run("tap Favorites");
+            var phone = FavoritesTests.OpenFavorites("priya@example.com", "priya123");
             phone.Run("tap Tech Jobs");
             phone.Run("tap Senior .NET Developer");
             return phone;
