@@ -13,6 +13,7 @@ namespace NRIApp.Tests
         {
             using var phone = Phone.Start();
             phone.Run("tap Events");
+            Assert.Equal(1, Count(phone, "toolbar: search24.png"));
             Assert.Contains("image https://media.app.example/events/carnatic-banner.jpg (tap)", phone.Screen());
             Assert.Contains("$25 - $60 (tap)", phone.Screen());
             Assert.Equal(3, Count(phone, "[Buy Tickets]") + Count(phone, "[Register]"));

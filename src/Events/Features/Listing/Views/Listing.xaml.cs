@@ -28,14 +28,6 @@ namespace NRIApp.Events.Features.Listing.Views
 
                 NavigationPage.SetHasNavigationBar(this, true);
 
-                ToolbarItems.Add(new ToolbarItem
-                {
-                    Priority = 1,
-                    Icon = "search24.png",
-                    Command = new Command(this.Visit),
-
-                });
-
         }
 
         /// <summary>
