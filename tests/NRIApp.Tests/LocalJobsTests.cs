@@ -61,8 +61,10 @@ namespace NRIApp.Tests
 
             phone.Run("tap View all");
             Assert.Contains("Similar resumes\nSneha Reddy\nDivya Nair\n[View all]", phone.Screen());
+            phone.Run("back");
+            phone.Run("tap View Profile");
             phone.Run("tap Call");
-            Assert.Contains("opened: tel:+12145550301", phone.AllNotes);
+            Assert.Equal("opened: tel:+12145550301", Assert.Single(phone.AllNotes, n => n.StartsWith("opened: tel:")));
 
             phone.Run("tap Send Message");
             phone.Run("tap Send");
