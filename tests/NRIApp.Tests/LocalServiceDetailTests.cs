@@ -35,6 +35,8 @@ namespace NRIApp.Tests
         public void A_business_shows_its_info_hours_classes_media_and_reviews_and_opens_and_shares_them()
         {
             using var phone = OpenRagaSchool();
+            phone.Run("back");
+            phone.Run("select listdata 1");
 
             var screen = phone.Screen();
             Assert.Contains("== Raga School of Music", screen);

@@ -21,6 +21,7 @@ namespace NRIApp.LocalService.Features.Views.Detail
     public partial class LS_Detail : ContentPage
     {
         private readonly DataFile datafile = new DataFile();
+        private readonly Action<FileData> onFilePicked;
 
         public LS_Detail()
         {
@@ -111,9 +112,9 @@ namespace NRIApp.LocalService.Features.Views.Detail
                 }
             });
 
-            // The handler is assigned to the shared CrossFilePicker instance, so any pick anywhere
-            // in the app lands here while it stays assigned, and the last page to assign it wins.
-            CrossFilePicker.Current.OnFilePicked = (args) =>
+            // The handler is handed to the shared CrossFilePicker when this page starts a pick, so
+            // the pick lands on the page that started it.
+            onFilePicked = (args) =>
             {
                 if (args != null)
                 {
@@ -238,7 +239,8 @@ namespace NRIApp.LocalService.Features.Views.Detail
                 return;
             }
 
-            // The result arrives in OnFilePicked set in the constructor, not as a return value.
+            // The result arrives in this page's OnFilePicked, not as a return value.
+            CrossFilePicker.Current.OnFilePicked = onFilePicked;
             CrossFilePicker.Current.PickFile();
         }
 
