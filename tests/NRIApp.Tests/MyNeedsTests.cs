@@ -28,7 +28,9 @@ namespace NRIApp.Tests
             phone.Run("tap Rentals");
             Assert.DoesNotContain("You have not posted any Rentals Ads", phone.Screen());
             phone.Run("tap Local Services");
-            Assert.Contains("Sharma Math Tutoring (tap)\nimage downarrow.png (tap)\nSelect Package (tap)\nRemove (tap)\nPatel & Rao CPAs (tap)", phone.Screen());
+            Assert.Contains("Sharma Math Tutoring (tap)\nimage downarrow.png (tap)\nPatel & Rao CPAs (tap)", phone.Screen());
+            phone.Run("tap Sharma Math Tutoring");
+            Assert.Contains("1500 Main St, Dallas\nSelect Package (tap)\nRemove (tap)\nPatel & Rao CPAs (tap)", phone.Screen());
             phone.Run("tap Patel & Rao CPAs");
             Assert.Contains("Posted Date\nSep 01, 2026\nLocation \nDallas, TX\nAdtype\nTax Accountants", phone.Screen());
             phone.Run("tap Patel & Rao CPAs");
@@ -63,6 +65,7 @@ namespace NRIApp.Tests
 
             phone.Run("tap My Needs");
             phone.Run("tap Local Services");
+            phone.Run("tap Sharma Math Tutoring");
             phone.Run("tap Remove");
             phone.Run("tap Yes");
             Assert.DoesNotContain("Sharma Math Tutoring", phone.Screen());

@@ -65,9 +65,6 @@ namespace NRIApp.MyNeeds.Features.Views
                     HorizontalOptions = LayoutOptions.FillAndExpand,
                     Padding = new Thickness(10)
                 };
-                // The details, separator and actions are only hidden when LSNeedData is false. The
-                // title row stays visible, so it remains tappable.
-                detailsLayout.SetBinding(VisualElement.IsVisibleProperty, "LSNeedData");
                 detailsLayout.Children.Add(CreateDetailRow("Primary tag", "primarytag"));
                 detailsLayout.Children.Add(CreateDetailRow("Tag", "tag"));
                 detailsLayout.Children.Add(CreateDetailRow("Location ", "streetname"));
@@ -93,7 +90,7 @@ namespace NRIApp.MyNeeds.Features.Views
                 // applies.
                 actionsLayout.Children.Add(CreateAction("paymentvisible", "BindingContext.PartialPaymentTap", "Select Package"));
                 actionsLayout.Children.Add(CreateAction("finishlistvisible", "BindingContext.PartialPaymentTap", "Finish listing"));
-                // Remove has no visibility flag and shows whenever the card is visible.
+                // Remove has no visibility flag and shows whenever the card is open.
                 actionsLayout.Children.Add(CreateAction(null, "BindingContext.PartialadremoveTap", "Remove"));
 
                 var bodyLayout = new StackLayout
@@ -102,6 +99,9 @@ namespace NRIApp.MyNeeds.Features.Views
                     HorizontalOptions = LayoutOptions.FillAndExpand,
                     BackgroundColor = Color.White
                 };
+                // The details, separator and actions are only hidden when LSNeedData is false. The
+                // title row stays visible, so it remains tappable.
+                bodyLayout.SetBinding(VisualElement.IsVisibleProperty, "LSNeedData");
                 bodyLayout.Children.Add(detailsLayout);
                 bodyLayout.Children.Add(separator);
                 bodyLayout.Children.Add(actionsLayout);
