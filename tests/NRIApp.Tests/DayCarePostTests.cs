@@ -1,3 +1,4 @@
+using System.Linq;
 using Host;
 using NRIApp.Controls;
 using NRIApp.DayCare.Features.Post.Views;
@@ -67,7 +68,13 @@ namespace NRIApp.Tests
         {
             using var phone = ToPrices();
             phone.Run("type infantprice 220");
+            phone.Run("pick typecount 1");
+            var place = phone.Screen().Split('\n').First(l => l.StartsWith("currentlocation: "));
             phone.Run("tap Next");
+            phone.Run("back");
+            phone.Run("tap Next");
+            Assert.Contains(place, phone.Screen());
+            Assert.NotEqual(0, MapCentre(phone).Latitude);
             phone.Run("tap Next");
             Assert.Contains("packagename: Home Daycare listing\nvaliditydays: Valid for 30 days\npackamt: $29.99", phone.Screen());
             phone.Run("tap I have a coupon code");

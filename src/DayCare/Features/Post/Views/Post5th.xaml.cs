@@ -25,7 +25,7 @@ namespace NRIApp.DayCare.Features.Post.Views
                 infotext.Text = LocalizeResources.Localize("infotext");
             Nxtbutton.Text = LocalizeResources.Localize("Nxtbutton");
         // The service location is seeded only once; on a later visit the user's earlier choice is
-        // kept.
+        // kept and centres the map.
         if(this.value.servicelocation == null)
             {
                 this.value.servicelocation = new NRIApp.DayCare.Features.Share.Models.servicelocation();
@@ -37,6 +37,12 @@ namespace NRIApp.DayCare.Features.Post.Views
                 this.value.servicelocation.bookinglatitude = mapOutput.latitude;
                 this.value.servicelocation.bookinglongitude = mapOutput.longitude;
                 this.value.servicelocation.placename = mapOutput.placename;
+            }
+            else
+            {
+                mapOutput.latitude = this.value.servicelocation.bookinglatitude;
+                mapOutput.longitude = this.value.servicelocation.bookinglongitude;
+                mapOutput.placename = currentlocation.Text = this.value.servicelocation.placename;
             }
             
         }
