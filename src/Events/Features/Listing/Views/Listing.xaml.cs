@@ -27,7 +27,6 @@ namespace NRIApp.Events.Features.Listing.Views
             BindingContext = new ListingViewModel();
 
                 NavigationPage.SetHasNavigationBar(this, true);
-
         }
 
         /// <summary>
