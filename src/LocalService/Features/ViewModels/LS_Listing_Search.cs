@@ -4,9 +4,7 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using NRIApp.Helpers;
 using NRIApp.LocalService.Features.Models;
-using NRIApp.LocalService.Features.Services;
 using NRIApp.LocalService.Features.Views.Listing;
-using Refit;
 using Xamarin.Forms;
 
 namespace NRIApp.LocalService.Features.ViewModels
@@ -59,7 +57,7 @@ namespace NRIApp.LocalService.Features.ViewModels
 
         private async Task LoadLeaftypes(string stagid)
         {
-            var leaftypes = await RestService.For<ILocalServiceApi>(Commonsettings.ApiBaseUrl).GetServiceTypes(stagid);
+            var leaftypes = await LS_ViewModel.Api.GetServiceTypes(stagid);
             var chosen = LS_ViewModel.filterprimarytagid.Split(',');
             foreach (var leaftype in leaftypes)
                 leaftype.ischecked = chosen.Contains(leaftype.tagid);

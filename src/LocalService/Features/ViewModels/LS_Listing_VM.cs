@@ -5,13 +5,11 @@ using System.Windows.Input;
 using Acr.UserDialogs;
 using NRIApp.Helpers;
 using NRIApp.LocalService.Features.Models;
-using NRIApp.LocalService.Features.Services;
 using NRIApp.LocalService.Features.Views.Detail;
 using NRIApp.LocalService.Features.Views.Leadform;
 using NRIApp.LocalService.Features.Views.Listing;
 using NRIApp.LocalService.ViewModel;
 using Plugin.Connectivity;
-using Refit;
 using Xamarin.Forms;
 using Xamarin.Forms.Extended;
 
@@ -82,7 +80,6 @@ namespace NRIApp.LocalService.Features.ViewModels
             _ = LoadListing();
         }
 
-        private static ILocalServiceApi Api => RestService.For<ILocalServiceApi>(Commonsettings.ApiBaseUrl);
 
         /// <summary>The first page again; the offline panel instead when there is no network.</summary>
         private async Task LoadListing()
@@ -106,7 +103,7 @@ namespace NRIApp.LocalService.Features.ViewModels
 
         private async Task<IEnumerable<LS_Listing_Item>> LoadNextPage()
         {
-            var result = await Api.GetListing(_tagids, _cityurl, _page + 1, _sort, _opennow, _minmiles, _maxmiles);
+            var result = await LS_ViewModel.Api.GetListing(_tagids, _cityurl, _page + 1, _sort, _opennow, _minmiles, _maxmiles);
             _page++;
             _total = result.total;
             return result.listings;
@@ -128,7 +125,7 @@ namespace NRIApp.LocalService.Features.ViewModels
             var keyword = await page.DisplayPromptAsync("Search", "Which service are you looking for?");
             if (string.IsNullOrWhiteSpace(keyword))
                 return;
-            var matches = await Api.Search(keyword.Trim());
+            var matches = await LS_ViewModel.Api.Search(keyword.Trim());
             if (matches.Count == 0)
             {
                 await page.DisplayAlert("Search", "No service matches '" + keyword.Trim() + "'.", "OK");

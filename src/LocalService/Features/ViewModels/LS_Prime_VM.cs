@@ -4,9 +4,7 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using NRIApp.Helpers;
 using NRIApp.LocalService.Features.Models;
-using NRIApp.LocalService.Features.Services;
 using NRIApp.LocalService.Features.Views.Posting;
-using Refit;
 using Xamarin.Forms;
 
 namespace NRIApp.LocalService.Features.ViewModels
@@ -33,7 +31,7 @@ namespace NRIApp.LocalService.Features.ViewModels
 
         private async Task Load()
         {
-            Packages = await RestService.For<ILocalServiceApi>(Commonsettings.ApiBaseUrl).GetPrimePackages(_listing.adid);
+            Packages = await LS_ViewModel.Api.GetPrimePackages(_listing.adid);
             Choose(Packages.First());
         }
 
@@ -75,7 +73,7 @@ namespace NRIApp.LocalService.Features.ViewModels
                 await CurrentPage.DisplayAlert("Payment", problem, "OK");
                 return;
             }
-            var result = await RestService.For<ILocalServiceApi>(Commonsettings.ApiBaseUrl).PayPrimePackage(new LS_PrimePayment
+            var result = await LS_ViewModel.Api.PayPrimePackage(new LS_PrimePayment
             {
                 adid = _listing.adid,
                 packageid = _package.packageid,

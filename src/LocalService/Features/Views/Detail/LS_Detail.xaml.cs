@@ -83,26 +83,26 @@ namespace NRIApp.LocalService.Features.Views.Detail
 
                 // The first row supplies the business ID and title; an empty or non-List
                 // ItemsSource throws here.
-                string _biz_id = Convert.ToString((listbizdata.ItemsSource as List<CL_Search_GetBusinessDetailsBiz>)[0].BusinessID);
+                string bizid = (listbizdata.ItemsSource as List<CL_Search_GetBusinessDetailsBiz>)[0].BusinessID;
 
-                CL_Search_GetBusinessDetailsBiz _busDeta = (listbizdata.ItemsSource as List<CL_Search_GetBusinessDetailsBiz>)[0];
+                CL_Search_GetBusinessDetailsBiz business = (listbizdata.ItemsSource as List<CL_Search_GetBusinessDetailsBiz>)[0];
                 // A claim page opens unless some row has Billing 1 and Flag 2; only that pair
                 // blocks the claim with an alert.
-                var _billfo = from bl in (listbizdata.ItemsSource as List<CL_Search_GetBusinessDetailsBiz>)
+                var ownerRows = from bl in (listbizdata.ItemsSource as List<CL_Search_GetBusinessDetailsBiz>)
                              where bl.Billing == 1
                              select 1;
-                if (_billfo.Count() <= 0)
+                if (ownerRows.Count() <= 0)
                 {
-                    Navigation.PushAsync(new ClaimBussinessLocServ(_biz_id, _busDeta.Title));
+                    Navigation.PushAsync(new ClaimBussinessLocServ(bizid, business.Title));
                 }
                 else
                 {
-                    var _billfo1 = from bl in (listbizdata.ItemsSource as List<CL_Search_GetBusinessDetailsBiz>)
+                    var claimedRows = from bl in (listbizdata.ItemsSource as List<CL_Search_GetBusinessDetailsBiz>)
                                    where bl.Billing == 1 && bl.Flag ==2
                                   select 1;
-                    if (_billfo1.Count() <= 0)
+                    if (claimedRows.Count() <= 0)
                     {
-                        Navigation.PushAsync(new ClaimBussinessLocServ(_biz_id, _busDeta.Title));
+                        Navigation.PushAsync(new ClaimBussinessLocServ(bizid, business.Title));
                     }
                     else
                     {
@@ -202,7 +202,7 @@ namespace NRIApp.LocalService.Features.Views.Detail
         }
 
 
-        async void Somepopuponclick(object sender, EventArgs e)
+        async void Message_Clicked(object sender, EventArgs e)
         {
 
 
@@ -401,7 +401,7 @@ namespace NRIApp.LocalService.Features.Views.Detail
             // The task starts now and is awaited inside CustomPicker, so this handler returns
             // without waiting for the picker.
             var _picimg = CrossMedia.Current.PickPhotoAsync();
-            CustomPicker cspick = new CustomPicker(_picimg, datafile);
+            new CustomPicker(_picimg, datafile);
         }
 
         /// <summary>

@@ -21,10 +21,9 @@ namespace NRIApp.LocalService.Features.Views.Listing
             ((NavigationPage)App.Current.MainPage).BarTextColor = Color.White;
             slidervalue.SetBinding(RangeSlider.LowerValueProperty, "Minmiles");
             slidervalue.SetBinding(RangeSlider.UpperValueProperty, "Maxmiles");
-            var useridstr = LS_ViewModel.stagid;
             // The page carries no filter logic of its own; every tap, toggle and the Apply button
             // bind to commands on this view model, so its command names must match the XAML.
-            BindingContext = new LS_Listing_Search(useridstr, "filter","1");
+            BindingContext = new LS_Listing_Search(LS_ViewModel.stagid, "filter","1");
         }
 
        

@@ -6,12 +6,12 @@ namespace NRIApp.LocalService.Features.Views.Listing {
 
         public Onlineclasses() {
             Title = "Online classes";
-            var list = new ListView { HasUnevenRows = true, ItemTemplate = new DataTemplate(new ws().LoadDataTemplate) };
+            var list = new ListView { HasUnevenRows = true, ItemTemplate = new DataTemplate(new ClassCardTemplate().LoadDataTemplate) };
             list.SetBinding(ListView.ItemsSourceProperty, "Detail.classes");
             Content = list;
         }
 
-        private sealed partial class ws {
+        private sealed partial class ClassCardTemplate {
 
             /// <summary>
             /// Builds a fresh cell tree on every call, so each list item gets its own views. Every

@@ -26,8 +26,8 @@ namespace NRIApp.LocalService.Features.Views.Posting
                 NavigationPage.SetBackButtonTitle(this, "Back");
             }
             // Both labels show the same amount, prefixed with a dollar sign.
-            lblprice.Text = Convert.ToString("$" + sp.amount.ToString());
-            lblamnt.Text = Convert.ToString("$" + sp.amount.ToString());
+            lblprice.Text = "$" + sp.amount;
+            lblamnt.Text = "$" + sp.amount;
             ExpiryYear.ItemTemplate = CreateExpiryYearTemplate();
             listdata.ItemTemplate = CityItemTemplate();
         }

@@ -101,7 +101,7 @@ namespace NRIApp.LocalService.Features.Views.Detail
 			}
 			// The returned count is read after the try block, so it is the locally adjusted value
 			// even when the call threw.
-			return Convert.ToInt32(SelectedItem.count);
+			return SelectedItem.count;
 		}
 
 		/// <summary>

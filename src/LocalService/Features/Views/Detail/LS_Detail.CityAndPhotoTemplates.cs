@@ -34,39 +34,39 @@ namespace NRIApp.LocalService.Features.Views.Detail
             internal object LoadDataTemplate()
             {
                 var img = new global::Xamarin.Forms.Image();
-                var l_name = new global::Xamarin.Forms.Label();
-                var l_name_ATLeft = new global::Xamarin.Forms.StackLayout();
-                var l_name_ATLeft_Parent = new global::Xamarin.Forms.ContentView();
-                l_name_ATLeft.SetValue(global::Xamarin.Forms.StackLayout.OrientationProperty, global::Xamarin.Forms.StackOrientation.Horizontal);
+                var cityLabel = new global::Xamarin.Forms.Label();
+                var rowLayout = new global::Xamarin.Forms.StackLayout();
+                var cellRoot = new global::Xamarin.Forms.ContentView();
+                rowLayout.SetValue(global::Xamarin.Forms.StackLayout.OrientationProperty, global::Xamarin.Forms.StackOrientation.Horizontal);
                 // Thickness is left, top, right, bottom, so each row gets 5 units of space below
                 // it and none on the sides.
-                l_name_ATLeft.SetValue(global::Xamarin.Forms.Layout.PaddingProperty, new global::Xamarin.Forms.Thickness(0, 0, 0, 5));
-                l_name_ATLeft.SetValue(global::Xamarin.Forms.View.MarginProperty, new global::Xamarin.Forms.Thickness(0));
+                rowLayout.SetValue(global::Xamarin.Forms.Layout.PaddingProperty, new global::Xamarin.Forms.Thickness(0, 0, 0, 5));
+                rowLayout.SetValue(global::Xamarin.Forms.View.MarginProperty, new global::Xamarin.Forms.Thickness(0));
                 img.SetValue(global::Xamarin.Forms.Image.SourceProperty, new global::Xamarin.Forms.ImageSourceConverter().ConvertFromInvariantString("CheckedGray.png"));
                 img.SetValue(global::Xamarin.Forms.View.HorizontalOptionsProperty, global::Xamarin.Forms.LayoutOptions.Start);
                 img.SetValue(global::Xamarin.Forms.View.VerticalOptionsProperty, global::Xamarin.Forms.LayoutOptions.Start);
                 img.SetValue(global::Xamarin.Forms.VisualElement.HeightRequestProperty, 14d);
                 img.SetValue(global::Xamarin.Forms.VisualElement.WidthRequestProperty, 14d);
-                l_name_ATLeft.Children.Add(img);
-                l_name.SetBinding(global::Xamarin.Forms.Label.TextProperty, "city");
+                rowLayout.Children.Add(img);
+                cityLabel.SetBinding(global::Xamarin.Forms.Label.TextProperty, "city");
                 // A missing key gives a null cast, so the label keeps its default style. A
                 // resource stored under this key that is not a Style throws InvalidCastException
                 // when the row is built.
-                l_name.Style = (global::Xamarin.Forms.Style)FindResource(parentValues, "FontRegular");
-                l_name.SetValue(global::Xamarin.Forms.Label.FontSizeProperty, 12d);
-                l_name.SetValue(global::Xamarin.Forms.Label.HorizontalTextAlignmentProperty, global::Xamarin.Forms.TextAlignment.Start);
+                cityLabel.Style = (global::Xamarin.Forms.Style)FindResource(parentValues, "FontRegular");
+                cityLabel.SetValue(global::Xamarin.Forms.Label.FontSizeProperty, 12d);
+                cityLabel.SetValue(global::Xamarin.Forms.Label.HorizontalTextAlignmentProperty, global::Xamarin.Forms.TextAlignment.Start);
                 // StartAndExpand lets the label take the width left over after the fixed 14x14
                 // icon.
-                l_name.SetValue(global::Xamarin.Forms.View.HorizontalOptionsProperty, global::Xamarin.Forms.LayoutOptions.StartAndExpand);
-                l_name.SetValue(global::Xamarin.Forms.View.VerticalOptionsProperty, global::Xamarin.Forms.LayoutOptions.Start);
+                cityLabel.SetValue(global::Xamarin.Forms.View.HorizontalOptionsProperty, global::Xamarin.Forms.LayoutOptions.StartAndExpand);
+                cityLabel.SetValue(global::Xamarin.Forms.View.VerticalOptionsProperty, global::Xamarin.Forms.LayoutOptions.Start);
                 // Color components run from 0 to 1, so these near-0.5 values give a mid grey, and
                 // alpha 1 makes it opaque.
-                l_name.SetValue(global::Xamarin.Forms.Label.TextColorProperty, new global::Xamarin.Forms.Color(0.5058823823928833, 0.501960813999176, 0.501960813999176, 1d));
-                l_name_ATLeft.Children.Add(l_name);
+                cityLabel.SetValue(global::Xamarin.Forms.Label.TextColorProperty, new global::Xamarin.Forms.Color(0.5058823823928833, 0.501960813999176, 0.501960813999176, 1d));
+                rowLayout.Children.Add(cityLabel);
                 // The row is wrapped in a ContentView, and that wrapper is the root element the
                 // template returns.
-                l_name_ATLeft_Parent.SetValue(global::Xamarin.Forms.ContentView.ContentProperty, l_name_ATLeft);
-                return l_name_ATLeft_Parent;
+                cellRoot.SetValue(global::Xamarin.Forms.ContentView.ContentProperty, rowLayout);
+                return cellRoot;
             }
         }
         /// <summary>
@@ -88,28 +88,28 @@ namespace NRIApp.LocalService.Features.Views.Detail
             internal object LoadDataTemplate()
             {
                 var img = new global::Xamarin.Forms.Image();
-                var name = new global::Xamarin.Forms.Label();
-                var studname_ATLeft = new global::Xamarin.Forms.StackLayout();
-                var studname_ATLeft_Parent = new global::Xamarin.Forms.ContentView();
-                studname_ATLeft.SetValue(global::Xamarin.Forms.StackLayout.OrientationProperty, global::Xamarin.Forms.StackOrientation.Horizontal);
-                studname_ATLeft.SetValue(global::Xamarin.Forms.Layout.PaddingProperty, new global::Xamarin.Forms.Thickness(0, 0, 0, 5));
-                studname_ATLeft.SetValue(global::Xamarin.Forms.View.MarginProperty, new global::Xamarin.Forms.Thickness(0));
+                var cityLabel = new global::Xamarin.Forms.Label();
+                var rowLayout = new global::Xamarin.Forms.StackLayout();
+                var cellRoot = new global::Xamarin.Forms.ContentView();
+                rowLayout.SetValue(global::Xamarin.Forms.StackLayout.OrientationProperty, global::Xamarin.Forms.StackOrientation.Horizontal);
+                rowLayout.SetValue(global::Xamarin.Forms.Layout.PaddingProperty, new global::Xamarin.Forms.Thickness(0, 0, 0, 5));
+                rowLayout.SetValue(global::Xamarin.Forms.View.MarginProperty, new global::Xamarin.Forms.Thickness(0));
                 img.SetValue(global::Xamarin.Forms.Image.SourceProperty, new global::Xamarin.Forms.ImageSourceConverter().ConvertFromInvariantString("CheckedGray.png"));
                 img.SetValue(global::Xamarin.Forms.View.HorizontalOptionsProperty, global::Xamarin.Forms.LayoutOptions.Start);
                 img.SetValue(global::Xamarin.Forms.View.VerticalOptionsProperty, global::Xamarin.Forms.LayoutOptions.Start);
                 img.SetValue(global::Xamarin.Forms.VisualElement.HeightRequestProperty, 14d);
                 img.SetValue(global::Xamarin.Forms.VisualElement.WidthRequestProperty, 14d);
-                studname_ATLeft.Children.Add(img);
-                name.SetBinding(global::Xamarin.Forms.Label.TextProperty, "city");
-                name.Style = (global::Xamarin.Forms.Style)FindResource(parentValues, "FontRegular");
-                name.SetValue(global::Xamarin.Forms.Label.FontSizeProperty, 12d);
-                name.SetValue(global::Xamarin.Forms.Label.HorizontalTextAlignmentProperty, global::Xamarin.Forms.TextAlignment.Start);
-                name.SetValue(global::Xamarin.Forms.View.HorizontalOptionsProperty, global::Xamarin.Forms.LayoutOptions.StartAndExpand);
-                name.SetValue(global::Xamarin.Forms.View.VerticalOptionsProperty, global::Xamarin.Forms.LayoutOptions.Start);
-                name.SetValue(global::Xamarin.Forms.Label.TextColorProperty, new global::Xamarin.Forms.Color(0.5058823823928833, 0.501960813999176, 0.501960813999176, 1d));
-                studname_ATLeft.Children.Add(name);
-                studname_ATLeft_Parent.SetValue(global::Xamarin.Forms.ContentView.ContentProperty, studname_ATLeft);
-                return studname_ATLeft_Parent;
+                rowLayout.Children.Add(img);
+                cityLabel.SetBinding(global::Xamarin.Forms.Label.TextProperty, "city");
+                cityLabel.Style = (global::Xamarin.Forms.Style)FindResource(parentValues, "FontRegular");
+                cityLabel.SetValue(global::Xamarin.Forms.Label.FontSizeProperty, 12d);
+                cityLabel.SetValue(global::Xamarin.Forms.Label.HorizontalTextAlignmentProperty, global::Xamarin.Forms.TextAlignment.Start);
+                cityLabel.SetValue(global::Xamarin.Forms.View.HorizontalOptionsProperty, global::Xamarin.Forms.LayoutOptions.StartAndExpand);
+                cityLabel.SetValue(global::Xamarin.Forms.View.VerticalOptionsProperty, global::Xamarin.Forms.LayoutOptions.Start);
+                cityLabel.SetValue(global::Xamarin.Forms.Label.TextColorProperty, new global::Xamarin.Forms.Color(0.5058823823928833, 0.501960813999176, 0.501960813999176, 1d));
+                rowLayout.Children.Add(cityLabel);
+                cellRoot.SetValue(global::Xamarin.Forms.ContentView.ContentProperty, rowLayout);
+                return cellRoot;
             }
         }
         private sealed class PhotoTemplate
@@ -122,35 +122,35 @@ namespace NRIApp.LocalService.Features.Views.Detail
 
             internal object LoadDataTemplate()
             {
-                var StackLayout42 = new global::Xamarin.Forms.StackLayout();
+                var photoLayout = new global::Xamarin.Forms.StackLayout();
                 // The tap recognizer sits on the StackLayout, so a tap anywhere in the 150x80 area
                 // fires the command, not only a tap on the image.
-                var TapGestureRecognizer = new global::Xamarin.Forms.TapGestureRecognizer();
+                var tapGesture = new global::Xamarin.Forms.TapGestureRecognizer();
                 var img = new global::Xamarin.Forms.Image();
-                var i_LocalService_Photos_LS_photoview_PhotoDet_Parent = new global::Xamarin.Forms.ContentView();
-                StackLayout42.SetValue(global::Xamarin.Forms.View.VerticalOptionsProperty, global::Xamarin.Forms.LayoutOptions.StartAndExpand);
-                StackLayout42.SetValue(global::Xamarin.Forms.View.HorizontalOptionsProperty, global::Xamarin.Forms.LayoutOptions.StartAndExpand);
-                StackLayout42.SetValue(global::Xamarin.Forms.VisualElement.WidthRequestProperty, 150d);
-                StackLayout42.SetValue(global::Xamarin.Forms.VisualElement.HeightRequestProperty, 80d);
+                var cellRoot = new global::Xamarin.Forms.ContentView();
+                photoLayout.SetValue(global::Xamarin.Forms.View.VerticalOptionsProperty, global::Xamarin.Forms.LayoutOptions.StartAndExpand);
+                photoLayout.SetValue(global::Xamarin.Forms.View.HorizontalOptionsProperty, global::Xamarin.Forms.LayoutOptions.StartAndExpand);
+                photoLayout.SetValue(global::Xamarin.Forms.VisualElement.WidthRequestProperty, 150d);
+                photoLayout.SetValue(global::Xamarin.Forms.VisualElement.HeightRequestProperty, 80d);
                 // The command binds through the element named "photolist", so it resolves against
                 // that element's BindingContext instead of the photo item's context.
-                var t_Binding_Source = root.FindByName<object>("photolist");
-                TapGestureRecognizer.SetBinding(global::Xamarin.Forms.TapGestureRecognizer.CommandProperty, new global::Xamarin.Forms.Binding("BindingContext.photoclickcommand", source: t_Binding_Source));
+                var photolistView = root.FindByName<object>("photolist");
+                tapGesture.SetBinding(global::Xamarin.Forms.TapGestureRecognizer.CommandProperty, new global::Xamarin.Forms.Binding("BindingContext.photoclickcommand", source: photolistView));
                 // "." binds the whole item, so the command receives the photo object itself as its
                 // parameter.
-                TapGestureRecognizer.SetBinding(global::Xamarin.Forms.TapGestureRecognizer.CommandParameterProperty, new global::Xamarin.Forms.Binding("."));
-                StackLayout42.GestureRecognizers.Add(TapGestureRecognizer);
+                tapGesture.SetBinding(global::Xamarin.Forms.TapGestureRecognizer.CommandParameterProperty, new global::Xamarin.Forms.Binding("."));
+                photoLayout.GestureRecognizers.Add(tapGesture);
                 // If no "Converter" resource is found this is null, and the binding passes
                 // thumburl to Source without conversion.
-                var i_Binding_Converter = (global::Xamarin.Forms.IValueConverter)FindResource(parentValues, "Converter");
-                img.SetBinding(global::Xamarin.Forms.Image.SourceProperty, new global::Xamarin.Forms.Binding("thumburl", converter: i_Binding_Converter));
+                var converter = (global::Xamarin.Forms.IValueConverter)FindResource(parentValues, "Converter");
+                img.SetBinding(global::Xamarin.Forms.Image.SourceProperty, new global::Xamarin.Forms.Binding("thumburl", converter: converter));
                 img.SetValue(global::Xamarin.Forms.View.HorizontalOptionsProperty, global::Xamarin.Forms.LayoutOptions.Start);
                 img.SetValue(global::Xamarin.Forms.View.VerticalOptionsProperty, global::Xamarin.Forms.LayoutOptions.Start);
                 // AspectFill covers the whole box and crops whatever overflows it.
                 img.SetValue(global::Xamarin.Forms.Image.AspectProperty, global::Xamarin.Forms.Aspect.AspectFill);
-                StackLayout42.Children.Add(img);
-                i_LocalService_Photos_LS_photoview_PhotoDet_Parent.SetValue(global::Xamarin.Forms.ContentView.ContentProperty, StackLayout42);
-                return i_LocalService_Photos_LS_photoview_PhotoDet_Parent;
+                photoLayout.Children.Add(img);
+                cellRoot.SetValue(global::Xamarin.Forms.ContentView.ContentProperty, photoLayout);
+                return cellRoot;
             }
         }
         private sealed partial class ExtraItemTemplate
