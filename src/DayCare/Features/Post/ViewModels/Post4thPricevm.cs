@@ -31,7 +31,7 @@ namespace NRIApp.DayCare.Features.Post.ViewModels
         public DCPost Draft => VMCategory.Draft;
         public MapType maptype { get => _maptype; set => SetProperty(ref _maptype, value); }
         /// <summary>"true" while a map type change is under way, so that Post5th keeps its location.</summary>
-        public string mappp { get; set; }
+        public string maptypechange { get; set; }
         public bool Islocationclick { get; set; }
         public servicelocation servicelocation { get => Draft.servicelocation; set => Draft.servicelocation = value; }
         public List<MapOutputModel> MapsList { get; } = new List<MapOutputModel>();

@@ -9,7 +9,7 @@ namespace NRIApp.DayCare.Features.Post.Views
     {
         public Payment_dc()
         {
-            // Must run before any use of notyidlist1.
+            // Must run before any use of the named elements.
             InitializeComponent();
             BindingContext = new Payment_dcvm(this);
             ExpiryYear.ItemTemplate = LoadDataTemplate();

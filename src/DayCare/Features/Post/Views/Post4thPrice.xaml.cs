@@ -55,11 +55,7 @@ namespace NRIApp.DayCare.Features.Post.Views
 
         public void Handle_Nexthandle_Clicked(object sender, System.EventArgs e)
         {
-            // Activator passes the view model to the Post5th constructor that takes a
-            // Post4thPricevm; a constructor with a different parameter type would fail at run time
-            // rather than at compile time.
-            Post5th page = Activator.CreateInstance(typeof(Post5th), value) as Post5th;
-            Navigation.PushAsync(page);
+            Navigation.PushAsync(new Post5th(value));
         }
 
         private async void Handle_Clickedmove(object sender, System.EventArgs e)
@@ -73,7 +69,7 @@ namespace NRIApp.DayCare.Features.Post.Views
         {
             // Marks a map-type change so that Post5th's OnAppearing skips one reset of its
             // location.
-            value.mappp = "true";
+            value.maptypechange = "true";
             value.Maptype(typecount.SelectedIndex);
         }
     }

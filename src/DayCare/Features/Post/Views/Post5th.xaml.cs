@@ -52,9 +52,9 @@ namespace NRIApp.DayCare.Features.Post.Views
 
             // A pending map-type change consumes this one appearance, leaving the location and the
             // map list as they are.
-            if (value.mappp == "true")
+            if (value.maptypechange == "true")
             {
-                value.mappp = "false";
+                value.maptypechange = "false";
                 return;
             }
             // Zero means unset here as well and falls back to the seeded coordinate.

@@ -54,7 +54,7 @@ namespace NRIApp.DayCare.Features.Post.Views
                     HorizontalOptions = LayoutOptions.FillAndExpand
                 };
 
-                var stackLayout1 = new StackLayout
+                var rowLayout = new StackLayout
                 {
                     HorizontalOptions = LayoutOptions.FillAndExpand,
                     VerticalOptions = LayoutOptions.Start,
@@ -62,22 +62,22 @@ namespace NRIApp.DayCare.Features.Post.Views
                 };
                 // The recognizer sits on the outer stack so taps on the padding and the divider
                 // also select the row.
-                stackLayout1.GestureRecognizers.Add(tapGestureRecognizer);
-                stackLayout1.Children.Add(stackLayout);
-                stackLayout1.Children.Add(boxView);
+                rowLayout.GestureRecognizers.Add(tapGestureRecognizer);
+                rowLayout.Children.Add(stackLayout);
+                rowLayout.Children.Add(boxView);
 
                 var frame = new Frame
                 {
                     Margin = new Thickness(0.0),
                     Padding = new Thickness(0.0),
                     HasShadow = false,
-                    Content = stackLayout1
+                    Content = rowLayout
                 };
 
-                var stackLayout2 = new StackLayout();
-                stackLayout2.Children.Add(frame);
+                var cellLayout = new StackLayout();
+                cellLayout.Children.Add(frame);
 
-                return new ViewCell { View = stackLayout2 };
+                return new ViewCell { View = cellLayout };
             });
         }
 

@@ -27,17 +27,17 @@ namespace NRIApp.DayCare.Features.Post.Views
                     VerticalOptions = LayoutOptions.Start,
                     Padding = new Thickness(10, 5, 10, 10)
                 };
-                var tapGestureRecognizer1 = new TapGestureRecognizer();
+                var yearTap = new TapGestureRecognizer();
                 // The row's BindingContext is its year item, so the command is read from the
                 // BindingContext of the element named ExpiryYear. That name is looked up each time
                 // a row is built.
-                tapGestureRecognizer1.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext.selectexpiryyear", source: FindByName("ExpiryYear")));
+                yearTap.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext.selectexpiryyear", source: FindByName("ExpiryYear")));
 
                 // Binding to "." hands the whole row item to the command, not just its years text.
-                tapGestureRecognizer1.SetBinding(TapGestureRecognizer.CommandParameterProperty, new Binding("."));
+                yearTap.SetBinding(TapGestureRecognizer.CommandParameterProperty, new Binding("."));
                 // The tap is attached to the outer stack, so its padding and the divider also
                 // respond.
-                checkStackLayout.GestureRecognizers.Add(tapGestureRecognizer1);
+                checkStackLayout.GestureRecognizers.Add(yearTap);
 
                 StackLayout categoryStackLayout = new StackLayout()
                 {
@@ -47,15 +47,15 @@ namespace NRIApp.DayCare.Features.Post.Views
                     Padding = new Thickness(2)
                 };
 
-                Image CheckedImage = new Image();
-                CheckedImage.SetBinding(Image.SourceProperty, "checkimage");
+                Image checkImage = new Image();
+                checkImage.SetBinding(Image.SourceProperty, "checkimage");
 
-                CheckedImage.HeightRequest = 20;
-                CheckedImage.WidthRequest = 20;
+                checkImage.HeightRequest = 20;
+                checkImage.WidthRequest = 20;
 
-                CheckedImage.VerticalOptions = LayoutOptions.CenterAndExpand;
-                CheckedImage.HorizontalOptions = LayoutOptions.Start;
-                categoryStackLayout.Children.Add(CheckedImage);
+                checkImage.VerticalOptions = LayoutOptions.CenterAndExpand;
+                checkImage.HorizontalOptions = LayoutOptions.Start;
+                categoryStackLayout.Children.Add(checkImage);
 
                 Label nameLabel = new Label
                 {
@@ -63,20 +63,20 @@ namespace NRIApp.DayCare.Features.Post.Views
                     VerticalOptions = LayoutOptions.CenterAndExpand,
                     HorizontalOptions = LayoutOptions.StartAndExpand,
                     TextColor = Color.FromHex("#212121"),
-                    FontSize = Convert.ToDouble("14")
+                    FontSize = 14
                 };
                 nameLabel.SetBinding(Label.TextProperty, "years");
                 categoryStackLayout.Children.Add(nameLabel);
 
                 checkStackLayout.Children.Add(categoryStackLayout);
-                BoxView line1_Horizontal = new BoxView()
+                BoxView divider = new BoxView()
                 {
                     HeightRequest = 1,
                     BackgroundColor = Color.FromHex("#E0E0E0"),
                     VerticalOptions = LayoutOptions.StartAndExpand,
                     HorizontalOptions = LayoutOptions.FillAndExpand,
                 };
-                checkStackLayout.Children.Add(line1_Horizontal);
+                checkStackLayout.Children.Add(divider);
                 frame.Content = checkStackLayout;
                 return new ViewCell { View = frame };
             });

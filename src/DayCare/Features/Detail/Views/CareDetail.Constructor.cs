@@ -10,9 +10,9 @@ namespace NRIApp.DayCare.Features.Detail.Views
         {
             InitializeComponent();
             
-            var datatemplt = new DataTemplate(() =>
+            var checkItemTemplate = new DataTemplate(() =>
             {
-                Image Checked = new Image()
+                Image checkIcon = new Image()
                 {
                     HeightRequest = 14,
                     WidthRequest = 14,
@@ -22,7 +22,7 @@ namespace NRIApp.DayCare.Features.Detail.Views
                 };
                 // The style is looked up in application-level resources only; the indexer throws
                 // if "FontRegular" is missing there.
-                Label lbVarietyItem = new Label()
+                Label itemLabel = new Label()
                 {
                     FontSize = 12,
                     Style = (Style)Application.Current.Resources["FontRegular"],
@@ -32,25 +32,24 @@ namespace NRIApp.DayCare.Features.Detail.Views
                     TextColor=Color.FromHex("#818181")
                 };
                 // "." binds to the whole item, so each row shows the item's string form.
-                lbVarietyItem.SetBinding(Label.TextProperty, ".");
+                itemLabel.SetBinding(Label.TextProperty, ".");
                 StackLayout stackLayout = new StackLayout()
                 {
                     Orientation = StackOrientation.Horizontal,
                     Padding=new Thickness(0,0,0,5),
-                    Children = { Checked,lbVarietyItem },
+                    Children = { checkIcon,itemLabel },
                 };
 
                
-                Frame fr = new Frame() { Content = stackLayout, Margin= new Thickness(0),Padding= new Thickness(0),HasShadow=false };
-                var viewcell = new ViewCell {View=fr };
-                return viewcell;
+                Frame frame = new Frame() { Content = stackLayout, Margin= new Thickness(0),Padding= new Thickness(0),HasShadow=false };
+                return new ViewCell { View = frame };
             });
 
             // Runs after InitializeComponent, which sets these named fields, and replaces the
             // templates both lists got from XAML, so cell changes belong here. Both lists share
             // one template, but its factory builds new views for every cell.
-            DaysListView.ItemTemplate = datatemplt;
-            TimingsListView.ItemTemplate = datatemplt;
+            DaysListView.ItemTemplate = checkItemTemplate;
+            TimingsListView.ItemTemplate = checkItemTemplate;
             photourllist.ItemTemplate = new DataTemplate(LoadPhotoTemplate);
             videourllist.ItemTemplate = new DataTemplate(LoadVideoTemplate);
             servicetaglist.ItemTemplate = new DataTemplate(LoadCheckItemView);

@@ -113,8 +113,8 @@ namespace NRIApp.DayCare.Features.Post.Views
         {
 
             // An empty string means every document passed; any other value is the message to show.
-            var value = isvalid();
-             if (value == "")
+            var message = isvalid();
+             if (message == "")
             {
                 // Setting NextClicked and then reassigning the same context moves on to the next
                 // step.
@@ -125,7 +125,7 @@ namespace NRIApp.DayCare.Features.Post.Views
             {
                 // The toast service reads its text from AppSettings, so the message must be stored
                 // before displalytoast is called.
-                AppSettings.ToastMessage = value;
+                AppSettings.ToastMessage = message;
                 DependencyService.Get<MessageInterface>().displalytoast();
             }
 
