@@ -170,7 +170,7 @@ namespace NRIApp.LocalJobs.Features.Jobresume.Views
             });
             // The experience list shows the timeline rows, not chips.
             experiencelistview.ItemTemplate = CreateExperienceTemplate();
-            skillratinglist.ItemTemplate = new DataTemplate(CreateResumeItemView);
+            skillratinglist.ItemTemplate = new DataTemplate(CreateSkillRatingView);
         }
 
         /// <summary>

@@ -14,10 +14,10 @@ namespace NRIApp.LocalJobs.Features.Jobresume.Views
         private static readonly Color TemplateTextColor = Color.FromHex("#212121");
 
         /// <summary>
-        /// Builds one resume list item with no binding context of its own; every binding resolves
-        /// against the item it is given when used as a template.
+        /// Builds one skill rating row (skills, years of experience, stars) with no binding context
+        /// of its own; every binding resolves against the item it is given when used as a template.
         /// </summary>
-        private View CreateResumeItemView()
+        private View CreateSkillRatingView()
         {
             var container = new StackLayout
             {
