@@ -151,10 +151,10 @@ namespace NRIApp.Events.Features.Detail.Views
                 LoadMultiTimeData();
 
                 // A free event shows the register button, any other the buy button.
-                isrgm = isRegister;
+                isFreeEvent = isRegister;
                 {
-                    btnregister.IsVisible = isrgm;
-                    btnbuytickets.IsVisible = !isrgm;
+                    btnregister.IsVisible = isFreeEvent;
+                    btnbuytickets.IsVisible = !isFreeEvent;
                     // Runs without being awaited, so the constructor returns before tickets, the
                     // description and the column widths are set.
                     Loadhttptickets(eventListRes.Eventid, Constants.useremailid);
@@ -334,138 +334,137 @@ namespace NRIApp.Events.Features.Detail.Views
                         int Qty = 0;
                         for (int i = 1; i <= eventTicketRes[tappos].attendees; i++)
                         {
-                            Label lbl1 = new Label();
-                            lbl1.HorizontalTextAlignment = TextAlignment.Center;
-                            lbl1.FontSize = 14;
-                            lbl1.TextColor = Color.FromRgb(255, 255, 255);
-                            lbl1.Text = ((i)).ToString();
+                            Label numberLabel = new Label();
+                            numberLabel.HorizontalTextAlignment = TextAlignment.Center;
+                            numberLabel.FontSize = 14;
+                            numberLabel.TextColor = Color.FromRgb(255, 255, 255);
+                            numberLabel.Text = ((i)).ToString();
 
-                            Frame line1 = new Frame();
-                            line1.BackgroundColor = Color.FromRgb(193, 194, 195);
-                            line1.HeightRequest = 1;
-                            line1.Padding = new Thickness(0, 0, 0, 0);
-                            line1.CornerRadius = 0.2f;
-                            line1.HasShadow = false;
-                            line1.WidthRequest = width6;
-                            line1.VerticalOptions = LayoutOptions.End;
+                            Frame separator = new Frame();
+                            separator.BackgroundColor = Color.FromRgb(193, 194, 195);
+                            separator.HeightRequest = 1;
+                            separator.Padding = new Thickness(0, 0, 0, 0);
+                            separator.CornerRadius = 0.2f;
+                            separator.HasShadow = false;
+                            separator.WidthRequest = width6;
+                            separator.VerticalOptions = LayoutOptions.End;
 
-                            Grid grd1 = new Grid();
-                            grd1.WidthRequest = width1;
-                            grd1.Padding = new Thickness(5, 5, 5, 5);
-                            grd1.Children.Add(lbl1);
+                            Grid numberGrid = new Grid();
+                            numberGrid.WidthRequest = width1;
+                            numberGrid.Padding = new Thickness(5, 5, 5, 5);
+                            numberGrid.Children.Add(numberLabel);
 
-                            Frame fradta1 = new Frame();
-                            fradta1.Padding = new Thickness(0, 0, 0, 0);
-                            fradta1.HasShadow = false;
-                            fradta1.CornerRadius = 5f;
-                            fradta1.HorizontalOptions = LayoutOptions.Start;
-                            fradta1.Content = grd1;
-                            fradta1.BackgroundColor = Color.FromRgb(1, 122, 234);
+                            Frame numberFrame = new Frame();
+                            numberFrame.Padding = new Thickness(0, 0, 0, 0);
+                            numberFrame.HasShadow = false;
+                            numberFrame.CornerRadius = 5f;
+                            numberFrame.HorizontalOptions = LayoutOptions.Start;
+                            numberFrame.Content = numberGrid;
+                            numberFrame.BackgroundColor = Color.FromRgb(1, 122, 234);
 
-                            Label lbl = new Label();
+                            Label amountLabel = new Label();
                             // Binds to "Amount" on the ticket set as the row's BindingContext
                             // further down.
-                            lbl.YAlign = TextAlignment.Center;
-                            lbl.SetBinding(Label.TextProperty, "Amount");
-                            lbl.FontSize = 14;
-                            lbl.HorizontalTextAlignment = TextAlignment.Start;
-                            lbl.TextColor = Color.FromRgb(118, 118, 118);
+                            amountLabel.YAlign = TextAlignment.Center;
+                            amountLabel.SetBinding(Label.TextProperty, "Amount");
+                            amountLabel.FontSize = 14;
+                            amountLabel.HorizontalTextAlignment = TextAlignment.Start;
+                            amountLabel.TextColor = Color.FromRgb(118, 118, 118);
 
-                            Grid grd = new Grid();
-                            grd.Padding = new Thickness(5, 5, 5, 5);
+                            Grid amountGrid = new Grid();
+                            amountGrid.Padding = new Thickness(5, 5, 5, 5);
                             // Each row's cells follow the widths above: number width1, amount
                             // width2, then three width3 cells for +, quantity and -.
-                            grd.WidthRequest = width2;
-                            grd.VerticalOptions = LayoutOptions.Start;
-                            grd.Children.Add(lbl);
+                            amountGrid.WidthRequest = width2;
+                            amountGrid.VerticalOptions = LayoutOptions.Start;
+                            amountGrid.Children.Add(amountLabel);
 
-                            Frame fradta = new Frame();
-                            fradta.Padding = new Thickness(0, 0, 0, 0);
-                            fradta.HasShadow = false;
-                            fradta.CornerRadius = 5f;
-                            fradta.HorizontalOptions = LayoutOptions.Center;
-                            fradta.WidthRequest = width2;
-                            fradta.Content = grd;
-                            fradta.BackgroundColor = Color.Transparent;
+                            Frame amountFrame = new Frame();
+                            amountFrame.Padding = new Thickness(0, 0, 0, 0);
+                            amountFrame.HasShadow = false;
+                            amountFrame.CornerRadius = 5f;
+                            amountFrame.HorizontalOptions = LayoutOptions.Center;
+                            amountFrame.WidthRequest = width2;
+                            amountFrame.Content = amountGrid;
+                            amountFrame.BackgroundColor = Color.Transparent;
 
-                            Label lbl12 = new Label();
-                            lbl12.HorizontalTextAlignment = TextAlignment.Center;
+                            Label qtyLabel = new Label();
+                            qtyLabel.HorizontalTextAlignment = TextAlignment.Center;
                             // Shows the row's quantity. Its ClassId holds the pending count as a
                             // string; Text only takes it once the checks pass.
-                            lbl12.Text = "0";
-                            lbl12.ClassId = "0";
-                            lbl12.FontSize = 16;
-                            lbl12.TextColor = Color.FromRgb(1, 122, 234);
+                            qtyLabel.Text = "0";
+                            qtyLabel.ClassId = "0";
+                            qtyLabel.FontSize = 16;
+                            qtyLabel.TextColor = Color.FromRgb(1, 122, 234);
 
-                            Grid grd12 = new Grid();
-                            grd12.Padding = new Thickness(0, 5, 0, 5);
-                            grd12.WidthRequest = width3;
-                            grd12.Children.Add(lbl12);
+                            Grid qtyGrid = new Grid();
+                            qtyGrid.Padding = new Thickness(0, 5, 0, 5);
+                            qtyGrid.WidthRequest = width3;
+                            qtyGrid.Children.Add(qtyLabel);
 
-                            Frame fradta12 = new Frame();
-                            fradta12.Padding = new Thickness(0, 0, 0, 0);
-                            fradta12.HasShadow = false;
-                            fradta12.CornerRadius = 5f;
-                            fradta12.WidthRequest = width3;
-                            fradta12.HorizontalOptions = LayoutOptions.Start;
-                            fradta12.Content = grd12;
-                            fradta12.BackgroundColor = Color.White;
-                            fradta12.BorderColor = Color.FromRgb(234, 234, 234);
+                            Frame qtyFrame = new Frame();
+                            qtyFrame.Padding = new Thickness(0, 0, 0, 0);
+                            qtyFrame.HasShadow = false;
+                            qtyFrame.CornerRadius = 5f;
+                            qtyFrame.WidthRequest = width3;
+                            qtyFrame.HorizontalOptions = LayoutOptions.Start;
+                            qtyFrame.Content = qtyGrid;
+                            qtyFrame.BackgroundColor = Color.White;
+                            qtyFrame.BorderColor = Color.FromRgb(234, 234, 234);
 
 
-                            Label lbl3 = new Label();
-                            lbl3.HorizontalTextAlignment = TextAlignment.Center;
-                            lbl3.Text = "+";
-                            lbl3.FontSize = 20;
-                            lbl3.TextColor = Color.FromRgb(136, 136, 136);
+                            Label plusLabel = new Label();
+                            plusLabel.HorizontalTextAlignment = TextAlignment.Center;
+                            plusLabel.Text = "+";
+                            plusLabel.FontSize = 20;
+                            plusLabel.TextColor = Color.FromRgb(136, 136, 136);
 
-                            TapGestureRecognizer tgr = new TapGestureRecognizer();
-                            tgr.SetBinding(TapGestureRecognizer.CommandParameterProperty, ".");
+                            TapGestureRecognizer plusTap = new TapGestureRecognizer();
+                            plusTap.SetBinding(TapGestureRecognizer.CommandParameterProperty, ".");
                             // Counts are kept as strings in ClassId. Convert on a null string
                             // gives 0, so an unset ClassId counts as zero. The counters change
-                            // only when lbl12.ClassId is not null.
-                            tgr.Tapped += (s, e) =>
+                            // only when qtyLabel.ClassId is not null.
+                            plusTap.Tapped += (s, e) =>
                             {
-                                if (lbl12.ClassId != null)
+                                if (qtyLabel.ClassId != null)
                                 {
                                     Label tappedLabel = (s as Label);
                                     if (tappedLabel.Text == "+")
                                     {
-                                        lbl12.ClassId = (Convert.ToInt32(lbl12.ClassId) + 1).ToString();
-                                        tappedLabel.ClassId = lbl12.ClassId;
+                                        qtyLabel.ClassId = (Convert.ToInt32(qtyLabel.ClassId) + 1).ToString();
+                                        tappedLabel.ClassId = qtyLabel.ClassId;
                                     }
                                     else
                                     {
-                                        lbl12.ClassId = (Convert.ToInt32(lbl12.ClassId) - 1).ToString();
-                                        tappedLabel.ClassId = (Convert.ToInt32(lbl12.ClassId) - 1).ToString();
+                                        qtyLabel.ClassId = (Convert.ToInt32(qtyLabel.ClassId) - 1).ToString();
+                                        tappedLabel.ClassId = (Convert.ToInt32(qtyLabel.ClassId) - 1).ToString();
                                     }
                                 }
                                 // Over the ticket's attendees or below zero shows the shared
                                 // quantity error and leaves the displayed text unchanged.
-                                if (Convert.ToInt16(lbl3.ClassId) > Convert.ToInt16(eventTicketRes[tappos].attendees))
+                                if (Convert.ToInt16(plusLabel.ClassId) > Convert.ToInt16(eventTicketRes[tappos].attendees))
                                 {
-                                    lbl12.ClassId = lbl12.Text;
+                                    qtyLabel.ClassId = qtyLabel.Text;
                                     TicketQtyError();
                                 }
-                                else if (Convert.ToInt16(lbl12.ClassId) < 0)
+                                else if (Convert.ToInt16(qtyLabel.ClassId) < 0)
                                 {
-                                    lbl12.ClassId = lbl12.Text;
+                                    qtyLabel.ClassId = qtyLabel.Text;
                                     TicketQtyError();
                                 }
                                 else
                                 {
-                                    lbl12.Text = lbl12.ClassId;
-                                    var eventData1 = (DetailViewModel)this.BindingContext;
-                                    StackLayout objamsg4 = (rateflowlayout as StackLayout);
+                                    qtyLabel.Text = qtyLabel.ClassId;
+                                    var viewModel = (DetailViewModel)this.BindingContext;
 
                                     // Clears the view model's selected ticket types before the
                                     // totals are recounted; BindingContext must be the ViewModel
                                     // or this cast throws.
-                                    eventData1.LisAtEventType.Clear();
+                                    viewModel.LisAtEventType.Clear();
                                     // Index 0 only adds to TotalCount. Each later row sums every
                                     // row's quantity, so the loop depends on the row tree built
                                     // below: Grid, then a StackLayout, then its third child.
-                                    for (int i1 = 0; i1 < objamsg4.Children.Count; i1++)
+                                    for (int i1 = 0; i1 < rateflowlayout.Children.Count; i1++)
                                     {
                                         if (i1 == 0)
                                         {
@@ -473,26 +472,26 @@ namespace NRIApp.Events.Features.Detail.Views
                                         }
                                         else
                                         {
-                                            int slectedTotalCount = 0;
-                                            for (int j = 0; j < objamsg4.Children.Count; j++)
+                                            int selectedTotalCount = 0;
+                                            for (int j = 0; j < rateflowlayout.Children.Count; j++)
                                             {
-                                                var tempInfo1 = (objamsg4.Children[j] as Grid);
+                                                var quantityRow = (rateflowlayout.Children[j] as Grid);
 
-                                                var rateText = QtyLabel(tempInfo1).Text;
+                                                var rateText = QtyLabel(quantityRow).Text;
 
                                                 if (Convert.ToInt32(rateText) > 0)
                                                 {
-                                                    slectedTotalCount += Convert.ToInt32(rateText);
+                                                    selectedTotalCount += Convert.ToInt32(rateText);
                                                 }
                                             }
 
                                             // When the sum over all rows exceeds attendees, this
                                             // row resets to "0" and "+" and the error shows.
-                                            if (eventTicketRes[tappos].attendees < slectedTotalCount)
+                                            if (eventTicketRes[tappos].attendees < selectedTotalCount)
                                             {
-                                                lbl12.Text = "0";
-                                                lbl12.ClassId = "0";
-                                                lbl3.Text = "+";
+                                                qtyLabel.Text = "0";
+                                                qtyLabel.ClassId = "0";
+                                                plusLabel.Text = "+";
                                                 TicketQtyError();
                                             }
                                         }
@@ -500,108 +499,107 @@ namespace NRIApp.Events.Features.Detail.Views
                                     Recount(tappos);
                                 }
                             };
-                            lbl3.GestureRecognizers.Add(tgr);
+                            plusLabel.GestureRecognizers.Add(plusTap);
 
-                            Grid grd13 = new Grid();
-                            grd13.Padding = new Thickness(0, 5, 0, 5);
-                            grd13.WidthRequest = width3;
-                            grd13.Children.Add(lbl3);
+                            Grid plusGrid = new Grid();
+                            plusGrid.Padding = new Thickness(0, 5, 0, 5);
+                            plusGrid.WidthRequest = width3;
+                            plusGrid.Children.Add(plusLabel);
 
-                            Frame fradta13 = new Frame();
-                            fradta13.Padding = new Thickness(0, 0, 0, 0);
-                            fradta13.HasShadow = false;
-                            fradta13.CornerRadius = 5f;
-                            fradta13.WidthRequest = width3;
-                            fradta13.HorizontalOptions = LayoutOptions.Start;
-                            fradta13.Content = grd13;
-                            fradta13.BackgroundColor = Color.White;
-                            fradta13.BorderColor = Color.FromRgb(234, 234, 234);
+                            Frame plusFrame = new Frame();
+                            plusFrame.Padding = new Thickness(0, 0, 0, 0);
+                            plusFrame.HasShadow = false;
+                            plusFrame.CornerRadius = 5f;
+                            plusFrame.WidthRequest = width3;
+                            plusFrame.HorizontalOptions = LayoutOptions.Start;
+                            plusFrame.Content = plusGrid;
+                            plusFrame.BackgroundColor = Color.White;
+                            plusFrame.BorderColor = Color.FromRgb(234, 234, 234);
 
 
 
-                            Label lbl23 = new Label();
-                            lbl23.HorizontalTextAlignment = TextAlignment.Center;
-                            lbl23.Text = "-";
+                            Label minusLabel = new Label();
+                            minusLabel.HorizontalTextAlignment = TextAlignment.Center;
+                            minusLabel.Text = "-";
                             // Starts the minus counter at zero; the plus label's ClassId starts
                             // unset.
-                            lbl23.ClassId = "0";
-                            lbl23.FontSize = 20;
-                            lbl23.TextColor = Color.FromRgb(136, 136, 136);
+                            minusLabel.ClassId = "0";
+                            minusLabel.FontSize = 20;
+                            minusLabel.TextColor = Color.FromRgb(136, 136, 136);
 
-                            TapGestureRecognizer tgr23 = new TapGestureRecognizer();
-                            tgr23.SetBinding(TapGestureRecognizer.CommandParameterProperty, ".");
+                            TapGestureRecognizer minusTap = new TapGestureRecognizer();
+                            minusTap.SetBinding(TapGestureRecognizer.CommandParameterProperty, ".");
                             // Mirrors the plus handler with Int16 parsing, but shows its own
                             // alerts and resets the row to "0" and "+" on a bad count. It does not
                             // re-sum the other rows.
-                            tgr23.Tapped += (s, e) =>
+                            minusTap.Tapped += (s, e) =>
                             {
-                                if (lbl12.ClassId != null)
+                                if (qtyLabel.ClassId != null)
                                 {
                                     Label tappedLabel = (s as Label);
                                     if (tappedLabel.Text == "-")
                                     {
-                                        lbl12.ClassId = (Convert.ToInt16(lbl12.ClassId) - 1).ToString();
-                                        tappedLabel.ClassId = lbl12.ClassId;
+                                        qtyLabel.ClassId = (Convert.ToInt16(qtyLabel.ClassId) - 1).ToString();
+                                        tappedLabel.ClassId = qtyLabel.ClassId;
                                     }
                                     else
                                     {
-                                        lbl12.ClassId = (Convert.ToInt16(lbl12.ClassId) + 1).ToString();
-                                        tappedLabel.ClassId = (Convert.ToInt16(lbl12.ClassId) + 1).ToString();
+                                        qtyLabel.ClassId = (Convert.ToInt16(qtyLabel.ClassId) + 1).ToString();
+                                        tappedLabel.ClassId = (Convert.ToInt16(qtyLabel.ClassId) + 1).ToString();
                                     }
                                 }
-                                if (Convert.ToInt16(lbl23.ClassId) > eventTicketRes[tappos].attendees)
+                                if (Convert.ToInt16(minusLabel.ClassId) > eventTicketRes[tappos].attendees)
                                 {
                                     // Not awaited, so the reset below happens while the alert is
                                     // still open.
-                                    var result = App.Current.MainPage.DisplayAlert("Ticket", "Tickets not available", NRIApp.Events.Resx.Resource.Cancel);
-                                    lbl12.Text = lbl12.ClassId = "0";
-                                    lbl3.Text = "+";
+                                    App.Current.MainPage.DisplayAlert("Ticket", "Tickets not available", NRIApp.Events.Resx.Resource.Cancel);
+                                    qtyLabel.Text = qtyLabel.ClassId = "0";
+                                    plusLabel.Text = "+";
                                 }
-                                else if (Convert.ToInt16(lbl12.ClassId) < 0)
+                                else if (Convert.ToInt16(qtyLabel.ClassId) < 0)
                                 {
-                                    var result = App.Current.MainPage.DisplayAlert("Ticket", "Invalid quantity", NRIApp.Events.Resx.Resource.Cancel);
-                                    lbl12.Text = lbl12.ClassId = "0";
-                                    lbl3.Text = "+";
+                                    App.Current.MainPage.DisplayAlert("Ticket", "Invalid quantity", NRIApp.Events.Resx.Resource.Cancel);
+                                    qtyLabel.Text = qtyLabel.ClassId = "0";
+                                    plusLabel.Text = "+";
                                 }
                                 else
                                 {
-                                    lbl12.Text = lbl12.ClassId;
-                                    var eventData1 = (DetailViewModel)this.BindingContext;
+                                    qtyLabel.Text = qtyLabel.ClassId;
                                     Recount(tappos);
                                 }
                             };
-                            lbl23.GestureRecognizers.Add(tgr23);
+                            minusLabel.GestureRecognizers.Add(minusTap);
 
-                            Grid grd133 = new Grid();
-                            grd133.Padding = new Thickness(0, 5, 0, 5);
-                            grd133.WidthRequest = width3;
-                            grd133.Children.Add(lbl23);
+                            Grid minusGrid = new Grid();
+                            minusGrid.Padding = new Thickness(0, 5, 0, 5);
+                            minusGrid.WidthRequest = width3;
+                            minusGrid.Children.Add(minusLabel);
 
-                            Frame fradta133 = new Frame();
-                            fradta133.Padding = new Thickness(0, 0, 0, 0);
-                            fradta133.HasShadow = false;
-                            fradta133.CornerRadius = 5f;
-                            fradta133.WidthRequest = width3;
-                            fradta133.HorizontalOptions = LayoutOptions.Start;
-                            fradta133.Content = grd133;
-                            fradta133.BackgroundColor = Color.White;
-                            fradta133.BorderColor = Color.FromRgb(234, 234, 234);
+                            Frame minusFrame = new Frame();
+                            minusFrame.Padding = new Thickness(0, 0, 0, 0);
+                            minusFrame.HasShadow = false;
+                            minusFrame.CornerRadius = 5f;
+                            minusFrame.WidthRequest = width3;
+                            minusFrame.HorizontalOptions = LayoutOptions.Start;
+                            minusFrame.Content = minusGrid;
+                            minusFrame.BackgroundColor = Color.White;
+                            minusFrame.BorderColor = Color.FromRgb(234, 234, 234);
 
                             // Order in this row is plus, quantity, minus; the total loop above
                             // finds controls by child index, so reordering changes what it reads.
-                            StackLayout stkMainView1 = new StackLayout()
-                            { Orientation = StackOrientation.Horizontal, HorizontalOptions = LayoutOptions.Start, Spacing = 0, Children = { fradta13, fradta12, fradta133 } };
+                            StackLayout qtyStrip = new StackLayout()
+                            { Orientation = StackOrientation.Horizontal, HorizontalOptions = LayoutOptions.Start, Spacing = 0, Children = { plusFrame, qtyFrame, minusFrame } };
 
-                            StackLayout stkMainView = new StackLayout()
-                            { Orientation = StackOrientation.Horizontal, HorizontalOptions = LayoutOptions.Start, Spacing = 0, Children = { fradta1, fradta, stkMainView1 } };
+                            StackLayout rowLayout = new StackLayout()
+                            { Orientation = StackOrientation.Horizontal, HorizontalOptions = LayoutOptions.Start, Spacing = 0, Children = { numberFrame, amountFrame, qtyStrip } };
                             // Every row binds to the same ticket, so all rows show that ticket's
                             // Amount.
-                            stkMainView.BindingContext = eventTicketRes[tappos];
+                            rowLayout.BindingContext = eventTicketRes[tappos];
 
-                            Grid grdMain = new Grid
-                            { Padding = new Thickness(0, 0, 0, 0), Children = { stkMainView, line1 }, HorizontalOptions = LayoutOptions.CenterAndExpand };
+                            Grid row = new Grid
+                            { Padding = new Thickness(0, 0, 0, 0), Children = { rowLayout, separator }, HorizontalOptions = LayoutOptions.CenterAndExpand };
 
-                            rateflowlayout.Children.Add(grdMain);
+                            rateflowlayout.Children.Add(row);
 
                             Qty += 1;
                         }

@@ -13,9 +13,6 @@ namespace NRIApp.Events.Features.Listing.Views
         /// </summary>
         private object LoadDataTemplate()
         {
-            // The command bindings below use this element as their source so the tap and buy
-            // actions reach the page's view model instead of the card's item.
-            var listData = listdata;
 
             // Banner area
             var banner = new Image
@@ -385,9 +382,9 @@ namespace NRIApp.Events.Features.Listing.Views
             // and "issold". Both can be visible at once, or neither, depending on the item's
             // values.
             buyButton.SetBinding(VisualElement.IsVisibleProperty, "Isbuyavail");
-            // The command comes from the page's view model through listData, and the parameter "."
+            // The command comes from the page's view model through listdata, and the parameter "."
             // passes the card's own event item. This is the same command the card tap uses.
-            buyButton.SetBinding(Button.CommandProperty, new Binding("BindingContext.Getdetailpage", source: listData));
+            buyButton.SetBinding(Button.CommandProperty, new Binding("BindingContext.Getdetailpage", source: listdata));
             buyButton.SetBinding(Button.CommandParameterProperty, new Binding("."));
             buttonLayout.Children.Add(buyButton);
 
@@ -437,7 +434,7 @@ namespace NRIApp.Events.Features.Listing.Views
             // The tap on the whole card invokes the same detail-page command as the buy button,
             // with the tapped item as the parameter.
             var tapGesture = new TapGestureRecognizer();
-            tapGesture.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext.Getdetailpage", source: listData));
+            tapGesture.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext.Getdetailpage", source: listdata));
             tapGesture.SetBinding(TapGestureRecognizer.CommandParameterProperty, new Binding("."));
 
             var itemLayout = new StackLayout

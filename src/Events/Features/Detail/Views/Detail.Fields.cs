@@ -11,7 +11,7 @@ namespace NRIApp.Events.Features.Detail.Views
     {
         private int originReport;
         /// <summary>A free event: register rather than buy.</summary>
-        private bool isrgm;
+        private bool isFreeEvent;
         /// <summary>The widths of the quantity rows' cells, from the page's width.</summary>
         private double width1, width2, width3, width4, width5, width6;
 
