@@ -22,11 +22,6 @@ namespace NRIApp.Rentals.Features.Post.Views
             }
             this.Title = "Ad Description";
 
-            if (res.ispostdesc == "1")
-            {
-                res.ispostdesc = "1";
-            }
-
             // Passes ExpRent and countflag from res as separate arguments.
             this.BindingContext = new VMRTLCF(res, Frdate, res.ExpRent, res.countflag);
         }

@@ -17,7 +17,6 @@ namespace NRIApp.Rentals.Features.Post.Views
 		/// </summary>
 		public LcfotpRT(NRIApp.Rentals.Features.Post.Models.RTResponse res, string pinno)
 		{
-            string n = "1";
 			InitializeComponent();
             lcfsecond.postsuccessbackbtn = 1;
             if (res .isResponseotp  == 1)
@@ -26,7 +25,7 @@ namespace NRIApp.Rentals.Features.Post.Views
             }
             else
             {
-                BindingContext = new VMRTLCF(res, pinno,n);
+                BindingContext = new VMRTLCF(res, pinno, "1");
             }
 		}
 
