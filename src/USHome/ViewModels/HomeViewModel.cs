@@ -3,10 +3,8 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using NRIApp.Helpers;
 using NRIApp.LocalService.Features.Models;
-using NRIApp.LocalService.Features.Services;
 using NRIApp.LocalService.Features.ViewModels;
 using NRIApp.LocalService.Features.Views.Listing;
-using Refit;
 using Xamarin.Forms;
 
 namespace NRIApp.USHome.ViewModels
@@ -42,8 +40,7 @@ namespace NRIApp.USHome.ViewModels
 
         public async Task LoadCategories()
         {
-            var api = RestService.For<ILocalServiceApi>(Commonsettings.ApiBaseUrl);
-            Categories = await api.GetCategories();
+            Categories = await LS_ViewModel.Api.GetCategories();
         }
     }
 }

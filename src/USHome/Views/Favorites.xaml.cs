@@ -24,7 +24,7 @@ namespace NRIApp.USHome.Views
 
         public Favorites()
         {
-            // This InitializeComponent is the page's own method above.
+            // This InitializeComponent is the page's own method below.
             InitializeComponent();
 
             NavigationPage.SetHasNavigationBar(this, true);

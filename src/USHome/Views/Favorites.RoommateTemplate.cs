@@ -216,8 +216,8 @@ namespace NRIApp.USHome.Views
         {
             // The page model is read from listroommates' BindingContext. It must be a
             // Favoritepagemodel for the user id to be reached.
-            var MenuPage = listroommates.BindingContext as Favoritepagemodel;
-            DependencyService.Get<INavigationView>().InitHome(MenuPage.Getmenuproperties().userid);
+            var pageModel = listroommates.BindingContext as Favoritepagemodel;
+            DependencyService.Get<INavigationView>().InitHome(pageModel.Getmenuproperties().userid);
         }
 
         void Handle_friends(object sender, System.EventArgs e)
