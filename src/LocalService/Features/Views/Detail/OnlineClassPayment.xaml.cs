@@ -41,15 +41,15 @@ namespace NRIApp.LocalService.Features.Views.Detail
             {
                 var view = new ContentView();
                 var stacklayout = new StackLayout() { BackgroundColor = Xamarin.Forms.Color.FromHex("#F8F8F8") };
-                var TapSelectGender = new TapGestureRecognizer();
+                var addressTap = new TapGestureRecognizer();
                 // An item's own BindingContext is the address, so the command is read from
                 // listlocaddress's BindingContext. The path is case-sensitive, and a wrong name
                 // leaves the tap doing nothing without an error.
-                TapSelectGender.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext.Selectgoogleaddress", source: listlocaddress));
+                addressTap.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext.Selectgoogleaddress", source: listlocaddress));
                 // "." passes the whole tapped address item to the command.
-                TapSelectGender.SetBinding(TapGestureRecognizer.CommandParameterProperty, new Binding("."));
+                addressTap.SetBinding(TapGestureRecognizer.CommandParameterProperty, new Binding("."));
                 // The recognizer is on the outer layout, so a tap anywhere on the row counts.
-                stacklayout.GestureRecognizers.Add(TapSelectGender);
+                stacklayout.GestureRecognizers.Add(addressTap);
 
                 var descriptionLabel = new Label
                 {
@@ -154,16 +154,16 @@ namespace NRIApp.LocalService.Features.Views.Detail
 
                 };
 
-                var local = new Label()
+                var cityLabel = new Label()
                 {
-                    FontSize = Convert.ToDouble("14"),
+                    FontSize = 14,
                     Style = (Style)Application.Current.Resources["FontRegular"],
                     TextColor = Color.FromRgb(33, 33, 33),
                     Margin = new Thickness(0, 0, 0, 5),
 
-                }; local.SetBinding(Label.TextProperty, "citystatecode");
+                }; cityLabel.SetBinding(Label.TextProperty, "citystatecode");
 
-                layout.Children.Add(local);
+                layout.Children.Add(cityLabel);
 
                 // A 1-unit-high grey BoxView serves as the divider under each city.
                 var boxView = new BoxView
